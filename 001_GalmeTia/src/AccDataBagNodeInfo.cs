@@ -1,0 +1,18 @@
+namespace GalmeTia {
+	/// <summary>
+	/// The implementation of the controller for the AccDataBagNode
+	/// </summary>
+	public class 
+			AccDataBagNodeInfo : NormalNodeInfo  
+      {
+
+			/// <summary> Returns the name of the XML tag as the text that will be displayed in the Script Editor tree
+      /// </summary>
+			public override int GetNodeText(out string sDisplayText) 
+            {
+				// Fixed label only; default markup and child handling come from the base class.
+				sDisplayText = "acc_data_bag";
+				return AppConstants.RC_OK;
+			}
+		}
+} // End namespace

@@ -1,0 +1,52 @@
+namespace GalmeTia
+{
+	/// <summary>
+	/// Step that blocks clicks on the control given by its signature; the value string is always
+	/// empty and edits to it are ignored.
+	/// </summary>
+	public class AsLbiDisableClickOnControl : AsListBoxItem
+	{
+		string strControlText = "";
+		string control_signature = "";
+		public string ControlSignature 
+		{
+			get { return control_signature; }
+			set { control_signature = value; }
+		}
+		public AsLbiDisableClickOnControl( string signature ) 
+		{
+			m_type = ItemType.DisableClickOnControl;
+			control_signature = signature;
+		}
+
+		#region AsListBoxItem implementation
+
+		protected override string GetValueString()
+		{
+			return strControlText;
+		}
+		protected override bool SetValueString(string strValue)
+		{
+			return true;
+		}
+		protected override string GetDisplayString()
+		{
+			return GetSimpleDisplayString();
+		}
+		protected override string GetSimpleDisplayString()
+		{
+			return ASResourceProvider.GetInstance().GetString("AS_RES_DisableClickingOnAControl");
+		}
+		#endregion	
+
+		#region Methods
+		/// <summary>
+		/// The signature goes into the XML unescaped.
+		/// </summary>
+		public override string ToXml()
+		{
+			return "<disable_click_on_control><signature>" + control_signature + "</signature></disable_click_on_control>" ;
+		}	
+		#endregion
+	}
+}

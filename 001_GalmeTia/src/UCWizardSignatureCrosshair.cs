@@ -1,0 +1,650 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ElementFinder;
+using HTMLElementFinder;
+
+namespace GalmeTia
+{
+	/// <summary>
+	/// Summary description for UCWizardSignatureCrosshair.
+	/// </summary>
+	public class UCWizardSignatureCrosshair : BasePaneSupport, IDragEventSender
+	{
+		public const string SIGNATURE_TYPE_NAME_WND_ELEMENT = "Window";
+		public const string SIGNATURE_TYPE_NAME_WEB_ELEMENT = "Web element";
+		public const string SIGNATURE_TYPE_NAME_WND_ELEMENT_PLUS = "Window plus";
+		public const string SIGNATURE_TYPE_NAME_WEB_ELEMENT_PLUS = "Web element plus";
+		public const string SIGNATURE_TYPE_NAME_HTML_ELMENT_DOC_URL = "HTMLElementWithDocumentUrl";
+		public const string SIGNATURE_TYPE_NAME_WND_ACCESS_POINT = "exe";
+		public const string SIGNATURE_TYPE_NAME_WEB_ACCESS_POINT = "web";
+
+		public string SignatureType {
+			get {
+				return signatureType;
+			}
+			set {
+				signatureType = value;
+				// Changing the type re-selects the generator sites and whether the extra
+				// signatures are built, so set it before a drag starts.
+				TuneToSignatureType( signatureType );
+			}
+		}
+
+		private XPathGenDriver.CXPathGenDriver.ESites	m_site = XPathGenDriver.CXPathGenDriver.ESites.NoSite;
+		private XPathGenDriver.CXPathGenDriver.ESites	m_site2 = XPathGenDriver.CXPathGenDriver.ESites.Exe;
+		IntPtr m_hIEServer = IntPtr.Zero;
+
+		private string signatureType = SIGNATURE_TYPE_NAME_WND_ELEMENT;
+
+		private bool m_bGenerateAddnlAccPtSig = true;
+
+		private System.ComponentModel.Container components;
+		protected System.Windows.Forms.PictureBox pictureBox1;
+		protected System.Windows.Forms.PictureBox pictureBox2;
+		private System.Windows.Forms.HelpProvider helpProvider1;
+		private bool m_bFindHtmlElement;
+		private bool m_AccessPoint;
+
+		public UCWizardSignatureCrosshair()
+		{
+			// TuneToSignatureType only assigns fields, so it can run before InitializeComponent.
+			// With the default "Window" type it picks NoSite and turns off the extra signatures.
+			TuneToSignatureType( SignatureType );
+			InitializeComponent();
+
+			pictureBox1.MouseDown += new MouseEventHandler(MouseButtonDown);
+			this.MouseUp += new MouseEventHandler(MouseButtonUp);
+			this.MouseMove += new MouseEventHandler(MMove);
+
+			m_oDragData = null;
+
+			Sig = "";
+			SigAccPt = "";
+			SigWithTitle = "";
+			SigScreen = "";
+
+			try
+			{
+				m_searchCursor = new Cursor(System.Windows.Forms.Application.StartupPath + "\\searchw.cur" );
+			}
+			catch(Exception e)
+			{
+				LogUtils.Log.Write( LogUtils.Log.ll_high, "Cursor creation exception " + e.ToString() );
+			}
+			
+		}
+
+		private void CreateDragData()
+		{
+			m_oDragData = new WindowFinder.CWindowDD();
+			m_oDragData.ShouldActOnElement = m_bFindHtmlElement;
+		}
+
+		private void ResetAllDragData()
+		{
+			m_hIEServer = IntPtr.Zero;
+		}
+
+		private void MouseButtonDown(object oSender, MouseEventArgs evt)
+		{
+			if ( evt.Button != MouseButtons.Left )
+			{
+				return;
+			}
+
+			// Capturing the mouse keeps MouseMove and MouseUp coming while the pointer is over
+			// other windows. MMove does nothing when capture is off.
+			this.Capture = true;
+
+			ResetAllDragData();
+
+			CreateDragData();
+
+			if ( m_searchCursor != null )
+			{
+				m_originalCursor = this.Cursor;
+				this.Cursor = m_searchCursor;
+				pictureBox1.Hide();
+				pictureBox2.Show();
+			}
+
+		}
+
+		private void MouseButtonUp(object oSender, MouseEventArgs evt)
+		{
+			// This catches a MouseUp with no left-button MouseDown before it, such as a right
+			// click.
+			if ( m_oDragData == null ) 
+			{
+				return;
+			}
+			this.Capture = false;
+
+			Win32.User32.ReleaseCapture();
+
+			m_oDragData.DragFinish( this );
+
+			ElementFinder.CElement oElement = m_oDragData.GetElement();
+
+			XPathGenDriver.CXPathGenDriver oXPathGen = new XPathGenDriver.CXPathGenDriver();
+			oXPathGen.SetWVCInclusion( IncludeWinVisCheck );
+			oXPathGen.SetTitleInclusion( IncludeTitle );
+
+			if ( m_oHTMLDragListener != null )
+			{
+				m_oHTMLDragListener.DragFinish( this );
+				Sig = oXPathGen.GenXPathToElement( m_oHTMLDragListener.GetElement(), m_site );
+
+				// The HTML listener only exists when a web element type was dragged over an IE
+				// server window. Sig then comes from the HTML element, while SigAccPt and
+				// SigWithTitle come from the hosting window element.
+				if ( m_bGenerateAddnlAccPtSig == true )
+				{
+					SigAccPt = oXPathGen.GenXPathToElement( oElement, m_site2 );
+					// Title inclusion is forced on for this one call and then restored, so later
+					// calls on this generator follow IncludeTitle again.
+					oXPathGen.SetTitleInclusion( true );
+					SigWithTitle = oXPathGen.GenXPathToElement( oElement, m_site );
+					oXPathGen.SetTitleInclusion( IncludeTitle );
+					SigScreen = Sig;
+				}
+
+				if ( m_oHTMLDragListener.GetElement() != null )
+				{
+					m_hIEServer = m_oHTMLDragListener.GetElement().GetHandle();
+				}
+
+				m_oHTMLDragListener = null;
+
+			}
+			else if ( signatureType != SIGNATURE_TYPE_NAME_WEB_ELEMENT
+					&& signatureType != SIGNATURE_TYPE_NAME_WEB_ELEMENT_PLUS )
+			{
+				Sig = oXPathGen.GenXPathToElement( oElement, m_site );
+
+				// fill all other entities
+				if ( m_bGenerateAddnlAccPtSig == true )
+				{
+					SigAccPt = oXPathGen.GenXPathToElement( oElement, m_site2 );
+					oXPathGen.SetTitleInclusion( true );
+					SigWithTitle = oXPathGen.GenXPathToRootWindow( oElement );
+					oXPathGen.SetTitleInclusion( IncludeTitle );
+					SigScreen = SigWithTitle;
+				}
+			}
+			else
+			{
+				string sIEPartialSig = oXPathGen.GenXPathToElement( oElement, m_site );
+
+				if ( IsChildOfIE( sIEPartialSig ) == true )
+				{
+					Sig = sIEPartialSig;
+
+					// fill all other entities
+					if ( m_bGenerateAddnlAccPtSig == true )
+					{
+						SigAccPt = oXPathGen.GenXPathToElement( oElement, m_site2 );
+						oXPathGen.SetTitleInclusion( true );
+						SigWithTitle = oXPathGen.GenXPathToRootWindow( oElement );
+						// includeTitle is the field behind IncludeTitle, so this restores the same
+						// value as the other branches.
+						oXPathGen.SetTitleInclusion( includeTitle );
+						SigScreen = oXPathGen.GenXPathToRootWindow( oElement );
+					}
+				}
+			}
+
+			
+			// Only window types are checked for uniqueness. A non-unique result shows a message
+			// and clears every signature.
+			if (	signatureType == SIGNATURE_TYPE_NAME_WND_ELEMENT
+				||	signatureType == SIGNATURE_TYPE_NAME_WND_ELEMENT_PLUS )
+			{
+				// notify of invalid signature
+				PromptForInvalidResult( oXPathGen );
+			}
+
+			// Each Sig assignment above already raised SignatureChanged. This final call, with
+			// null args, fires after all four values are in place, so handlers can read a
+			// consistent set.
+			OnSignatureChanged( null );
+			// Dropping the drag data makes a later MouseUp without a new left-button MouseDown
+			// return early.
+			m_oDragData = null;
+
+			if ( m_searchCursor != null )
+			{
+				this.Cursor = m_originalCursor;
+				pictureBox1.Show();
+				pictureBox2.Hide();
+			}
+
+
+		}
+
+		public static bool IsChildOfIE( string p_sXPathSig )
+		{
+			return (p_sXPathSig != null) && 
+				(	p_sXPathSig.Contains( "/child::wnd[@class_name=\"Internet Explorer_Server\"]/child::wnd" )
+				||	p_sXPathSig.Contains( "/child::wnd[@class_name=\"MozillaWindowClass\"]/child::wnd" ) );
+		}
+
+		private void PromptForInvalidResult( XPathGenDriver.CXPathGenDriver oDrv )
+		{
+			if ( m_AccessPoint == false )
+			{
+				if ( (int)oDrv.ValidationResult == (int)XPathGenDriver.EValidationResult.Notunique )
+				{
+					OKMessageBox.Show( ASResourceProvider.GetInstance().GetString( "AS_RES_IncorrectSignatureMsg" ),
+									   ASResourceProvider.GetInstance().GetString( "AS_RES_IncorrectSignatureTitle" )
+									 );
+
+					ClearAllSigs();
+				}
+			}
+		}
+
+		private void ClearAllSigs()
+		{
+			Sig="";
+			SigAccPt="";
+			SigWithTitle="";
+			SigScreen="";
+		}
+
+		public string WindowTitle
+		{
+			get
+			{
+				return GetTitleFromXml( SigWithTitle );
+			}
+		}
+		private string GetTitleFromXml( string strWithTitle )
+		{
+			if ( strWithTitle == null )
+			{
+				return "";
+			}
+			const string	titleTok = "@title=\"";
+			const string	classTok = "\" and @class_name=";
+
+			int	titleTokIndex = strWithTitle.IndexOf( titleTok );
+			int	classTokIndex = strWithTitle.IndexOf( classTok );
+			if ( ( titleTokIndex < 0 ) || (classTokIndex < 0 ) )
+			{
+				return "";
+			}
+			titleTokIndex += titleTok.Length;
+			int	titleLen = classTokIndex - titleTokIndex;
+			
+			return strWithTitle.Substring( titleTokIndex, titleLen );
+		}
+
+		private void MMove(object oSender, MouseEventArgs evt)
+		{
+			if ( Capture == false )
+			{
+				return;
+			}
+
+			Point	oPoint = new Point( evt.X, evt.Y );
+			oPoint = PointToScreen( oPoint );
+
+			if ( m_oDragData == null )
+			{
+				return;
+			}
+
+			// html element provider must know whther it's called for html or page signature
+			m_oDragData.ShouldActOnElement = !(	signatureType == SIGNATURE_TYPE_NAME_WEB_ELEMENT 
+												||	signatureType == SIGNATURE_TYPE_NAME_WEB_ELEMENT_PLUS );
+
+			m_oDragData.OnDrag( this, oPoint );
+
+			ElementFinder.CElement oElement = m_oDragData.GetElement();
+			if ( oElement == null )
+			{
+				return;
+			}
+
+			if (	signatureType == SIGNATURE_TYPE_NAME_WEB_ELEMENT_PLUS 
+				||	signatureType == SIGNATURE_TYPE_NAME_WEB_ELEMENT 
+				||	signatureType == SIGNATURE_TYPE_NAME_HTML_ELMENT_DOC_URL )
+			{
+				// check whether we need to allocate another html element list
+				if ( m_oDragData.HasElementChanged == true )
+				{
+					// tell old one to leave
+					if ( m_oHTMLDragListener != null )
+					{
+						m_oHTMLDragListener.DragFinish( this );
+						m_oHTMLDragListener = null;	// This will trigger the beginning of the new html registration process
+					}
+					// Only IE server windows get an HTML listener. Other browser windows fall back
+					// to the window element path in MouseButtonUp.
+					if ( Win32.User32.IsWindowIEServer( oElement.GetHandle() ) == true )
+					{
+						m_oHTMLDragListener = new CHTMLDragListener( oElement.GetHandle() );
+						m_oHTMLDragListener.ShouldActOnElement = true;
+					}
+				}
+
+				if ( m_oHTMLDragListener != null )
+				{
+					m_oHTMLDragListener.OnDrag( this, oPoint );
+				}
+			}
+			
+		}
+
+		/// <summary>
+		/// Returns true when the element's handle is this control or one of its direct child
+		/// controls.
+		/// </summary>
+		public bool IsElementOfSender( CElement e )
+		{
+			IntPtr	hEHandle = e.GetHandle();
+			
+			if ( this.Handle == hEHandle )
+			{
+				return true;
+			}
+
+			System.Collections.IEnumerator oEnum = this.Controls.GetEnumerator();
+			do
+			{
+				System.Windows.Forms.Control oControl = (System.Windows.Forms.Control)oEnum.Current;
+				if ( oControl == null )
+				{
+					continue;
+				}
+
+				if ( oControl.Handle == hEHandle )
+				{
+					return true;
+				}
+			}	
+			while ( oEnum.MoveNext() );
+
+			return false;
+		}
+
+		public void ReportHighlightingRectangle( Rectangle r)
+		{
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				// Only the search cursor is disposed here. m_originalCursor is the control's
+				// previous cursor and is not owned by this class.
+				if ( m_searchCursor != null )
+				{
+					m_searchCursor.Dispose();
+				}
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Component Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCWizardSignatureCrosshair));
+			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.helpProvider1 = new System.Windows.Forms.HelpProvider();
+			this.pictureBox2 = new System.Windows.Forms.PictureBox();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// pictureBox1
+			// 
+			resources.ApplyResources(this.pictureBox1, "pictureBox1");
+			this.pictureBox1.Name = "pictureBox1";
+			this.pictureBox1.TabStop = false;
+			this.pictureBox1.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox1_Paint);
+			// 
+			// pictureBox2
+			// 
+			resources.ApplyResources(this.pictureBox2, "pictureBox2");
+			this.pictureBox2.Name = "pictureBox2";
+			this.pictureBox2.TabStop = false;
+			this.pictureBox2.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox2_Paint);
+			// 
+			// UCWizardSignatureCrosshair
+			// 
+			this.Controls.Add(this.pictureBox1);
+			this.Controls.Add(this.pictureBox2);
+			this.Name = "UCWizardSignatureCrosshair";
+			resources.ApplyResources(this, "$this");
+			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+	// signature provider
+		private string m_sSig = "";
+		private string m_sSigAccessPoint = "";
+		private string m_sSigWithTitle = "";
+		private string m_sSigScreen = "";
+
+		/// <summary>
+		/// Null is stored as "". Every assignment raises SignatureChanged, even when the value is
+		/// unchanged. The other three signature properties raise nothing.
+		/// </summary>
+		public string Sig
+		{
+			get
+			{
+				return m_sSig;
+			}
+			set
+			{
+				if ( value == null )
+				{
+					m_sSig = "";
+				}
+				else
+				{
+					m_sSig = value;
+				}
+				OnSignatureChanged( new EventArgs() );
+			}
+		}
+
+		public string SigAccPt
+		{
+			get
+			{
+				return m_sSigAccessPoint;
+			}
+			set
+			{
+				if ( value == null )
+				{
+					m_sSigAccessPoint = "";
+				}
+				else
+				{
+					m_sSigAccessPoint = value;
+				}
+			}
+		}
+
+		public string SigWithTitle
+		{
+			get
+			{
+				return m_sSigWithTitle;
+			}
+			set
+			{
+				if ( value == null )
+				{
+					m_sSigWithTitle = "";
+				}
+				else
+				{
+					m_sSigWithTitle = value;
+				}
+			}
+		}
+
+		public string SigScreen
+		{
+			get
+			{
+				return m_sSigScreen;
+			}
+			set
+			{
+				if ( value == null )
+				{
+					m_sSigScreen = "";
+				}
+				else
+				{
+					m_sSigScreen = value;
+				}
+			}
+		}
+
+		/// <summary>
+		/// m_bFindHtmlElement is cleared first, so only the HTMLElementWithDocumentUrl type turns
+		/// it on. Types other than the two "plus" types leave m_site2 unchanged, and it is only
+		/// read when the extra signatures are turned on. The default case keeps
+		/// m_bGenerateAddnlAccPtSig as it was.
+		/// </summary>
+		private void TuneToSignatureType( string p_sSigType )
+		{
+			m_bFindHtmlElement = false;
+
+			switch( p_sSigType )
+			{
+				case SIGNATURE_TYPE_NAME_WEB_ELEMENT_PLUS:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.NoSite;
+					m_site2 = XPathGenDriver.CXPathGenDriver.ESites.WebPage;
+					m_bGenerateAddnlAccPtSig = true;
+					break;
+				case SIGNATURE_TYPE_NAME_WND_ELEMENT_PLUS:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.NoSite;
+					m_site2 = XPathGenDriver.CXPathGenDriver.ESites.Exe;
+					m_bGenerateAddnlAccPtSig = true;
+					break;
+
+				case SIGNATURE_TYPE_NAME_WEB_ACCESS_POINT:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.WebPage;
+					m_bGenerateAddnlAccPtSig = false;
+					break;
+				case SIGNATURE_TYPE_NAME_WEB_ELEMENT:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.NoSite;
+					m_bGenerateAddnlAccPtSig = false;
+					break;
+				case SIGNATURE_TYPE_NAME_WND_ACCESS_POINT:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.Exe;
+					m_bGenerateAddnlAccPtSig = false;
+					break;
+				case SIGNATURE_TYPE_NAME_WND_ELEMENT:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.NoSite;
+					m_bGenerateAddnlAccPtSig = false;
+					break;
+				case SIGNATURE_TYPE_NAME_HTML_ELMENT_DOC_URL:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.HTMLElementWithDocumentUrl;
+					m_bGenerateAddnlAccPtSig = false;
+					m_bFindHtmlElement = true;
+					break;
+				default:
+					m_site = XPathGenDriver.CXPathGenDriver.ESites.NoSite;
+					break;
+			}
+		}
+
+		public event System.EventHandler SignatureChanged;
+
+		// Invoke the SignatureChanged event
+		protected virtual void OnSignatureChanged( EventArgs e )
+		{
+			if ( SignatureChanged != null )
+			{
+				SignatureChanged( this,e );
+			}
+		}
+
+		/// <summary>
+		/// Sig is set first, so SignatureChanged fires before the other three values are cleared.
+		/// </summary>
+		public void ClearSigs()
+		{
+			Sig = "";
+			SigWithTitle = "";
+			SigScreen = "";
+			SigAccPt = "";
+		}
+
+		private bool includeWinVisCheck = false;
+
+		public bool IncludeWinVisCheck
+		{
+			get
+			{
+				return includeWinVisCheck;
+			}
+			set
+			{
+				includeWinVisCheck = value;
+			}
+		}
+
+		private bool includeTitle = true;
+
+		public bool IncludeTitle
+		{
+			get
+			{
+				return includeTitle;
+			}
+			set
+			{
+				includeTitle = value;
+			}
+		}
+
+		private System.Windows.Forms.Cursor m_searchCursor;
+		private System.Windows.Forms.Cursor m_originalCursor;
+		
+		private ElementFinder.CDragData m_oDragData;
+		private CHTMLDragListener m_oHTMLDragListener;
+
+
+		private void pictureBox2_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			if ( Enabled == false )
+			{
+				// When the control is disabled, a greyed copy of the image is painted over the
+				// normal one.
+				ControlPaint.DrawImageDisabled( e.Graphics, pictureBox2.Image, pictureBox2.ClientRectangle.X, pictureBox2.ClientRectangle.Y, BackColor );
+			}
+		}
+
+		private void pictureBox1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		{
+			if ( Enabled == false )
+			{
+				ControlPaint.DrawImageDisabled( e.Graphics, pictureBox1.Image, pictureBox1.ClientRectangle.X, pictureBox1.ClientRectangle.Y, BackColor );
+			}
+		}
+
+	}
+}

@@ -1,0 +1,108 @@
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+
+namespace GalmeTia
+{
+	/// <summary>
+	/// Same layout as the combo box panel; label4 takes the role of m_lblSignature there.
+	/// </summary>
+	public class UC_wnd_xpath_indirect_auth_info : UC_base_auth_info_with_auth_groups_sig
+	{
+		private System.Windows.Forms.Label label4;
+		private GalmeTia.LabelAdvanced labelAdvanced1;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+
+		public UC_wnd_xpath_indirect_auth_info()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+			// Must follow InitializeComponent so resources applied there do not override the
+			// allowed signature types; only the fourth flag is enabled.
+			this.singleSignatureControl1.SetTypes(false, false, false, true, false, false);
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				if (components != null)
+					components.Dispose();
+			
+			// Runs whether or not disposing is true, so inherited controls are always released.
+			base.Dispose(disposing);
+		}
+
+		#region Component Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_wnd_xpath_indirect_auth_info));
+            this.label4 = new System.Windows.Forms.Label();
+            this.labelAdvanced1 = new GalmeTia.LabelAdvanced();
+            this.SuspendLayout();
+            // 
+            // singleSignatureControl1
+            // 
+            resources.ApplyResources(this.singleSignatureControl1, "singleSignatureControl1");
+            // 
+            // m_lblRegex
+            // 
+            resources.ApplyResources(this.m_lblRegex, "m_lblRegex");
+            // 
+            // authGroupsSelector1
+            // 
+            resources.ApplyResources(this.authGroupsSelector1, "authGroupsSelector1");
+            this.authGroupsSelector1.SelectedAuthGroups = ((System.Collections.ArrayList)(resources.GetObject("authGroupsSelector1.SelectedAuthGroups")));
+            // 
+            // m_lblAuthGroups
+            // 
+            resources.ApplyResources(this.m_lblAuthGroups, "m_lblAuthGroups");
+            // 
+            // txtRegex
+            // 
+            resources.ApplyResources(this.txtRegex, "txtRegex");
+            // 
+            // label4
+            // 
+            resources.ApplyResources(this.label4, "label4");
+            this.label4.Name = "label4";
+            // 
+            // labelAdvanced1
+            // 
+            resources.ApplyResources(this.labelAdvanced1, "labelAdvanced1");
+            this.labelAdvanced1.Name = "labelAdvanced1";
+            // 
+            // UC_wnd_xpath_indirect_auth_info
+            // 
+            resources.ApplyResources(this, "$this");
+            this.Controls.Add(this.labelAdvanced1);
+            this.Controls.Add(this.label4);
+            this.Name = "UC_wnd_xpath_indirect_auth_info";
+            this.Tag = "pn_base_auth_info_with_auth_groups_sig";
+            this.Controls.SetChildIndex(this.txtRegex, 0);
+            this.Controls.SetChildIndex(this.m_lblRegex, 0);
+            this.Controls.SetChildIndex(this.authGroupsSelector1, 0);
+            this.Controls.SetChildIndex(this.m_lblAuthGroups, 0);
+            this.Controls.SetChildIndex(this.singleSignatureControl1, 0);
+            this.Controls.SetChildIndex(this.label4, 0);
+            this.Controls.SetChildIndex(this.labelAdvanced1, 0);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+            
+
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,48 @@
+using core.ApplicationService;
+using System;
+using System.Windows.Forms;
+
+namespace GalmeTia
+{
+    class WebElemLoseFocusTriggerNodeInfo : BaseTriggerNodeInfo
+    {
+        #region Methods
+
+        /// <summary>
+        /// Default Constructor
+        /// </summary>
+        public WebElemLoseFocusTriggerNodeInfo()
+        {
+        }
+
+        public override int GetNodeText(out string sDisplayText)
+        {
+            sDisplayText = "web_elem_lose_focus_trigger";
+            return 1;
+        }
+
+        #endregion
+
+        #region Properties
+
+        #region BaseTriggerNodeInfo Overrides
+
+        /// <summary>
+        /// Gets the XML defining the object's default (empty) state
+        /// </summary>
+        public override string DefaultXml
+        {
+            get
+            {
+                System.String DefaultXmlRetVal = "<trigger><web_elem_lose_focus_trigger>";
+                DefaultXmlRetVal += "<signature></signature><next_state_id></next_state_id>";
+                DefaultXmlRetVal += "<actions></actions></web_elem_lose_focus_trigger></trigger>";
+                return DefaultXmlRetVal;
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

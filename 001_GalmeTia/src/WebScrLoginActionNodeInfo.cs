@@ -1,0 +1,32 @@
+namespace GalmeTia 
+{
+	/// <summary>
+	/// The implementation of the controller for WebScrLoginActionNode
+	/// </summary>
+  public class WebScrLoginActionNodeInfo : BaseActionNodeInfo 
+  {
+    #region Public Override Methods
+
+      /// <summary> Returns the name of the XML tag as the text that will be displayed in the Script Editor tree
+      /// </summary>
+      public override int GetNodeText(out string sDisplayText) {
+        // Fixed label, not read from the XML.
+        sDisplayText = "web_scr_login_action";
+        return AppConstants.RC_OK;
+      }
+
+	    /// <summary> The default XML that will be created for this node type
+	    /// </summary>
+	    public override string DefaultXml {
+	      get {
+		      // A new node carries no parameters, only the action wrapper and the empty action
+		      // element.
+		      string sDefaultXml = "<action><web_scr_login_action>";
+		      sDefaultXml += "</web_scr_login_action></action>";
+		      return sDefaultXml;
+		    }
+	    }
+
+    #endregion
+	}
+} // End namespace

@@ -1,0 +1,31 @@
+namespace GalmeTia 
+{
+	/// <summary>
+	/// The implementation of the controller for WndSetCheckBoxStateActionNode
+	/// </summary>
+  public class WndSetCheckBoxStateActionNodeInfo : BaseActionNodeInfo 
+  {
+    #region Public Override Methods
+
+      /// <summary> Returns the name of the XML tag as the text that will be displayed in the Script Editor tree
+      /// </summary>
+      public override int GetNodeText(out string sDisplayText) {
+        // Fixed label, not read from the XML.
+        sDisplayText = "wnd_set_check_box_state_action";
+        return AppConstants.RC_OK;
+      }
+			
+	    /// <summary> The default XML that will be created for this node type
+	    /// </summary>
+	    public override string DefaultXml {
+	      get {
+		      // The signature and set_checked elements start empty.
+		      string sDefaultXml = "<action><wnd_set_check_box_state_action><signature/>";
+		      sDefaultXml += "<set_checked/></wnd_set_check_box_state_action></action>";
+		      return sDefaultXml;
+		    }
+	    }
+
+    #endregion
+	}
+} // End namespace

@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+using System.Security.Cryptography;
+
+namespace GalmeTia {
+	public class WndXPathListBoxNodeInfo : NormalNodeInfo {
+
+		/// <summary>
+		/// Returns the fixed display text; the return value 1 means success.
+		/// </summary>
+		public override int GetNodeText(out string sDisplayText) {
+			sDisplayText = "wnd_xpath_list_box";
+			return 1;
+		}
+
+	}
+}

@@ -1,0 +1,37 @@
+using SourceCodeEditor;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GalmeTia
+{
+    class LineNumberManager
+    {
+        ScriptEditorControl scriptEditorControl;
+        public LineNumberManager(ScriptEditorControl scriptEditorControl)
+        {
+            this.scriptEditorControl = scriptEditorControl;
+            // The label is created but never added to a Controls collection, so Show and
+            // BringToFront alone may not display it.
+            this.scriptEditorControl.LineNumberLabel = new Label();
+            this.scriptEditorControl.LineNumberLabel.Location = new Point(100, 100);
+            this.scriptEditorControl.LineNumberLabel.BringToFront();
+            this.scriptEditorControl.LineNumberLabel.Show();
+            this.scriptEditorControl.LineNumberLabel.Text = "232";
+
+            // Subscribes through the static event, so every editor's line change reaches this
+            // instance.
+            ScriptEditorControl.LineChanged += ScriptEditorControl_LineChanged;
+        }
+
+        void ScriptEditorControl_LineChanged(string[] Lines, int lineNumber)
+        {
+
+            for (int i = 0; i < Lines.Length; i++)
+            {
+                // Appends to the existing text instead of replacing it, so numbers build up after
+                // each call.
+                scriptEditorControl.LineNumberLabel.Text += (i + 1) + "\r\n";
+            }
+        }
+    }
+}
