@@ -6,8 +6,6 @@ using System.Collections;
 using System.Threading;
 
 using LogUtils;
-using RuleEngine;
-using ASXML;
 
 namespace GalmeTia
 {

@@ -1,7 +1,5 @@
 #region Imported Types
 using LogUtils;
-using SecurityUtils;
-using ServiceInvoker;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,8 +2,6 @@ using System;
 using System.Xml;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Magic;
-using Magic.Docking;
 using System.Data;
 using System.Collections.Generic;
 

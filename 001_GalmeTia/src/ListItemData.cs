@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Xml;
 using DataUtils;
 using LogUtils;
-using ControlUtils;
 using AIM.DialogManagement;
 
 namespace GalmeTia

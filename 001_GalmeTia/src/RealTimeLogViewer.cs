@@ -12,7 +12,6 @@ using ASExtensionStub.ASDebugMsgEventProvider;
 using LogUtils;
 using System.Drawing;
 
-using AutomationConstants;
 
 namespace GalmeTia
 {

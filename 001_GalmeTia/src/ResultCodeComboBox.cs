@@ -1,7 +1,6 @@
 #pragma warning disable
 using System.ComponentModel;
 using System.Windows.Forms;
-using ASEditorPane;
 using System.Collections.Generic;
 
 namespace GalmeTia

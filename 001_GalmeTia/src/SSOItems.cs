@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using DotNetMagic.Controls;
-using DotNetMagic.Common;
 using System.Drawing;
 using System.Data;
 

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using LogUtils;
-using ASPTransformLib;
-using SCXmlLib;
 using System.Resources;
 
 namespace GalmeTia

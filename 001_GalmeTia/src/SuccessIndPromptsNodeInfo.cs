@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Collections;
 using System.Windows.Forms;
-using DotNetMagic.Controls.Docking;
 
 using GalmeTia;
 

@@ -1,14 +1,10 @@
 namespace GalmeTia
 {
 	using LogUtils;
-	using TreeControl;
 	using System;
 	using System.Collections;
 	using System.Windows.Forms;
 	using System.Xml;
-	using BrowserTrigger;
-	using CommonWeb;
-	using BasicDotnetUtils;
 	using System.Collections.Generic;
 	using ObserverExtensions;
 

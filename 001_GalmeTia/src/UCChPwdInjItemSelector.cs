@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DotNetMagic.Controls;
-using DotNetMagic.Common;
 using System.Drawing;
 
 

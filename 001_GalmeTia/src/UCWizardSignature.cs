@@ -8,9 +8,7 @@ using System.Data;
 using IServer;
 using XPathGenDriver;
 using HTMLElementFinder;
-using Platform.PlatS.ASExtensionStub;
 using ElementFinder;
-using ElementState;
 
 namespace GalmeTia
 {

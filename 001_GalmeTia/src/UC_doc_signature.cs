@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Xml;
 
-using CalmemexGUILibrary;
 using LogUtils;
 
 namespace GalmeTia

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using LogUtils;
-using DataValidation;
 
 namespace GalmeTia
 {

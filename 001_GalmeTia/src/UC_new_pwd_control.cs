@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using LogUtils;
-using OmniLayer;
 
 
 namespace GalmeTia

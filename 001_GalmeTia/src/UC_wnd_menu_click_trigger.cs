@@ -2,7 +2,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ASEditorPane;
 using System.Xml;
 
 namespace GalmeTia

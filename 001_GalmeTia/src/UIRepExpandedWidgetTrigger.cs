@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml;
-using DotNetMagic.Controls ;
 using System.Drawing;
 using System.Drawing.Drawing2D  ;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Xml;
 
-using DotNetMagic.Controls;
 using System.Drawing.Drawing2D ;
 using System.Text.RegularExpressions ;
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Text;
 using System.Xml;
 using System.ComponentModel;
-using DotNetMagic.Controls;
 
 namespace GalmeTia
 {

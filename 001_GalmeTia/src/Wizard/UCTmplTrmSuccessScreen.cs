@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using ASResourceMgr;
 
 namespace GalmeTia.Wizard
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 namespace TemplateSupport.Common.TaskActionSelectorPanes
 {
-	using DotNetMagic.Controls;
 	using System.Drawing;
 
 	using GalmeTia;

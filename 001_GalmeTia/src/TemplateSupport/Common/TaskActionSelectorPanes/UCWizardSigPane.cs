@@ -2,13 +2,9 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using EnComLibInterop;
-using SyncObjsWrapper3;
 using GalmeTia.Support;
 using GalmeTia.Support.Global;
 using GalmeTia.Utils;
-using Interop.EnBho;
-using JalnodexCmnWrp;
 using System.Management;
 using GalmeTia;
 
