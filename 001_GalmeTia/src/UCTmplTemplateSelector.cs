@@ -62,7 +62,7 @@ namespace GalmeTia
 			itemMf.m_sText = ASResourceProvider.GetInstance().GetString("AS_RES_MainframeApplication");
  
 			itemOd.m_sId = TemplateTypes.tt_od_app_non_validating.ToString();
-			itemOd.m_sText = ASResourceProvider.GetInstance().GetString("AS_RES_Owner-drawnApplication");
+			itemOd.m_sText = ASResourceProvider.GetInstance().GetString("AS_RES_OwnerDrawnApplication");
 
 			itemsList.Add(itemWnd);
 			itemsList.Add(itemWeb);
