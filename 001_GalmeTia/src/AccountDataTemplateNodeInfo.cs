@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 
-using GalmeTia.ASDataInterface;
-using GalmeTia.ConfigMgmtImpl;
-using GalmeTia.LogUtils;
-using GalmeTia.TermbasesImpl;
-using DataUtils;
+using LogUtils;
+using static GalmeTia.DataUtils;
 
 
 namespace GalmeTia

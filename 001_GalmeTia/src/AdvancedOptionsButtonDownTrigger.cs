@@ -1,8 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
-using GalmeTia.DataControls;
-using GalmeTia.LogUtils;
+using LogUtils;
 
 namespace GalmeTia
 {

@@ -3,8 +3,7 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using GalmeTia.DataControls;
-using GalmeTia.LogUtils;
+using LogUtils;
 
 namespace GalmeTia
 {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
-using GalmeTia.LogUtils;
-using DataUtils;
+using LogUtils;
+using static GalmeTia.DataUtils;
 
 
 

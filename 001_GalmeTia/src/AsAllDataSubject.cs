@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
-using DataUtils;
+using static GalmeTia.DataUtils;
 
 namespace GalmeTia
 {

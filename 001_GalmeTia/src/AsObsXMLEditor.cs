@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices; // For CompilerGenerated
 using System.Drawing;
 
 using LogUtils;
-using DataUtils;
+using static GalmeTia.DataUtils;
 
 
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using DataUtils;
+using static GalmeTia.DataUtils;
 using GalmeTia;
 using MdiWindowAuthenticationGroupLink.ListView;
 

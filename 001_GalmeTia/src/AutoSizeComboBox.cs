@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GalmeTia.LogUtils;
+using LogUtils;
 using System.Drawing;
 
 namespace GalmeTia

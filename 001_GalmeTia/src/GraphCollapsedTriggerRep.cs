@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Windows.Forms;
 using System.Drawing;
-using AccessStudio.Utils;
 
 namespace GalmeTia
 {

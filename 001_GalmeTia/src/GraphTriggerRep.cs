@@ -5,7 +5,6 @@ using System.Drawing ;
 using System.Xml;
 using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
-using AccessStudio.Utils ;
 
 namespace GalmeTia
 {

@@ -2,7 +2,7 @@ using System.Xml;
 using GalmeTia;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using DataUtils;
+using static GalmeTia.DataUtils;
 
 namespace GalmeTia
 {

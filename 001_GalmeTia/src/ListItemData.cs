@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
-using DataUtils;
+using static GalmeTia.DataUtils;
 using LogUtils;
 using AIM.DialogManagement;
 

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
-using DataUtils;
+using static GalmeTia.DataUtils;
 using LogUtils;
 using GalmeTia;
 using System.Collections;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Threading;
-using DataUtils;
+using static GalmeTia.DataUtils;
 using LogUtils;
 
 namespace GalmeTia

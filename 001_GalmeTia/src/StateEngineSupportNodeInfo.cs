@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.XPath;
 using System.Windows.Forms;
-using DataUtils;
+using static GalmeTia.DataUtils;
 using LogUtils;
 namespace GalmeTia
 {

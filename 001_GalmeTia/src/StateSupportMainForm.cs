@@ -2,8 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using GalmeTia.DataControls;
-using GalmeTia.LogUtils;
+using LogUtils;
 
 namespace GalmeTia
 {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using GalmeTia.LogUtils;
+using LogUtils;
 
 namespace GalmeTia
 {

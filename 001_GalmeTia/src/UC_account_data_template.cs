@@ -4,8 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using GalmeTia;
-using DataUtils;
-using GalmeTia.LogUtils;
+using static GalmeTia.DataUtils;
+using LogUtils;
 
 
 namespace GalmeTia {

@@ -3,8 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 
-using XmlUtils;
-using DataUtils;
+using static GalmeTia.DataUtils;
 
 namespace GalmeTia
 {

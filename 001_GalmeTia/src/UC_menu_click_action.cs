@@ -2,8 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 
-using XmlUtils;
-using DataUtils;
+using static GalmeTia.DataUtils;
 
 namespace GalmeTia
 {

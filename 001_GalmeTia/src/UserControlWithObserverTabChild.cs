@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices; // For CompilerGenerated
 using System.ComponentModel;
 
-using DataUtils;
+using static GalmeTia.DataUtils;
 using LogUtils;
 using System.Windows.Forms;
 using System.Xml;

@@ -1,5 +1,4 @@
 using System.Xml;
-using Utilities;
 namespace GalmeTia
 {
     public class WizardAAPlugin
@@ -39,7 +38,7 @@ namespace GalmeTia
         {
             this.plugin_script = XmlLoadUtils.GetTextFromNode(xnScript, ".");
             // A script element without a language attribute loads as VBScript.
-            this.script_language = Utilities.DataUtils.GetAttribValue(xnScript, ".", "language", "VBScript");
+            this.script_language = DataUtils.GetAttribValue(xnScript, ".", "language", "VBScript");
         }
 
         /// <summary>

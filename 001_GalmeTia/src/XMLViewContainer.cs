@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices; // For CompilerGenerated
 using System.ComponentModel;
 
 using LogUtils;
-using DataUtils;
+using static GalmeTia.DataUtils;
 using System.Windows.Forms;
 
 

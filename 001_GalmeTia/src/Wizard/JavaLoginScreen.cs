@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Xml;
-using Utilities;
 
 namespace GalmeTia.Wizard
 {
@@ -69,7 +68,7 @@ namespace GalmeTia.Wizard
         /// </summary>
         public override void LoadFromXml(XmlNode xnScreen)
         {
-            screenName = Utilities.DataUtils.GetAttribValue(xnScreen, ".", "name", "");
+            screenName = DataUtils.GetAttribValue(xnScreen, ".", "name", "");
             scr_adt_id = XmlLoadUtils.GetTextFromNode(xnScreen, "./adt_id");
             this.signature = XmlLoadUtils.GetTextFromNode(xnScreen, "./signature");
             XmlNode sigMetaNode = xnScreen.SelectSingleNode("./signature/@meta_advanced");

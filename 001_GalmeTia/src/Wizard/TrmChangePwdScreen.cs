@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using Utilities;
 using System.Collections;
 
 namespace GalmeTia.Wizard
@@ -60,7 +59,7 @@ namespace GalmeTia.Wizard
 		}
 		public override void LoadFromXml(XmlNode xnScreen)
 		{
-			screenName = Utilities.DataUtils.GetAttribValue(xnScreen, ".", "name", "");
+			screenName = DataUtils.GetAttribValue(xnScreen, ".", "name", "");
 			
 			//Trm changepwd refrestauthinfo: 
 			XmlNode xnChild 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Xml;
-using Utilities;
 
 namespace GalmeTia.Wizard
 {
@@ -59,7 +58,7 @@ namespace GalmeTia.Wizard
 		}
 		public override void LoadFromXml(XmlNode xnScreen)
 		{
-			screenName = Utilities.DataUtils.GetAttribValue(xnScreen, ".", "name", "");
+			screenName = DataUtils.GetAttribValue(xnScreen, ".", "name", "");
 			XmlNode xnChild = xnScreen.SelectSingleNode("./child::auth_info");
 			if (xnChild != null)
 			{
