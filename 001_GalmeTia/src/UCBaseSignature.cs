@@ -235,7 +235,7 @@ namespace GalmeTia {
     private void PromptForInvalidResult(CXPathGenDriver oDrv) {
       // m_AccessPoint is never assigned in this class, so it stays false and only the validation
       // result decides.
-      if (m_AccessPoint == false && oDrv.ValidationResult == ESigType.EPoint) {
+      if (m_AccessPoint == false && oDrv.ValidationResult == CXPathGenDriver.XPathValidationResult.Invalid) {
         OKMessageBox.Show(
           ASResourceProvider.GetInstance().GetString("AS_RES_IncorrectSignatureMsg"),
           ASResourceProvider.GetInstance().GetString("AS_RES_IncorrectSignatureTitle"));
