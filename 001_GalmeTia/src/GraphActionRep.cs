@@ -12,7 +12,7 @@ namespace GalmeTia
 	/// </summary>
 	internal class GraphActionRep : GraphObjectRep
 	{
-		private GraphActionRepState m_oCurDisplayState;
+		private UIRepActionDisplayState m_oCurDisplayState;
 		private string m_sText;
 		private Point m_ptTopLeft;
 		private bool m_bMouseIsOver;
@@ -33,7 +33,7 @@ namespace GalmeTia
 		/// <param name="dsIn">Display state.</param>
 		public GraphActionRep(XmlNode xnSSOSite, string sText, string sId, Point pt, List<GraphErrorRep> lErrors, DisplayState dsIn)
 		{
-			m_oCurDisplayState = GraphActionRepState.GetActionRepDisplayState(dsIn);
+			m_oCurDisplayState = UIRepActionDisplayState.GetDisplayStateObject(dsIn);
 			m_xnSSOSite = xnSSOSite;
 			m_sText = sText;
 			m_sId = sId;

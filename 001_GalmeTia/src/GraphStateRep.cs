@@ -53,7 +53,7 @@ namespace GalmeTia
 		{
 			get
             {
-                return GraphObjectRep.NodeRepType.nrt_state;
+                return NodeRepType.nrt_state;
             }
 		}
 

@@ -17,7 +17,7 @@ namespace GalmeTia
     {
         public override NodeRepType Type { get { return NodeRepType.nrt_trigger; } }
 
-        private GraphTriggerRepState m_oCurDisplayState ;
+        private UIRepTriggerDisplayState m_oCurDisplayState ;
 
         protected Point[] m_arPt = null;  // the beziers
         protected string m_sText ;
@@ -43,7 +43,7 @@ namespace GalmeTia
 
         public GraphTriggerRep( XmlNode xnSSOSite, XmlNode xnTrigger, int tx, int ty, List<GraphActionRep> lActions, List<GraphErrorRep> lErrors, DisplayState dsIn )
         {
-            m_oCurDisplayState = GraphTriggerRepState.GetTriggerRepDisplayState(dsIn) ;
+            m_oCurDisplayState = UIRepTriggerDisplayState.GetDisplayStateObject(dsIn) ;
 
             m_xnSSOSite = xnSSOSite;
 
@@ -212,7 +212,7 @@ namespace GalmeTia
                             else if ( m_sText.Length > 1 && m_sText.Substring( 0, 1 ) == ":" )
                             {
                                 m_sText = m_sText.Substring( 1 ) ;
-                                m_oCurDisplayState = GraphTriggerRepState.GetTriggerRepDisplayState( DisplayState.ds_faded ) ;
+                                m_oCurDisplayState = UIRepTriggerDisplayState.GetDisplayStateObject( DisplayState.ds_faded ) ;
                             }
 
                             m_ptTopLeft.X = pt.X;

@@ -599,7 +599,7 @@ namespace GalmeTia
             {
                 sec.OnActionSelectedEvent(sId);
             }
-            if (nrt == NodeRepType.nrt_nothing)
+            if (nrt == NodeRepType.nrt_none)
             {
                 sec.OnNothingSelectedEvent();
             }

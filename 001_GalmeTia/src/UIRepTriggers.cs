@@ -118,7 +118,7 @@ namespace GalmeTia
             XmlNode xnPoly = xnTrigger.SelectSingleNode(".//polygon");
             if (xnPoly != null)
             {
-                UIRepTrigger.GetPolygonData(xnPoly, tx, ty, out m_arPtPoly);
+                GetPolygonData(xnPoly, tx, ty, out m_arPtPoly);
             }
             #endregion
 
@@ -257,7 +257,7 @@ namespace GalmeTia
             XmlNode xnTrigger = stateEngineTrigger != null ? stateEngineTrigger : this.GetXmlNodeForSchemaCheck(xnSSOSite, sId);
             
             List<string> alsText = null;
-            bool bError = UIRepTrigger.HasSchemaErrors(xnTrigger, out alsText);
+            bool bError = HasSchemaErrors(xnTrigger, out alsText);
             if (bError)
             {
                 // The error starts at (0,0) and is only placed next to the label during
@@ -381,7 +381,7 @@ namespace GalmeTia
                 arial = m_oCurDisplayState.MouseNotOverTextFont;
                 this.DrawMoveLocator(graph, ptLocatorLeft, ptLocatorRight);
             }
-            UIRepObject.DrawString(graph, m_sText, (int)sizeText.Width, arial, brushTrigger, ptText);
+            DrawString(graph, m_sText, (int)sizeText.Width, arial, brushTrigger, ptText);
         }
 
         public int Render(Graphics graph)

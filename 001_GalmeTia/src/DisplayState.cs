@@ -1,0 +1,14 @@
+namespace GalmeTia
+{
+    /// <summary>
+    /// How an object of the state engine graph is drawn: enabled, disabled, faded (a trigger or
+    /// state whose text starts with ':'), or as part of a simple support shown as a graph.
+    /// </summary>
+    public enum DisplayState
+    {
+        ds_enabled,
+        ds_disabled,
+        ds_faded,
+        ds_simple_support
+    }
+}
