@@ -1,6 +1,6 @@
 using System;
 
-namespace ScriptUtils
+namespace SourceCodeEditor.ScriptUtils
 {
 	/// <summary>
 	/// Enumeration of the type of elements contained in the COM Object Hierarchy
@@ -22,6 +22,17 @@ namespace ScriptUtils
 		/// <summary>
 		/// COM Method
 		/// </summary>
-		COMMETHOD
+		COMMETHOD,
+		/// <summary>
+		/// Dispatch interface. The elements report their dispinterfaces as COMINTERFACE, so none
+		/// is of this kind.
+		/// </summary>
+		TYPE_DISPINTERFACE,
+
+		// The names the studio's script editor uses for the same kinds.
+		TYPE_LIBRARY = COMLIB,
+		TYPE_INTERFACE = COMINTERFACE,
+		TYPE_CLASS = COMCOCLASS,
+		TYPE_METHOD = COMMETHOD
 	}
 }
