@@ -1,0 +1,110 @@
+using System.Drawing;
+using System.Windows.Forms;
+using SourceCodeEditor;
+using SourceCodeEditor.ScriptUtils;
+using Xunit;
+
+namespace GalmeTia.Tests
+{
+    /// <summary>
+    /// The script editor library: the syntax check behind the error marks, the highlighting and
+    /// the indentation. ScriptChecker keeps its result in static fields, so these run in one class.
+    /// </summary>
+    public class ScriptEditorTests
+    {
+        private class KeyResources : IResourceProvider
+        {
+            public string GetString(string sName) { return sName; }
+        }
+
+        /// <summary>The editor, with its key handling reachable as the window would call it.</summary>
+        private class Editor : ScriptEditorControl
+        {
+            public Editor() : base("", new KeyResources(), "no_such_file.xml") { CreateControl(); }
+            public void Press(Keys key) { OnKeyDown(new KeyEventArgs(key)); }
+        }
+
+        [Fact]
+        public void VBScriptBlockClosedByTheWrongEndIsReportedOnItsLine()
+        {
+            ScriptChecker.CheckScript("Dim x\nx = 1\nIf x = 1 Then\n   x = 2\nEnd Sub\n", "VBScript", new KeyResources());
+            Assert.True(ScriptChecker.bLastError);
+            Assert.Equal(4, ScriptChecker.lineNo);
+            Assert.Equal("End Sub", ScriptChecker.strErrorSourceLineText);
+            Assert.Equal("Expected 'End If'", ScriptChecker.strErrorDescription);
+        }
+
+        [Fact]
+        public void VBScriptUnterminatedStringIsReportedAtItsQuote()
+        {
+            ScriptChecker.CheckScript("Dim s\ns = \"it's fine\" ' a \"comment\nMsgBox \"no end\n", "VBScript", new KeyResources());
+            Assert.True(ScriptChecker.bLastError);
+            Assert.Equal(2, ScriptChecker.lineNo);
+            Assert.Equal(7, ScriptChecker.columnNo);
+        }
+
+        [Fact]
+        public void CorrectVBScriptHasNoError()
+        {
+            string sScript = "Function Twice(n)\n   Twice = n * 2\nEnd Function\n" +
+                "For i = 1 To 3 : If i = 2 Then x = Twice(i)\nNext\n" +
+                "Do While x < 10\n   x = x + 1\nLoop\n" +
+                "Select Case x\n   Case 10\n      s = \"ten \"\" quoted\" _\n        & \"!\"\n   Case Else\nEnd Select\n";
+            ScriptChecker.CheckScript(sScript, "VBScript", new KeyResources());
+            Assert.False(ScriptChecker.bLastError);
+        }
+
+        [Fact]
+        public void JScriptSyntaxErrorIsReportedOnItsLine()
+        {
+            ScriptChecker.CheckScript("var a = 1;\nfunction f() {\n  return a +;\n}\n", "JScript", new KeyResources());
+            Assert.True(ScriptChecker.bLastError);
+            Assert.Equal(2, ScriptChecker.lineNo);
+            Assert.Equal("  return a +;", ScriptChecker.strErrorSourceLineText);
+        }
+
+        [Fact]
+        public void CorrectJScriptHasNoError()
+        {
+            ScriptChecker.CheckScript("var a = [1, 2];\nfunction f(x) { return x.length > 1; }\nf(a);\n", "JScript", new KeyResources());
+            Assert.False(ScriptChecker.bLastError);
+        }
+
+        [Fact]
+        public void TypedKeywordTakesTheKeywordColour()
+        {
+            using (Editor editor = new Editor())
+            {
+                editor.SelectedText = "Dim count";
+                editor.Select(0, 3);
+                Assert.Equal(SyntaxSettings.VBScript.Keywords.WordColor.ToArgb(), editor.SelectionColor.ToArgb());
+                editor.Select(4, 5);
+                Assert.Equal(Color.Black.ToArgb(), editor.SelectionColor.ToArgb());
+            }
+        }
+
+        [Fact]
+        public void ReturnAfterIfIndentsTheBlockAndCloses()
+        {
+            using (Editor editor = new Editor())
+            {
+                editor.SelectedText = "If x Then";
+                editor.Press(Keys.Return);
+                Assert.Equal(new[] { "If x Then", "   ", "End If" }, editor.Lines);
+                Assert.Equal("If x Then\n   ".Length, editor.SelectionStart);
+            }
+        }
+
+        [Fact]
+        public void SyntaxErrorLineIsMarked()
+        {
+            using (Editor editor = new Editor())
+            {
+                editor.SelectedText = "x = 1\nWend";
+                editor.Select(editor.GetFirstCharIndexFromLine(1), 4);
+                Assert.Equal(Color.LightCoral.ToArgb(), editor.SelectionBackColor.ToArgb());
+                Assert.True(editor.SelectionFont.Underline);
+            }
+        }
+    }
+}
