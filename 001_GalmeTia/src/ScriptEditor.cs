@@ -122,7 +122,7 @@ namespace GalmeTia
 
 			    foreach(String s1 in s)
 			    {
-				    ICOMElement.GetVersionFromGUID(s1,ref nMajor,ref nMinor);
+				    ICOMElement.GetVersionFromGUID(s1,out nMajor,out nMinor);
 				    //Populate the tree with available com objects
 				    ICOMElement m_pType = m_pLibParser.ParseCOMLib("{" + s1 + "}",nMajor,nMinor);
 				    TreeNode  m_TreeNode = m_pLibParser.AddParseTree(m_pType);
@@ -416,7 +416,7 @@ namespace GalmeTia
 		    this.addToScriptToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
 		    this.pictureBox1 = new System.Windows.Forms.PictureBox();
 		    this.m_lblLanguage = new System.Windows.Forms.Label();
-		    this.scriptTypeComboBox1 = new SourceCodeEditor.ScriptTypeComboBox();
+		    this.scriptTypeComboBox1 = new ScriptTypeComboBox();
 		    this.m_btnOk = new System.Windows.Forms.Button();
 		    this.splitContainer1 = new System.Windows.Forms.SplitContainer();
 		    this.textBox2 = new System.Windows.Forms.TextBox();

@@ -96,6 +96,18 @@ namespace GalmeTia.Tests
         }
 
         [Fact]
+        public void JScriptBlockIsClosedWithABrace()
+        {
+            using (Editor editor = new Editor())
+            {
+                editor.setLanguage("JScript");
+                editor.SelectedText = "function f(x) {";
+                editor.Press(Keys.Return);
+                Assert.Equal(new[] { "function f(x) {", "   ", "}" }, editor.Lines);
+            }
+        }
+
+        [Fact]
         public void SyntaxErrorLineIsMarked()
         {
             using (Editor editor = new Editor())

@@ -12,10 +12,9 @@ namespace SourceCodeEditor
     public sealed class IndentationManager
     {
 		/// <summary>
-		/// Read once when the class is first used; later changes to LanguageDefinition do not
-		/// affect it.
+		/// The editor's current language, so a JScript block is closed with JScript words.
 		/// </summary>
-		static SyntaxSettings language = LanguageDefinition.getLanguage();
+		SyntaxSettings language { get { return scriptEditorControl.Language; } }
 		public bool AllowIndentation { get; set; }
 		private static readonly string INDENTATION_AMOUNT = "   ";
 		private readonly ScriptEditorControl scriptEditorControl;

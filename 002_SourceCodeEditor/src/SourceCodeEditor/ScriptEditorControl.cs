@@ -184,6 +184,19 @@ namespace SourceCodeEditor
 			return start;
 		}
 
+		/// <summary>
+		/// A key a helper took on its way down does not reach the text either, as with a RichEdit
+		/// box: Return handled by the indentation adds no second line break.
+		/// </summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (e.Handled)
+			{
+				e.SuppressKeyPress = true;
+			}
+		}
+
 		protected override void OnSelectionChanged(EventArgs e)
 		{
 			base.OnSelectionChanged(e);

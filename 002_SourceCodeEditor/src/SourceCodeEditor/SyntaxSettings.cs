@@ -25,7 +25,10 @@ namespace SourceCodeEditor
 		/// <summary>Words that, at the start of a line, close a block.</summary>
 		public SyntaxList BlockEndKeywords { get; private set; }
 
-		/// <summary>Words after which Return indents the next line and adds the closing words.</summary>
+		/// <summary>
+		/// Words (regular expressions matched at the start of a line) after which Return indents the
+		/// next line and adds the closing words.
+		/// </summary>
 		public SyntaxList IndentationKeywords { get; private set; }
 
 		/// <summary>Each word of IndentationKeywords to the words (a string) that close its block.</summary>
@@ -89,15 +92,16 @@ namespace SourceCodeEditor
 					s.FuncDec = MakeList(Color.DarkBlue, "Sub", "Function");
 					s.BlockKeywords = MakeList(Color.Blue, "Sub", "Function", "If", "For", "Do", "While", "Select", "With");
 					s.BlockEndKeywords = MakeList(Color.Blue, "End", "Next", "Loop", "Wend");
-					s.IndentationKeywords = MakeList(Color.Blue, "Sub", "Function", "If", "For", "Do", "While", "Select", "With");
-					s.IndentationEndKeywords["Sub"] = "End Sub";
-					s.IndentationEndKeywords["Function"] = "End Function";
-					s.IndentationEndKeywords["If"] = "End If";
-					s.IndentationEndKeywords["For"] = "Next";
-					s.IndentationEndKeywords["Do"] = "Loop";
-					s.IndentationEndKeywords["While"] = "Wend";
-					s.IndentationEndKeywords["Select"] = "End Select";
-					s.IndentationEndKeywords["With"] = "End With";
+					// Whole words only: "Do" must not take "DoSomething" for a block.
+					s.IndentationKeywords = MakeList(Color.Blue, @"Sub\b", @"Function\b", @"If\b", @"For\b", @"Do\b", @"While\b", @"Select\b", @"With\b");
+					s.IndentationEndKeywords[@"Sub\b"] = "End Sub";
+					s.IndentationEndKeywords[@"Function\b"] = "End Function";
+					s.IndentationEndKeywords[@"If\b"] = "End If";
+					s.IndentationEndKeywords[@"For\b"] = "Next";
+					s.IndentationEndKeywords[@"Do\b"] = "Loop";
+					s.IndentationEndKeywords[@"While\b"] = "Wend";
+					s.IndentationEndKeywords[@"Select\b"] = "End Select";
+					s.IndentationEndKeywords[@"With\b"] = "End With";
 					s_oVBScript = s;
 				}
 				return s_oVBScript;
@@ -124,7 +128,7 @@ namespace SourceCodeEditor
 					s.FuncDec = MakeList(Color.DarkBlue, "function");
 					s.BlockKeywords = MakeList(Color.Blue, "function", "if", "for", "do", "while", "switch", "try", "with");
 					s.BlockEndKeywords = MakeList(Color.Blue, "}");
-					s.IndentationKeywords = MakeList(Color.Blue, "function", "if", "for", "do", "while", "switch", "try", "with");
+					s.IndentationKeywords = MakeList(Color.Blue, @"function\b", @"if\b", @"for\b", @"do\b", @"while\b", @"switch\b", @"try\b", @"with\b");
 					foreach (string sWord in s.IndentationKeywords.WordList)
 					{
 						s.IndentationEndKeywords[sWord] = "}";
