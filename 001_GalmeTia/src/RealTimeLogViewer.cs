@@ -7,7 +7,6 @@ using System.Threading;
 using System.Collections;
 using System.Xml;
 
-using ASExtensionStub.ASDebugMsgEventProvider;
 
 using LogUtils;
 using System.Drawing;

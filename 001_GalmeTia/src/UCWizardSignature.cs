@@ -5,7 +5,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using IServer;
 using XPathGenDriver;
 using HTMLElementFinder;
 using ElementFinder;
@@ -285,7 +284,7 @@ namespace GalmeTia
 			// Access point signatures are never checked or cleared here.
 			if (!m_AccessPoint)
   			{
-  				if(oDrv.ValidationResult == IServer.EValidationResult.VR_RESULT_NONE)
+  				if(oDrv.ValidationResult == CXPathGenDriver.XPathValidationResult.Invalid)
   				{
   					OKMessageBox.Show(ASResourceProvider.GetInstance().GetString("AS_RES_IncorrectSignatureMsg"),
   						ASResourceProvider.GetInstance().GetString("AS_RES_IncorrectSignatureTitle"));

@@ -234,7 +234,7 @@ namespace GalmeTia
 		{
 			if ( m_AccessPoint == false )
 			{
-				if ( (int)oDrv.ValidationResult == (int)XPathGenDriver.EValidationResult.Notunique )
+				if ( (int)oDrv.ValidationResult == (int)XPathGenDriver.CXPathGenDriver.XPathValidationResult.SelectsMoreThanOne )
 				{
 					OKMessageBox.Show( ASResourceProvider.GetInstance().GetString( "AS_RES_IncorrectSignatureMsg" ),
 									   ASResourceProvider.GetInstance().GetString( "AS_RES_IncorrectSignatureTitle" )

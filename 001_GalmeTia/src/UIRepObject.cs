@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Xml;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using ASExtensionStub.Logic;
 
 namespace GalmeTia
 {
