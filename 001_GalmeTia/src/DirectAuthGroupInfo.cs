@@ -10,7 +10,7 @@ namespace GalmeTia
 	/// <summary>
 	/// Summary description for DirectAuthGroupInfo.
 	/// </summary>
-	public class DirectAuthGroupInfo : GalmeTiaDlgBase.CollapsibleControlWithRemoveButton
+	public class DirectAuthGroupInfo : CollapsibleControlWithRemoveButton
 	{
 		private System.ComponentModel.IContainer components;
 		private GalmeTia.UC_direct_auth_group_info uC_direct_auth_group_info1;

@@ -10,7 +10,7 @@ namespace GalmeTia
 	/// <summary>
 	/// Summary description for DirectAuthInfo.
 	/// </summary>
-	public class DirectAuthInfo : GalmeTiaDlgBase.CollapsibleControlWithRemoveButton
+	public class DirectAuthInfo : CollapsibleControlWithRemoveButton
 	{
 		private System.ComponentModel.IContainer components;
 		private GalmeTia.UC_direct_auth_info uC_direct_auth_info1;

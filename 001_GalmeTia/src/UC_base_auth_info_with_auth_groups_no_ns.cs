@@ -115,8 +115,8 @@ namespace GalmeTia
 		{
 			// This call will load the appropriate XML data into the user interface controls
 
-			GalmeTiaDlgBase.LoadTextBoxWithXmlNode(this.txtRegex, xnIn, "./child::*/regex");
-			GalmeTiaDlgBase.LoadAuthGroupSelectorWithXmlNode(this.authGroupsSelector1, xnIn, "./child::*/auth_groups/auth_group/@id");
+			base.LoadTextBoxWithXmlNode(this.txtRegex, xnIn, "./child::*/regex");
+			base.LoadAuthGroupSelectorWithXmlNode(this.authGroupsSelector1, xnIn, "./child::*/auth_groups/auth_group/@id");
 
 			return base.LoadFormEditor (xnIn);;
 		}
@@ -125,7 +125,7 @@ namespace GalmeTia
 		{
 			// This call will save the user interface controls to the appropriate XML nodes
 
-			GalmeTiaDlgBase.SaveTextBoxWithXmlNode(this.txtRegex, xnIn, "./child::*", "regex", "");
+			base.SaveTextBoxWithXmlNode(this.txtRegex, xnIn, "./child::*", "regex", "");
 			
 			XmlNode xmlNodeAuthGroups;
 			// With one or more groups selected, auth_groups is created under the first child if it
@@ -136,7 +136,7 @@ namespace GalmeTia
 			{
 				XmlNode xmlNodeInternal = xnIn.SelectSingleNode("./child::*");
 				DataUtils.CheckAndAppendElement(xmlNodeInternal, "auth_groups", out xmlNodeAuthGroups);
-				GalmeTiaDlgBase.SaveAuthGroupsSelectorToXmlAttrib(authGroupsSelector1, xmlNodeAuthGroups, "auth_group", "id");
+				base.SaveAuthGroupsSelectorToXmlAttrib(authGroupsSelector1, xmlNodeAuthGroups, "auth_group", "id");
 			}
 			else
 			{

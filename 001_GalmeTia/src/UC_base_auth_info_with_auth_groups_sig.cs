@@ -138,7 +138,7 @@ namespace GalmeTia
 		public override int LoadFormEditor(XmlNode xnIn)
 		{
 			// This call will load the appropriate XML data into the user interface controls
-			GalmeTiaDlgBase.LoadSignatureXmlNode(singleSignatureControl1, xnIn, "./child::*/signature");
+			base.LoadSignatureXmlNode(singleSignatureControl1, xnIn, "./child::*/signature");
 
 			return base.LoadFormEditor (xnIn);;
 		}
@@ -150,7 +150,7 @@ namespace GalmeTia
 		public override int SaveFormEditor(XmlNode xnIn)
 		{
 			// This call will save the user interface controls to the appropriate XML nodes
-			GalmeTiaDlgBase.SaveSignatureXmlNode(singleSignatureControl1, xnIn, "./child::*", "signature", null);
+			base.SaveSignatureXmlNode(singleSignatureControl1, xnIn, "./child::*", "signature", null);
 
 			return base.SaveFormEditor(xnIn);
 		}
