@@ -67,7 +67,7 @@ namespace SyncComWrapper
     /// </summary>
     public class CAASyncWrapper : IAASync
     {
-        public const string StoreFolderVariable = "SYNC_STANDIN_DIR";
+        private const string csStoreFolderVariable = "SYNC_STANDIN_DIR";
 
         public SyncRetCodes GetServerName(out string sName)
         {
@@ -151,9 +151,9 @@ namespace SyncComWrapper
         /// The folder named by SYNC_STANDIN_DIR, else the default one under the local application
         /// data folder.
         /// </summary>
-        public static string GetStoreFolder()
+        private static string GetStoreFolder()
         {
-            string sFolder = Environment.GetEnvironmentVariable(StoreFolderVariable);
+            string sFolder = Environment.GetEnvironmentVariable(csStoreFolderVariable);
             if (String.IsNullOrEmpty(sFolder))
                 sFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SyncComWrapper");
             return sFolder;
