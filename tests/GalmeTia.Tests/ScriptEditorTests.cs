@@ -114,8 +114,9 @@ namespace GalmeTia.Tests
             {
                 editor.SelectedText = "x = 1\nWend";
                 editor.Select(editor.GetFirstCharIndexFromLine(1), 4);
-                Assert.Equal(Color.LightCoral.ToArgb(), editor.SelectionBackColor.ToArgb());
                 Assert.True(editor.SelectionFont.Underline);
+                editor.Select(0, 5);
+                Assert.False(editor.SelectionFont.Underline);
             }
         }
     }

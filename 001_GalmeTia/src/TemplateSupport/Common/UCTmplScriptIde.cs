@@ -44,6 +44,18 @@ namespace TemplateSupport.Common
 			m_lblError.Text = sError;
 		}
 
+		/// <summary>
+		/// The advanced editor colours the script it was given before it was shown.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			if (m_rtbScript is ScriptEditorControl)
+			{
+				((ScriptEditorControl)m_rtbScript).setLanguage(m_cbLanguage.SelectedItem);
+			}
+		}
+
 		private void m_cbLanguage_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			m_lblError.Text = "";
