@@ -326,34 +326,34 @@ namespace GalmeTia
 			public const int XORMode = 7;
 			public const int HOLLOW_BRUSH = 5;
 		}
-	}
 
-	public class User32
-	{
-		[DllImport("user32.dll", EntryPoint="GetDesktopWindow")]
-		public static extern IntPtr GetDesktopWindow();
-
-		[DllImport("user32.dll", EntryPoint="GetParent")]
-		public static extern IntPtr GetParent(IntPtr hWnd);
-
-		[DllImport("user32.dll", EntryPoint="GetWindowThreadProcessId")]
-		public static extern ulong GetWindowThreadProcessId(IntPtr hWnd, out ulong lpdwProcessId);
-
-		[DllImport("user32.dll", EntryPoint="GetWindowDC")]
-		public static extern IntPtr GetWindowDC(IntPtr hWnd);
-
-		[DllImport("user32.dll", EntryPoint="ReleaseDC")]
-		public static extern IntPtr ReleaseDC(IntPtr hWnd, IntPtr hDC);
-
-		[DllImport("user32.dll", EntryPoint="GetWindowRect")]
-		public static extern IntPtr GetWindowRect(IntPtr hWnd, ref RECT rect);
-
-		public struct RECT
+		private class User32
 		{
-			public int left;
-			public int top;
-			public int right;
-			public int bottom;
+			[DllImport("user32.dll", EntryPoint="GetDesktopWindow")]
+			public static extern IntPtr GetDesktopWindow();
+
+			[DllImport("user32.dll", EntryPoint="GetParent")]
+			public static extern IntPtr GetParent(IntPtr hWnd);
+
+			[DllImport("user32.dll", EntryPoint="GetWindowThreadProcessId")]
+			public static extern ulong GetWindowThreadProcessId(IntPtr hWnd, out ulong lpdwProcessId);
+
+			[DllImport("user32.dll", EntryPoint="GetWindowDC")]
+			public static extern IntPtr GetWindowDC(IntPtr hWnd);
+
+			[DllImport("user32.dll", EntryPoint="ReleaseDC")]
+			public static extern IntPtr ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+			[DllImport("user32.dll", EntryPoint="GetWindowRect")]
+			public static extern IntPtr GetWindowRect(IntPtr hWnd, ref RECT rect);
+
+			public struct RECT
+			{
+				public int left;
+				public int top;
+				public int right;
+				public int bottom;
+			}
 		}
 	}
 }

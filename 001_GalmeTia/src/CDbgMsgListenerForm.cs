@@ -195,7 +195,7 @@ namespace GalmeTia
 				if(m_oCallBack != null)
 				{
 					// dwData is passed through unchanged alongside the text.
-					m_oCallBack(this, new CDbgMsgEventArg(strData, cd.dwData));
+					m_oCallBack(this, new CDbgMsgEventArg(strData, (uint)cd.dwData));
 				}
 			}
 			catch (Exception)

@@ -19,6 +19,21 @@ namespace GalmeTia
 	}
 
 	//------------------------------------------------------------------------------------
+	// IGit
+	// ole32's global interface table (IGlobalInterfaceTable); each method returns its
+	// out value and a failed HRESULT becomes an exception
+	//------------------------------------------------------------------------------------
+	[ComImport]
+	[InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	[Guid("00000146-0000-0000-C000-000000000046")]
+	interface IGit
+	{
+		int RegisterInterface(IntPtr pUnk, ref Guid riid);
+		void RevokeInterface(int nCookie);
+		IntPtr GetInterface(int nCookie, ref Guid riid);
+	}
+
+	//------------------------------------------------------------------------------------
 	// class GITMarshal
 	// This class encapsulates an instance of the GIT
 	//------------------------------------------------------------------------------------

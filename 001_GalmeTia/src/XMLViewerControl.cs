@@ -27,10 +27,11 @@ namespace GalmeTia
 
         /// <summary>
         /// A native export taking the dot file path and the output path, both marshalled as ANSI
-        /// strings with cdecl. A missing DLL or entry point surfaces as an exception at the call.
+        /// strings with cdecl, and the output format (DotFileHandlingControl.EDotFileType). A
+        /// missing DLL or entry point surfaces as an exception at the call.
         /// </summary>
         [DllImport("EnGraphViz.dll", EntryPoint = "genGraph", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi)]
-        extern static int genGraph(string p, string p_2);
+        extern static int genGraph(string p, string p_2, int p_3);
 
         public XMLViewerControl ()
 		{
@@ -201,7 +202,7 @@ namespace GalmeTia
                 {
                     // The native call reads the dot file from disk, and its return value is not
                     // checked. Errors are only logged, so the image page is still shown.
-                    genGraph(strCreatedDotPath, strCreatedDtxFilePath);
+                    genGraph(strCreatedDotPath, strCreatedDtxFilePath, (int)DotFileHandlingControl.EDotFileType.dft_dtx);
                 }
                 catch (Exception exp2)
                 {

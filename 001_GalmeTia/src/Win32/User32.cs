@@ -12,6 +12,14 @@ namespace Win32
       [DllImport("user32.dll", EntryPoint = "ChangeWindowMessageFilter")]
       public static extern bool ChangeWindowMessageFilter(int msgId, ulong flag);
 
+      /// <summary>
+      /// ChangeWindowMessageFilter's flag: ADD lets the message through to this process's windows.
+      /// </summary>
+      public enum MSGFLT : uint
+      {
+         ADD = 1,
+      }
+
       public delegate int EnumChildProc(IntPtr hWndChild, IntPtr pArg);
 
       public enum WindowIntegerPropertyId : int
@@ -236,6 +244,17 @@ namespace Win32
          }
          catch (Exception) { }
       }
+   }
+
+   /// <summary>
+   /// The data that a WM_COPYDATA message's lParam points to.
+   /// </summary>
+   [StructLayout(LayoutKind.Sequential)]
+   internal struct COPYDATASTRUCT
+   {
+      public UIntPtr dwData;
+      public int cbData;
+      public IntPtr lpData;
    }
    #endregion "User32"
 }
