@@ -122,6 +122,7 @@ namespace GalmeTia {
             resources.ApplyResources(this.m_tbProfile, "m_tbProfile");
             this.m_tbProfile.Name = "m_tbProfile";
             this.m_tbProfile.ReadOnly = true;
+            this.m_tbProfile.TabStop = false;
             // 
             // m_lblEmailId
             // 
