@@ -27,7 +27,7 @@ namespace GalmeTia
 				return true;
 			return false;
 		}
-		public override int GetNodeDisplayText( out string sDisplayText)
+		public override int GetNodeText( out string sDisplayText)
 		{
 			sDisplayText = "change_password_screen";
 			return 1;

@@ -12,7 +12,7 @@ namespace GalmeTia
 		public CurrInfoControlsNodeInfo():base()
 		{
 		}
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "current_info_controls";
 			return 1;

@@ -13,7 +13,7 @@ namespace GalmeTia
 		/// <summary>
 		/// Returns 0 with empty text when no XML node is attached, otherwise 1.
 		/// </summary>
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText ="";
 			if(null == this.AttachedXmlNode)

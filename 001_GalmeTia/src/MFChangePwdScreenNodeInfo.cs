@@ -59,7 +59,7 @@ namespace GalmeTia
 			alItems.Add(miConSep1);
 		}
 
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "mf_change_pwd_screen";
 			return 1;

@@ -60,7 +60,7 @@ namespace GalmeTia
 			alItems.Add(miConSep1);
 		}
 
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "mf_login_screen";
 			return 1;

@@ -135,7 +135,7 @@ namespace GalmeTia
 					MFLoginScreenNodeInfo xni = new MFLoginScreenNodeInfo();
 					// The Init result is ignored here, so one bad screen does not stop the rest
 					// from loading.
-					xni.Init((AbstractNodeInfo)this, xnLoginScreen, this.m_oSubject, this.m_oObserver);
+					xni.Init((NormalNodeInfo)this, xnLoginScreen, this.m_oSubject, this.m_oObserver);
 					xni.SetObserver(this.m_oObserver);
 				}
 			}
@@ -153,7 +153,7 @@ namespace GalmeTia
                 {
                     // create the new object node
                     MFChangePwdScreenNodeInfo xni = new MFChangePwdScreenNodeInfo();
-                    xni.Init((AbstractNodeInfo)this, xnChPwdScreen, this.m_oSubject, this.m_oObserver);
+                    xni.Init((NormalNodeInfo)this, xnChPwdScreen, this.m_oSubject, this.m_oObserver);
                     xni.SetObserver(this.m_oObserver);
                 }
             }
@@ -177,11 +177,11 @@ namespace GalmeTia
 
 
 		/// <summary>
-		/// GetNodeDisplayText
+		/// GetNodeText
 		/// </summary>
 		/// <param name="sDisplayText"></param>
 		/// <returns></returns>
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			// Fixed label, so this node shows the same text whatever its XML holds.
 			sDisplayText = "mf_screens";

@@ -6,7 +6,7 @@ namespace GalmeTia
 	{
 		public NewPwdControlNodeInfo()
 		{}
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "";
 			// Returns 0 with empty text when no node is attached; a missing or empty adit_id still

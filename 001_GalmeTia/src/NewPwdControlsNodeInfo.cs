@@ -15,7 +15,7 @@ namespace GalmeTia
 		{
 		}
 
-        public override int GetNodeDisplayText( out string sDisplayText)
+        public override int GetNodeText( out string sDisplayText)
         {
             sDisplayText = "new_pwd_controls";
             return (int)ret_code.ret_ok;

@@ -422,7 +422,7 @@ namespace GalmeTia
 					arlTaskItems.Add(citem);
 				}
 
-				NodeInfo niWndScrs = niSimpleSSO.GetFirstDescendentNodeOfType("WndScreensNodeInfo");
+				NormalNodeInfo niWndScrs = niSimpleSSO.GetFirstDescendentNodeOfType("WndScreensNodeInfo");
 				if (niWndScrs != null)
 				{
 					citem = new TaskItem(11, true,
@@ -436,7 +436,7 @@ namespace GalmeTia
 					arlTaskItems.Add(citem);
 				}
 
-				NodeInfo niWebScrs = niSimpleSSO.GetFirstDescendentNodeOfType("WebScreensNodeInfo");
+				NormalNodeInfo niWebScrs = niSimpleSSO.GetFirstDescendentNodeOfType("WebScreensNodeInfo");
 				if (niWebScrs != null)
 				{
 					citem = new TaskItem(13, true,
@@ -450,7 +450,7 @@ namespace GalmeTia
 					arlTaskItems.Add(citem);
 				}
 
-				NodeInfo niMfScrs = niSimpleSSO.GetFirstDescendentNodeOfType("MFScreensNodeInfo");
+				NormalNodeInfo niMfScrs = niSimpleSSO.GetFirstDescendentNodeOfType("MFScreensNodeInfo");
 				if (niMfScrs != null)
 				{
 					citem = new TaskItem(15, true,
@@ -464,7 +464,7 @@ namespace GalmeTia
 					arlTaskItems.Add(citem);
 				}
 
-				NodeInfo niTrmScrs = niSimpleSSO.GetFirstDescendentNodeOfType("TrmScreensNodeInfo");
+				NormalNodeInfo niTrmScrs = niSimpleSSO.GetFirstDescendentNodeOfType("TrmScreensNodeInfo");
 				if (niTrmScrs != null)
 				{
 					citem = new TaskItem(17, true,
@@ -478,7 +478,7 @@ namespace GalmeTia
 					arlTaskItems.Add(citem);
 				}
 
-				NodeInfo niODScrs = niSimpleSSO.GetFirstDescendentNodeOfType("ODScreensNodeInfo");
+				NormalNodeInfo niODScrs = niSimpleSSO.GetFirstDescendentNodeOfType("ODScreensNodeInfo");
 				if (niODScrs != null)
 				{
 					citem = new TaskItem(19, true,
@@ -524,7 +524,7 @@ namespace GalmeTia
 		/// </summary>
 		public override void DoTaskHandler(object sender, int nTaskNum)
 		{
-			NodeInfo niSSOSite = GetAncestorNodeOfType("SSOSiteNodeInfo");
+			NormalNodeInfo niSSOSite = GetAncestorNodeOfType("SSOSiteNodeInfo");
 			if (niSSOSite == null)
 				return;
 
@@ -543,14 +543,14 @@ namespace GalmeTia
 
                 case 25:
                 case 6:
-                    NodeInfo niSimpleSSO = niSSOSite.GetFirstDescendentNodeOfType("SimpleSSOSupportNodeInfo");
+                    NormalNodeInfo niSimpleSSO = niSSOSite.GetFirstDescendentNodeOfType("SimpleSSOSupportNodeInfo");
                     if (niSimpleSSO != null)
                         niSimpleSSO.DoTaskHandler(sender, nTaskNum);
                     break;
 
 
                 case 8:
-                    NodeInfo niStates = niSSOSite.GetFirstDescendentNodeOfType("StatesNodeInfo");
+                    NormalNodeInfo niStates = niSSOSite.GetFirstDescendentNodeOfType("StatesNodeInfo");
                     if (niStates != null)
                         niStates.DoTaskHandler(sender, nTaskNum);
                     break;
@@ -558,7 +558,7 @@ namespace GalmeTia
 
                 case 11:
                 case 12:
-                    NodeInfo niWndScrs = niSSOSite.GetFirstDescendentNodeOfType("WndScreensNodeInfo");
+                    NormalNodeInfo niWndScrs = niSSOSite.GetFirstDescendentNodeOfType("WndScreensNodeInfo");
                     if (niWndScrs != null)
                         niWndScrs.DoTaskHandler(sender, nTaskNum);
                     break;
@@ -566,7 +566,7 @@ namespace GalmeTia
 
                 case 13:
                 case 14:
-                    NodeInfo niWebScrs = niSSOSite.GetFirstDescendentNodeOfType("WebScreensNodeInfo");
+                    NormalNodeInfo niWebScrs = niSSOSite.GetFirstDescendentNodeOfType("WebScreensNodeInfo");
                     if (niWebScrs != null)
                         niWebScrs.DoTaskHandler(sender, nTaskNum);
                     break;
@@ -574,7 +574,7 @@ namespace GalmeTia
 
                 case 17:
                 case 18:
-                    NodeInfo niTrmScrs = niSSOSite.GetFirstDescendentNodeOfType("TrmScreensNodeInfo");
+                    NormalNodeInfo niTrmScrs = niSSOSite.GetFirstDescendentNodeOfType("TrmScreensNodeInfo");
                     if (niTrmScrs != null)
                         niTrmScrs.DoTaskHandler(sender, nTaskNum);
                     break;
@@ -583,15 +583,15 @@ namespace GalmeTia
                 case 15:
                 case 16:
                     // The type name is matched exactly and case-sensitively against the runtime
-                    // class name, so it must match that class name as written.
-                    NodeInfo niMfScrs = niSSOSite.GetFirstDescendentNodeOfType("MfScreensNodeInfo");
+                    // class name.
+                    NormalNodeInfo niMfScrs = niSSOSite.GetFirstDescendentNodeOfType("MFScreensNodeInfo");
                     if (niMfScrs != null)
                         niMfScrs.DoTaskHandler(sender, nTaskNum);
                     break;
 
 
                 case 19:
-                    NodeInfo niODScrs = niSSOSite.GetFirstDescendentNodeOfType("ODScreensNodeInfo");
+                    NormalNodeInfo niODScrs = niSSOSite.GetFirstDescendentNodeOfType("ODScreensNodeInfo");
                     if (niODScrs != null)
                         niODScrs.DoTaskHandler(sender, nTaskNum);
                     break;

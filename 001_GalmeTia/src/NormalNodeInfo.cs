@@ -17,7 +17,7 @@ namespace GalmeTia
     public abstract class NormalNodeInfo : IObserver, ISubject
     {
         protected const String m_csSep = "-";
-        XmlNode m_xnCur;
+        protected XmlNode m_xnCur;
         protected int m_nCookie = -1;
         protected IObserver m_oObserver;
         protected ISubject m_oSubject;
@@ -497,6 +497,21 @@ namespace GalmeTia
         public virtual void GetPrependMenuItems(out ArrayList alItems)
         {
             alItems = new ArrayList();
+        }
+
+        /// <summary>
+        /// Tasks this node type offers in the task pane; the base offers none.
+        /// </summary>
+        protected virtual void GetTaskItemsListPerNodeInfo(out ArrayList arlTaskItems)
+        {
+            arlTaskItems = new ArrayList();
+        }
+
+        /// <summary>
+        /// Runs a task of the task pane picked by its number; the base has none to run.
+        /// </summary>
+        public virtual void DoTaskHandler(object sender, int nTaskNum)
+        {
         }
 
         public virtual void GetAppendMenuItems(out ArrayList alItems)

@@ -109,7 +109,7 @@ namespace GalmeTia
 		{
 			sXml = "<od_wnd_screen><od_login_screen><signature/><auth_info><direct_auth><auth_id/></direct_auth></auth_info><od_injection_items><od_injection_item><acc_data_item><id>aditi_ciuser</id></acc_data_item></od_injection_item><od_injection_item><od_control_char><tab/></od_control_char></od_injection_item><od_injection_item><acc_data_item><id>aditi_cspwd</id></acc_data_item></od_injection_item><od_injection_item><od_control_char><enter/></od_control_char></od_injection_item></od_injection_items></od_login_screen></od_wnd_screen>";
 		}
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "od_wnd_screens";
 			return 1;

@@ -15,7 +15,7 @@ namespace GalmeTia
         /// <summary>
         /// The display text is the XML element name of this screen.
         /// </summary>
-        public override int GetNodeDisplayText( out string sDisplayText)
+        public override int GetNodeText( out string sDisplayText)
         {
             sDisplayText = "od_login_screen";
             return (int)ret_code.ret_ok;

@@ -306,7 +306,7 @@ namespace GalmeTia
             sXml = sXml + "<trm_injection_item><control_char><enter/></control_char></trm_injection_item></trm_injection_items></trm_login_screen></trm_screen>";
         }
 
-        public override int GetNodeDisplayText(out string sDisplayText)
+        public override int GetNodeText(out string sDisplayText)
         {
             sDisplayText = "trm_screens";
             return 1;
@@ -389,7 +389,7 @@ namespace GalmeTia
         {
         }
 
-        public override int GetNodeDisplayText(out string sDisplayText)
+        public override int GetNodeText(out string sDisplayText)
         {
             sDisplayText = "wnd_screens";
             return 1;

@@ -300,7 +300,7 @@ namespace GalmeTia
         /// </summary>
         /// <param name="sDisplayText">Receives the text.</param>
         /// <returns>FR_SUCCESS = 1 on success, FR_FAIL = 0 on failure.</returns>
-        public override int GetNodeDisplayText( out String sDisplayText )
+        public override int GetNodeText( out String sDisplayText )
         {
             // The label is fixed and does not depend on the XML contents.
             sDisplayText = "simple_sso_support";

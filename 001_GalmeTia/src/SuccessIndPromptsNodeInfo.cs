@@ -12,7 +12,7 @@ namespace GalmeTia
 		{
 		}
 
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "success_indicator_prompts";
 			return 1;

@@ -14,7 +14,7 @@ namespace GalmeTia
 		}
 
 		//Get Oper Display Text, there is no specific format for a root node
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "success_indicator_screens";
 			return 1;

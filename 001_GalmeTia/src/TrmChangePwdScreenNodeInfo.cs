@@ -49,7 +49,7 @@ namespace GalmeTia
 			alItems.Add(miAddSuccessIndPrompts);
 			alItems.Add(menuItem1);
 		}
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "trm_change_pwd_screen";
 			return 1;

@@ -18,7 +18,7 @@ namespace GalmeTia
 		/// <summary>
 		/// The tree label is always this fixed string, whatever XML is attached.
 		/// </summary>
-		public override int GetNodeDisplayText(out string sDisplayText)
+		public override int GetNodeText(out string sDisplayText)
 		{
 			sDisplayText = "web_screens";
 			return 1;
