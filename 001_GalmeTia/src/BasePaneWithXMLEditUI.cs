@@ -48,6 +48,15 @@ namespace GalmeTia
 
 		#region Utility Methods
 
+		/// <summary>
+		/// The pane's form of DataUtils.CheckAndAppendElement: xnNew is the sElement child of
+		/// xnIn, appended when missing.
+		/// </summary>
+		protected int CheckAndAppendElement(ref XmlNode xnIn, string sElement, out XmlNode xnNew)
+		{
+			return DataUtils.CheckAndAppendElement(xnIn, sElement, out xnNew);
+		}
+
 		// This sets the selectedindex of the tree
 		protected void LoadBaseDropListWithXmlNode(BaseDropListComboBox adcb,
 			XmlNode xnAncestor, string sXPath)

@@ -30,6 +30,11 @@ namespace GalmeTia
         public static String ms_sOriginAccessStudio = "a_s";
         public static String ms_sOriginRepository = "repo";
         public static String ms_sOriginAttr = "_origin";
+        /// <summary>
+        /// Success and failure codes of the helpers here, as the callers compare them.
+        /// </summary>
+        public const int nRetOK = 1;
+        public const int nRetFAIL = 0;
         public static XmlDocument xmlNorDoc = new XmlDocument();
         /// <summary>
         /// Reads HKLM\&lt;ECSS key&gt;\AccessStudio\DependentPolicyResolvingEnabled, where any
@@ -212,6 +217,25 @@ namespace GalmeTia
         {
             ms_hsContextMenuText = new Hashtable();
             return 0;
+        }
+
+        /// <summary>
+        /// Looks up the help of a node by its signature in ms_hsNodeHelp (PerNodeTaskInfo values).
+        /// Returns 1 with the task title and description, or 0 with both empty when there is none.
+        /// </summary>
+        public static int GetNodeHelpDescAndTaskTitle(String sSignature, out String sDesc, out String sTitle)
+        {
+            sDesc = "";
+            sTitle = "";
+            if (ms_hsNodeHelp == null || sSignature == null || !ms_hsNodeHelp.ContainsKey(sSignature))
+            {
+                LogUtils.Log.Write(LogUtils.Log.ll_medium, "No node help for signature = " + sSignature);
+                return 0;
+            }
+            PerNodeTaskInfo pnti = (PerNodeTaskInfo)ms_hsNodeHelp[sSignature];
+            sDesc = pnti.m_sTaskDesc;
+            sTitle = pnti.m_sTaskTitle;
+            return 1;
         }
 
         /// <summary>
@@ -1022,19 +1046,19 @@ namespace GalmeTia
         /// xnIn. Appending a fragment returns the fragment, which is empty after the append, so
         /// callers should not rely on xnNew pointing to the new element.
         /// </summary>
-        public static void CheckAndAppendElementEx(XmlNode xnIn, String sXPath, String sElementName,
+        public static int CheckAndAppendElementEx(XmlNode xnIn, String sXPath, String sElementName,
                                                         out XmlNode xnNew)
         {
             xnNew = null;
             if (xnIn == null)
             {
                 LogUtils.Log.Write(LogUtils.Log.ll_low, "Input XmlNode is null");
-                return;
+                return 0;
             }
             if (sElementName == null || sElementName.Trim() == "")
             {
                 LogUtils.Log.Write(LogUtils.Log.ll_low, "Input string is null or empty");
-                return;
+                return 0;
             }
             xnNew = xnIn.SelectSingleNode(sXPath);
             if (xnNew == null)
@@ -1043,27 +1067,28 @@ namespace GalmeTia
                 xdf.InnerXml = "<" + sElementName + "/>";
                 xnNew = xnIn.AppendChild(xdf);
             }
+            return 1;
         }
-        public static void CheckAndAppendElement(XmlNode xnIn, String sElement, out XmlNode xnNew)
+        public static int CheckAndAppendElement(XmlNode xnIn, String sElement, out XmlNode xnNew)
         {
-            CheckAndAppendElementEx(xnIn, sElement, sElement, out xnNew);
+            return CheckAndAppendElementEx(xnIn, sElement, sElement, out xnNew);
         }
         /// <summary>
         /// Returns the existing attribute, or else a new one with an empty value appended to
         /// xnInOut.
         /// </summary>
-        public static void CheckAndAppendAttribute(XmlNode xnInOut, String sAttr, out XmlAttribute xaNew)
+        public static int CheckAndAppendAttribute(XmlNode xnInOut, String sAttr, out XmlAttribute xaNew)
         {
             xaNew = null;
             if (xnInOut == null)
             {
                 LogUtils.Log.Write(LogUtils.Log.ll_low, "Input XmlNode is null");
-                return;
+                return 0;
             }
             if (sAttr == null || sAttr == "")
             {
                 LogUtils.Log.Write(LogUtils.Log.ll_low, "Input string is null or empty");
-                return;
+                return 0;
             }
             xaNew = (XmlAttribute)xnInOut.SelectSingleNode("@" + sAttr);
             if (xaNew == null)
@@ -1072,6 +1097,7 @@ namespace GalmeTia
                 xa.Value = "";
                 xaNew = xnInOut.Attributes.Append(xa);
             }
+            return 1;
         }
         /// <summary>
         /// Split multiple data_transfer_action/data_transfer_item items to a single

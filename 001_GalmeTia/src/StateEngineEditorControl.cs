@@ -1919,7 +1919,7 @@ namespace GalmeTia
             {
                 XmlNode xnDocRoot = xnSimpleSupport.ParentNode;
                 XmlNode xnStateMachine;
-                int nFound = DataUtils.DataUtils.ConvertSimpleToStateEngineSupport(xnSimpleSupport, out xnStateMachine);
+                int nFound = DataUtils.ConvertSimpleToStateEngineSupport(xnSimpleSupport, out xnStateMachine);
                 if (nFound != 0 && xnStateMachine != null)
                 {
                     //Replace SimpleSupport with the Actual element

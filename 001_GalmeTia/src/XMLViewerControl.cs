@@ -194,7 +194,7 @@ namespace GalmeTia
                 String strQ = sb.ToString();
 
                 String strCreatedDtxFilePath;
-                nRet = ASConfig.GetCreatedDtxFilePath(out strCreatedDtxFilePath);
+                ASConfig.GetCreatedDtxFilePath(out strCreatedDtxFilePath);
 
                 // call EnGraphViz
                 try
