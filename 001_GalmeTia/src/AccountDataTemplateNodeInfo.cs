@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 
 using LogUtils;
-using static GalmeTia.DataUtils;
 
 
 namespace GalmeTia

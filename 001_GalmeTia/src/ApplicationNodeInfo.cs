@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using LogUtils;
-using static GalmeTia.DataUtils;
 
 
 

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices; // For CompilerGenerated
 using System.Drawing;
 
 using LogUtils;
-using static GalmeTia.DataUtils;
 
 
 

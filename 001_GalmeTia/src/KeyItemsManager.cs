@@ -2,7 +2,6 @@ using System.Xml;
 using GalmeTia;
 using System.Windows.Forms;
 using System.Xml.XPath;
-using static GalmeTia.DataUtils;
 
 namespace GalmeTia
 {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using GalmeTia;
-using static GalmeTia.DataUtils;
 using LogUtils;
 
 

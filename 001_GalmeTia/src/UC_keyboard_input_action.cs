@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 
-using static GalmeTia.DataUtils;
 
 namespace GalmeTia
 {

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 
-using static GalmeTia.DataUtils;
 
 namespace GalmeTia
 {
