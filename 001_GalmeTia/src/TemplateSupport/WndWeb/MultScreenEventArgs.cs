@@ -1,6 +1,6 @@
 using System;
 
-namespace TemplateSupport.WndWeb
+namespace GalmeTia.TemplateSupport.WndWeb
 {
 	/// <summary>
 	/// Event data for screen add/edit/delete. The action defaults to newprof when none is given.

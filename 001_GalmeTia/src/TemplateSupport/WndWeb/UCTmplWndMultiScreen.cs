@@ -22,7 +22,7 @@ namespace TemplateSupport.WndWeb
 		private System.Windows.Forms.Button editButton;
 		private System.Windows.Forms.GroupBox screenListGrpBox;
 		private System.Windows.Forms.Label reinjectionPromptLbl;
-		private UCInjectPolicyComboBox reinjectPolicyComboBox;
+		private InjectionPolicyComboBox reinjectPolicyComboBox;
 		private System.Windows.Forms.Button addBtn;
 
 		/// <summary>
@@ -232,7 +232,7 @@ namespace TemplateSupport.WndWeb
 			this.screenListGrpBox = new System.Windows.Forms.GroupBox();
 			this.addBtn = new System.Windows.Forms.Button();
 			this.reinjectionPromptLbl = new System.Windows.Forms.Label();
-			this.reinjectPolicyComboBox = new UCInjectPolicyComboBox();
+			this.reinjectPolicyComboBox = new InjectionPolicyComboBox();
 			this.screenListGrpBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
