@@ -7,7 +7,7 @@ namespace GalmeTia {
 	/// <summary>
 	/// Base panel for actions that carry one window signature as well as the autologon check.
 	/// </summary>
-	public class UC_base_action_with_autologon_check_and_sig : UC_base_action_with_autologon_check {
+	public class UC_base_action_with_autologon_check_and_sig : BaseAction {
 		private System.ComponentModel.Container components;
 		protected SingleSignatureControl singleSignatureControl1;
 

@@ -11,7 +11,7 @@ namespace GalmeTia
     /// Editor panel for a keyboard-input step: a click-first choice and a target signature, with
     /// advanced options and key inputs from child panels.
     /// </summary>
-    public class UC_keyboard_input_action : GalmeTia.UC_base_action_with_autologon_check
+    public class UC_keyboard_input_action : GalmeTia.BaseAction
     {
         #region Lables
         private System.Windows.Forms.Label m_lblSignature;

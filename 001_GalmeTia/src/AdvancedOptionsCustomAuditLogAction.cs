@@ -1,0 +1,66 @@
+using System.Windows.Forms;
+using System.Xml;
+
+namespace GalmeTia
+{
+	/// <summary>
+	/// Collapsible advanced-options section of a custom audit log action. The action keeps no
+	/// advanced settings of its own in the profile, so the section has its title line only.
+	/// </summary>
+	public class AdvancedOptionsCustomAuditLogAction : CollapsibleControl
+	{
+		public AdvancedOptionsCustomAuditLogAction()
+		{
+			InitializeComponent();
+		}
+
+		protected override void LoadLocalizedResources()
+		{
+			base.LoadLocalizedResources();
+			SetTopTextLine(ASResourceProvider.GetInstance().GetString("AS_RES_AdvancedOptions"));
+		}
+
+		public override int CheckAndNormalizeXml(XmlNode xnIn)
+		{
+			return 1;
+		}
+
+		public override int LoadFormEditor(XmlNode xnIn)
+		{
+			return 1;
+		}
+
+		public override int SaveFormEditor(XmlNode xnIn)
+		{
+			return 1;
+		}
+
+		#region Generated code
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AdvancedOptionsCustomAuditLogAction));
+			((System.ComponentModel.ISupportInitialize)(this.m_pbCollapsed)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.m_pbExpanded)).BeginInit();
+			this.SuspendLayout();
+			// 
+			// m_gbLine
+			// 
+			resources.ApplyResources(this.m_gbLine, "m_gbLine");
+			// 
+			// m_llTopTextLine
+			// 
+			resources.ApplyResources(this.m_llTopTextLine, "m_llTopTextLine");
+			// 
+			// AdvancedOptionsCustomAuditLogAction
+			// 
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
+			resources.ApplyResources(this, "$this");
+			this.Name = "AdvancedOptionsCustomAuditLogAction";
+			((System.ComponentModel.ISupportInitialize)(this.m_pbCollapsed)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.m_pbExpanded)).EndInit();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+		#endregion
+	}
+}
