@@ -53,14 +53,5 @@ namespace GalmeTia
 			}
 			base.OnLoad(e);
 		}
-
-		/// <summary>
-		/// Returns in xnNew the sElemName child of xnParent, appending an empty one when there is
-		/// none yet.
-		/// </summary>
-		protected void CheckAndAppendElement(ref XmlNode xnParent, string sElemName, out XmlNode xnNew)
-		{
-			DataUtils.CheckAndAppendElement(xnParent, sElemName, out xnNew);
-		}
 	}
 }
