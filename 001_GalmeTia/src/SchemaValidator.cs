@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Xml.Xsl;
+using System.Xml.Resolvers;
 
 using LogUtils;
 
@@ -318,12 +319,12 @@ namespace GalmeTia
 
             //now make a reader from the node's xml
             XmlTextReader trAllData = new XmlTextReader(xnIn.OuterXml, XmlNodeType.Element, m_xpCon);
-            // A null resolver on both readers stops external entities and schemas from being
-            // fetched while reading.
-            trAllData.XmlResolver = null;
+            // A resolver that knows no documents on both readers stops external entities and
+            // schemas from being fetched while reading (a null one makes Mono skip the schemas).
+            trAllData.XmlResolver = new XmlPreloadedResolver(XmlKnownDtds.None);
             
             XmlValidatingReader vrAll = new XmlValidatingReader(trAllData);
-            vrAll.XmlResolver = null;
+            vrAll.XmlResolver = new XmlPreloadedResolver(XmlKnownDtds.None);
             vrAll.ValidationType = ValidationType.Schema;
             vrAll.Schemas.Add(m_xsColl);
             vrAll.ValidationEventHandler += new ValidationEventHandler(this.ValidationCallBack);
