@@ -14,22 +14,9 @@ namespace GalmeTia.Tests
     /// </summary>
     public class ResourcesSchemaTests
     {
-        /// <summary>
-        /// The studio reads its data files from Application.StartupPath\DataFiles, the folder of
-        /// the program that runs. Under the test host that is the host's own folder, not the
-        /// build output that holds DataFiles, so the schema is put there as the build puts it
-        /// beside the studio.
-        /// </summary>
         public ResourcesSchemaTests()
         {
-            string sFrom = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataFiles", "as_schema.xsd");
-            string sTo = Path.Combine(Application.StartupPath, "DataFiles", "as_schema.xsd");
-            if (!File.Exists(sTo) || File.GetLastWriteTimeUtc(sTo) != File.GetLastWriteTimeUtc(sFrom))
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(sTo));
-                File.Copy(sFrom, sTo, true);
-                File.SetLastWriteTimeUtc(sTo, File.GetLastWriteTimeUtc(sFrom));
-            }
+            StudioDataFiles.PutBesideTestHost("as_schema.xsd");
         }
 
         // A new access profile as DataListViewSSOSite.GetDefaultNodeXML writes it, in all_data,
@@ -97,6 +84,26 @@ namespace GalmeTia.Tests
             Assert.True(sv.IsAttributeUnderstood(xeBag.GetAttributeNode("id")));
             XmlElement xeCopiedAction = (XmlElement)xnCopy.SelectSingleNode("//acc_data_inject_action");
             Assert.False(sv.IsAttributeUnderstood(xeCopiedAction.GetAttributeNode("future_flag")));
+        }
+    }
+
+    /// <summary>
+    /// The studio reads its data files from Application.StartupPath\DataFiles, the folder of the
+    /// program that runs. Under the test host that is the host's own folder, not the build output
+    /// that holds DataFiles, so a test puts the file it needs there as the build puts it beside
+    /// the studio.
+    /// </summary>
+    internal static class StudioDataFiles
+    {
+        public static void PutBesideTestHost(string sName)
+        {
+            string sFrom = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataFiles", sName);
+            string sTo = Path.Combine(Application.StartupPath, "DataFiles", sName);
+            if (File.Exists(sTo) && File.GetLastWriteTimeUtc(sTo) == File.GetLastWriteTimeUtc(sFrom))
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(sTo));
+            File.Copy(sFrom, sTo, true);
+            File.SetLastWriteTimeUtc(sTo, File.GetLastWriteTimeUtc(sFrom));
         }
     }
 }
