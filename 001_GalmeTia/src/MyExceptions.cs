@@ -9,6 +9,8 @@ namespace GalmeTia
     [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
     public delegate void UploadBundleCompletedEventHandler(object sender, UploadBundleCompletedEventArgs e);
     public delegate void NoMoreControlToPlayHandler();
+    public delegate void CloseLinkClickedHandler();
+    public delegate void ColorComboSelectionChangedHandler(string strForeground, string strBackground);
     public delegate void PlaybackHandler();
     public delegate void ResetColorsBackHandler();
     public delegate void ResumePlaybackHandler();

@@ -85,9 +85,9 @@ namespace GalmeTia
 		/// <returns></returns>
 		private static bool IsCurrentObsLog(string str)
 		{
-			// Exact, case-sensitive comparison against the string exactly as passed in.
+			// Exact, case-sensitive comparison of the file name part of the path.
 			bool bIsCurFile = true;
-			if (String.Compare(str, "aa_observer.log") != 0)
+			if (String.Compare(Path.GetFileName(str), "aa_observer.log") != 0)
 			{
 				bIsCurFile = false;
 			}
@@ -133,7 +133,7 @@ namespace GalmeTia
 					}
 
 					//now read the current log file
-					if (Array.Exists(fileEntries, IsCurrentObsLog) && InterpretOBSLog("aa_observer.log"))
+					if (Array.Exists(fileEntries, IsCurrentObsLog) && InterpretOBSLog(Path.Combine(logFilePath, "aa_observer.log")))
 					{
 						bFoundEventForAS = true;
 					}
