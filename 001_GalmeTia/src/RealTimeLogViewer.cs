@@ -208,7 +208,7 @@ namespace GalmeTia
 
         public void SuspendLayout()
         {
-            m_suspendingLayout = false;
+            m_suspendingLayout = true;
         }
 
         public void ResumeLayout()
@@ -219,9 +219,13 @@ namespace GalmeTia
                 if (udo != null && udo.Tab != null)
                 {
                     udo.Tab.ResumeLayout();
+                    if (udo.RealTimeLogsPaneObject != null)
+                    {
+                        udo.RealTimeLogsPaneObject.ResumeFlowLayout();
+                    }
                 }
             }
-            m_suspendingLayout = true;
+            m_suspendingLayout = false;
         }
 
         private void CloseLinkClickedPaneHandler()
@@ -462,7 +466,7 @@ namespace GalmeTia
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RealTimeLogViewer));
             this.logTab = new System.Windows.Forms.TabControl();
-            this.SuspendLayout();
+            base.SuspendLayout();
             // 
             // logTab
             // 
