@@ -206,8 +206,9 @@ namespace GalmeTia
 		private void OnShown(object sender, System.EventArgs e)
 		{
 			// The constructor makes the form visible so it can receive messages. Hiding it on
-			// first show keeps it off screen.
-			Hide();
+			// first show keeps it off screen. The hide is posted: Mono raises Shown inside the
+			// constructor, before Application.Run shows the form.
+			BeginInvoke(new MethodInvoker(Hide));
 		}
 	}
 }
