@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 using System.Xml;
+using GalmeTia.Wizard;
 
 namespace GalmeTia
 {

@@ -3,6 +3,7 @@ using System.Xml;
 using System.Globalization;
 using System.Collections.Specialized;
 using LogUtils;
+using GalmeTia.Wizard;
 
 namespace GalmeTia
 {

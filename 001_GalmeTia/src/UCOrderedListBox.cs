@@ -57,6 +57,14 @@ namespace GalmeTia
 		}
 
 		/// <summary>
+		/// Leaves no entry chosen.
+		/// </summary>
+		public void ClearSelection()
+		{
+			listBoxTarget.ClearSelected();
+		}
+
+		/// <summary>
 		/// Moves the chosen entry by nStep places, keeping it chosen.
 		/// </summary>
 		private void MoveSelected(int nStep)

@@ -1,4 +1,5 @@
 using System.Xml;
+using GalmeTia.Wizard;
 namespace GalmeTia
 {
     public class WizardAAPlugin

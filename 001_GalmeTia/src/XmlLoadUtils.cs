@@ -1,8 +1,7 @@
 using System.Xml;
 using System.Collections;
-using GalmeTia.Wizard;
 
-namespace GalmeTia
+namespace GalmeTia.Wizard
 {
 	public static class XmlLoadUtils
 	{

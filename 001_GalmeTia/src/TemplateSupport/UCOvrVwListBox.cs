@@ -2,7 +2,7 @@ namespace GalmeTia.TemplateSupport
 {
     using GalmeTia;
     using GalmeTia.TemplateSupport;
-    using GalmeTia.Wizard.SsoSiteSimpleSupport;
+    using static GalmeTia.Wizard.SsoSiteSimpleSupport;
     using System;
     using System.Collections;
     using System.ComponentModel;

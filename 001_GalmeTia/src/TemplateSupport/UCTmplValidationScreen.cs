@@ -6,9 +6,7 @@ using System.Data;
 using LogUtils;
 
 using GalmeTia.Wizard;
-using GalmeTia.Wizard.WizardCore;
-using GalmeTia.Wizard.SsoSiteSimpleSupport;
-using GalmeTia.Wizard.WndWebUIElementSupport;
+using static GalmeTia.Wizard.SsoSiteSimpleSupport;
 using GalmeTia.TemplateSupport;
 
 namespace GalmeTia.TemplateSupport

@@ -4,8 +4,6 @@ using System.Text.RegularExpressions;
 using System.Xml;
 using System.Windows.Forms;
 using GalmeTia;
-using GalmeTia.SourceEditDlg;
-using GalmeTia.ControlPanelDlg;
 using LogUtils;
 
 namespace GalmeTia.Wizard

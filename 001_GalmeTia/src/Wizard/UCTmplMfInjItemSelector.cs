@@ -13,7 +13,7 @@ namespace GalmeTia.Wizard
 	{
 		protected System.Windows.Forms.Button button1;
 		protected System.Windows.Forms.ListBox listBoxSrc;
-		protected GalmeTia.UCTmplOrderedListBox ucTmplOrderedListBox1;
+		protected GalmeTia.UCOrderedListBox ucTmplOrderedListBox1;
 		private System.ComponentModel.Container components = null;
 		public ListBox.ObjectCollection Items
 		{
@@ -65,7 +65,7 @@ namespace GalmeTia.Wizard
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCTmplMfInjItemSelector));
             this.listBoxSrc = new System.Windows.Forms.ListBox();
             this.button1 = new System.Windows.Forms.Button();
-            this.ucTmplOrderedListBox1 = new GalmeTia.UCTmplOrderedListBox();
+            this.ucTmplOrderedListBox1 = new GalmeTia.UCOrderedListBox();
             this.SuspendLayout();
             // 
             // listBoxSrc

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace GalmeTia.Wizard
 {
-	public class UCTmplODInjecionItems : GalmeTia.Wizard.BasePaneSupport
+	public class UCTmplODInjecionItems : GalmeTia.BasePaneSupport
 	{
 		private System.Windows.Forms.Label label1;
 		private UCTmplODInjItemSelector ucMfInjItemSelector1;

@@ -11,7 +11,7 @@ namespace GalmeTia.Wizard
 	/// Lets the user add steps from a fixed source list to an ordered target list. The last source
 	/// entry takes a custom prompt typed into the text box.
 	/// </summary>
-	public class UCTmplTrmInjItemSelector : GalmeTia.Wizard.BidiControl
+	public class UCTmplTrmInjItemSelector : GalmeTia.BidiControl
 	{
 		protected System.Windows.Forms.Button button1;
 

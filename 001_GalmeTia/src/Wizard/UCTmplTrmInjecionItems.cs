@@ -9,7 +9,7 @@ namespace GalmeTia.Wizard
 	/// Wizard page holding the ordered keystrokes and prompts sent at terminal login; the wizard
 	/// can move on only while the list has at least one item.
 	/// </summary>
-	public class UCTmplTrmInjecionItems : GalmeTia.Wizard.BasePaneSupport
+	public class UCTmplTrmInjecionItems : GalmeTia.BasePaneSupport
 	{
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;

@@ -3,13 +3,12 @@ using System.Collections;
 using LogUtils;
 using System.Drawing;
 using System.Resources;
-using GalmeTia.PluginInterfaces;
-using GalmeTia.Wizard.SsoSiteSimpleSupport;
+using static GalmeTia.Wizard.SsoSiteSimpleSupport;
 using GalmeTia.Wizard;
 
 using GalmeTia;
 
-namespace TemplateSupport.Common
+namespace GalmeTia.TemplateSupport.Common
 {
 	/// <summary>
 	/// Wizard pane that names a screen and identifies it by its signature.

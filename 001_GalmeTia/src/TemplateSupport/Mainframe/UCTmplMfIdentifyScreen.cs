@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using GalmeTia.Wizard;
 using GalmeTia.TemplateSupport.Common;
-using Extensions.Wizard.UnifiedInterface;
 
 namespace GalmeTia.TemplateSupport.Mainframe
 {

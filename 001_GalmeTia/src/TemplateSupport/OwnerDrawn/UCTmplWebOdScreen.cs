@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using GalmeTia;
 
-namespace TemplateSupport.OwnerDrawn
+namespace GalmeTia.TemplateSupport.OwnerDrawn
 {
     /// <summary>
     /// Wizard pane that captures a web logon screen from two crosshair signatures: the page area

@@ -6,9 +6,9 @@ using System.Resources;
 namespace GalmeTia.TemplateSupport.Terminal
 {
 	/// <summary>
-	/// A subclass of GalmeTia.Wizard.UCTmplOrderedListBox.
+	/// A subclass of GalmeTia.UCOrderedListBox.
 	/// </summary>
-	public class UCTmplTrmOrderedListBox : GalmeTia.Wizard.UCTmplOrderedListBox
+	public class UCTmplTrmOrderedListBox : GalmeTia.UCOrderedListBox
 	{
 		/// <summary>
 		/// Gap in pixels below the list. A list ending at 120 puts the buttons' tops at 125.

@@ -10,7 +10,7 @@ using GalmeTia.Wizard;
 
 #endregion
 
-namespace TemplateSupport.WndWeb
+namespace GalmeTia.TemplateSupport.WndWeb
 {
 /// <summary>
 /// Wizard pane listing logoff screens; checked screens are the last screens for logoff.

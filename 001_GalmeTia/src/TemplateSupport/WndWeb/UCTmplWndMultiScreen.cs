@@ -2,9 +2,9 @@ using System;
 
 using GalmeTia;
 using GalmeTia.Wizard;
-using GalmeTia.Wizard.SsoSiteSimpleSupport;
+using static GalmeTia.Wizard.SsoSiteSimpleSupport;
 
-namespace TemplateSupport.WndWeb
+namespace GalmeTia.TemplateSupport.WndWeb
 {
 	/// <summary>
 	/// Pane listing identified screens in order; the list order becomes each screen's sequence

@@ -1,7 +1,7 @@
 using System;
 using GalmeTia;
 
-namespace TemplateSupport.Common.TaskActionSelectorPanes
+namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
 {
     /// <summary>
     /// A combo box entry that pairs its display text with the automation task it stands for.

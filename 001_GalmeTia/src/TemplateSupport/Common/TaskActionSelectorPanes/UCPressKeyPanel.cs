@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace TemplateSupport.Common.TaskActionSelectorPanes
+namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
 {
     /// <summary>
     /// Lets the user pick one key plus any mix of Ctrl, Alt and Shift; the checkboxes sit in a row

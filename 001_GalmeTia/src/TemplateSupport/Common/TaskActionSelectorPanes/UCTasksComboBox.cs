@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GalmeTia;
-using GalmeTia.Wizard.SsoSiteSimpleSupport;
+using static GalmeTia.Wizard.SsoSiteSimpleSupport;
 
-namespace TemplateSupport.Common.TaskActionSelectorPanes
+namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
 {
     /// <summary>
     /// Drop-down of automation tasks; each entry carries an AutomationTaskType so callers can act

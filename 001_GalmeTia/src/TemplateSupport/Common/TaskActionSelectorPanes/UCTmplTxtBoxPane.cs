@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace TemplateSupport.Common.TaskActionSelectorPanes
+namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
 {
 	/// <summary>
 	/// Summary description for UCTmplTxtBoxPane.

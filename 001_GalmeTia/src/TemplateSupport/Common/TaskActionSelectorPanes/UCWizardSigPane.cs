@@ -2,9 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GalmeTia.Support;
-using GalmeTia.Support.Global;
-using GalmeTia.Utils;
 using System.Management;
 using GalmeTia;
 
