@@ -6,12 +6,12 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using ElementFinder;
-using HTMLElementFinder;
+using UIElementFinder.HTMLElementFinder;
 using LogUtils;
 using Win32;
 using XPathGenDriver;
 using CElement=ElementFinder.CElement;
-using CWindowDD=WindowFinder.CWindowDD;
+using CWindowDD=UIElementFinder.WindowFinder.CWindowDD;
 using HelpProvider=System.Windows.Forms.HelpProvider;
 
 #endregion

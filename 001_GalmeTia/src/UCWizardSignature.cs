@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using XPathGenDriver;
-using HTMLElementFinder;
+using UIElementFinder.HTMLElementFinder;
 using ElementFinder;
 
 namespace GalmeTia
@@ -140,7 +140,7 @@ namespace GalmeTia
 
 		private void CreateDragData()
 		{
-			m_oDragData = new WindowFinder.CWindowDD();
+			m_oDragData = new UIElementFinder.WindowFinder.CWindowDD();
 			m_oDragData.ShouldActOnElement = m_bFindHtmlElement;
 		}
 
@@ -245,7 +245,7 @@ namespace GalmeTia
 				//keep setting the signature right through the windows hierarchy probably as we might as well be dragging
 				//over any any window which is not a part of the web page, so we need to make sure the signature is set
 				//only once we are inside the web page.
-				if(UCWizardSignatureCrosshair.IsChildOfIE(sIEServerClass))
+				if(UCWizardSigCrosshair.IsChildOfIE(sIEServerClass))
 				{
 					Sig = sIEServerClass;
 					if (m_bGenerateAddnlAccPtSig)

@@ -19,6 +19,20 @@ namespace mshtml
         string title { get; }
 
         object document { get; }
+
+        string tagName { get; }
+
+        IHTMLElement parentElement { get; }
+
+        int offsetLeft { get; }
+
+        int offsetTop { get; }
+
+        int offsetWidth { get; }
+
+        int offsetHeight { get; }
+
+        IHTMLElement offsetParent { get; }
     }
 
     [ComImport]
@@ -26,6 +40,9 @@ namespace mshtml
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IHTMLElement2
     {
+        int scrollLeft { get; }
+
+        int scrollTop { get; }
     }
 
     [ComImport]

@@ -1,7 +1,5 @@
 using ElementFinder;
-using ObsXPath.ObserverXPath;
 using ObsXPath.XPathGenDriver;
-using ElementFinder.WindowFinder;
 
 namespace XPathGenAlgorithms
 {

@@ -11,13 +11,12 @@ namespace XPathGenDriver
     using XPathEvaluator;
     using GalmeTia;
     using mshtml;
-    using HTMLElementFinder;
+    using UIElementFinder.HTMLElementFinder;
     using ElementFinder;
-    using WindowFinder;
+    using UIElementFinder.WindowFinder;
     using WindowElement;
     using ProcessTree;
     using WebTree;
-    using ObserverXPath;
     using ElementConversion;
 
     class CXPathGenDriver

@@ -1,15 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ElementFinder;
-using HTMLElementFinder;
+using UIElementFinder.HTMLElementFinder;
 
 namespace GalmeTia
 {
 	/// <summary>
-	/// Summary description for UCWizardSignatureCrosshair.
+	/// Summary description for UCWizardSigCrosshair.
 	/// </summary>
-	public class UCWizardSignatureCrosshair : BasePaneSupport, IDragEventSender
+	public class UCWizardSigCrosshair : BasePaneSupport, IDragEventSender
 	{
 		public const string SIGNATURE_TYPE_NAME_WND_ELEMENT = "Window";
 		public const string SIGNATURE_TYPE_NAME_WEB_ELEMENT = "Web element";
@@ -46,7 +48,7 @@ namespace GalmeTia
 		private bool m_bFindHtmlElement;
 		private bool m_AccessPoint;
 
-		public UCWizardSignatureCrosshair()
+		public UCWizardSigCrosshair()
 		{
 			// TuneToSignatureType only assigns fields, so it can run before InitializeComponent.
 			// With the default "Window" type it picks NoSite and turns off the extra signatures.
@@ -77,7 +79,7 @@ namespace GalmeTia
 
 		private void CreateDragData()
 		{
-			m_oDragData = new WindowFinder.CWindowDD();
+			m_oDragData = new UIElementFinder.WindowFinder.CWindowDD();
 			m_oDragData.ShouldActOnElement = m_bFindHtmlElement;
 		}
 
@@ -253,12 +255,109 @@ namespace GalmeTia
 			SigScreen="";
 		}
 
+		/// <summary>
+		/// Setting it writes the title into the top window's step of Sig and SigWithTitle (an
+		/// empty title takes it out); SignatureChanged follows.
+		/// </summary>
 		public string WindowTitle
 		{
 			get
 			{
 				return GetTitleFromXml( SigWithTitle );
 			}
+			set
+			{
+				m_sSigWithTitle = SetStepTitle( m_sSigWithTitle, 0, value );
+				Sig = SetStepTitle( m_sSig, 0, value );
+			}
+		}
+
+		/// <summary>
+		/// The text of the element the signature ends on: the title of Sig's last step when the
+		/// signature goes below the top window, otherwise "". Setting it writes the title into that
+		/// step (an empty text takes it out); SignatureChanged follows.
+		/// </summary>
+		public string ElementText
+		{
+			get
+			{
+				List<int> lstSteps = GetStepStarts( m_sSig );
+				if ( lstSteps.Count < 2 )
+				{
+					return "";
+				}
+				Match m = Regex.Match(
+					m_sSig.Substring( lstSteps[lstSteps.Count - 1] ), "@title=\"([^\"]*)\"" );
+				return m.Success ? m.Groups[1].Value : "";
+			}
+			set
+			{
+				int nSteps = GetStepStarts( m_sSig ).Count;
+				if ( nSteps < 2 )
+				{
+					return;
+				}
+				Sig = SetStepTitle( m_sSig, nSteps - 1, value );
+			}
+		}
+
+		/// <summary>
+		/// Where each step of a path starts: at a '/' outside quotes and predicates.
+		/// </summary>
+		private static List<int> GetStepStarts( string strXPath )
+		{
+			List<int> lstStarts = new List<int>();
+			bool bInQuote = false;
+			int nDepth = 0;
+			for ( int i = 0; i < strXPath.Length; i++ )
+			{
+				char c = strXPath[i];
+				if ( c == '"' )
+					bInQuote = !bInQuote;
+				else if ( !bInQuote && c == '[' )
+					nDepth++;
+				else if ( !bInQuote && c == ']' )
+					nDepth--;
+				else if ( !bInQuote && nDepth == 0 && c == '/' )
+					lstStarts.Add( i );
+			}
+			return lstStarts;
+		}
+
+		/// <summary>
+		/// The path with step nStep's title term replaced: the new one goes first among the
+		/// step's predicates, as the generator writes it. A path without that step is returned as
+		/// it is.
+		/// </summary>
+		private static string SetStepTitle( string strXPath, int nStep, string strTitle )
+		{
+			List<int> lstStarts = GetStepStarts( strXPath );
+			if ( nStep >= lstStarts.Count )
+			{
+				return strXPath;
+			}
+			int nStart = lstStarts[nStep];
+			int nEnd = nStep + 1 < lstStarts.Count ? lstStarts[nStep + 1] : strXPath.Length;
+			string strStep = strXPath.Substring( nStart, nEnd - nStart );
+
+			int nOpen = strStep.IndexOf( '[' );
+			string strHead = nOpen < 0 ? strStep : strStep.Substring( 0, nOpen );
+			List<string> lstTerms = new List<string>();
+			if ( nOpen >= 0 )
+			{
+				string strTerms = strStep.Substring( nOpen + 1, strStep.LastIndexOf( ']' ) - nOpen - 1 );
+				foreach ( string strTerm in Regex.Split( strTerms, " and (?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)" ) )
+				{
+					if ( strTerm.Length > 0 && !strTerm.StartsWith( "@title=" ) )
+						lstTerms.Add( strTerm );
+				}
+			}
+			if ( !string.IsNullOrEmpty( strTitle ) )
+			{
+				lstTerms.Insert( 0, "@title=\"" + strTitle + "\"" );
+			}
+			string strNewStep = lstTerms.Count == 0 ? strHead : strHead + "[" + string.Join( " and ", lstTerms.ToArray() ) + "]";
+			return strXPath.Substring( 0, nStart ) + strNewStep + strXPath.Substring( nEnd );
 		}
 		private string GetTitleFromXml( string strWithTitle )
 		{
@@ -352,7 +451,7 @@ namespace GalmeTia
 			}
 
 			System.Collections.IEnumerator oEnum = this.Controls.GetEnumerator();
-			do
+			while ( oEnum.MoveNext() )
 			{
 				System.Windows.Forms.Control oControl = (System.Windows.Forms.Control)oEnum.Current;
 				if ( oControl == null )
@@ -364,8 +463,7 @@ namespace GalmeTia
 				{
 					return true;
 				}
-			}	
-			while ( oEnum.MoveNext() );
+			}
 
 			return false;
 		}
@@ -399,7 +497,7 @@ namespace GalmeTia
 		/// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCWizardSignatureCrosshair));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCWizardSigCrosshair));
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
 			this.helpProvider1 = new System.Windows.Forms.HelpProvider();
 			this.pictureBox2 = new System.Windows.Forms.PictureBox();
@@ -421,11 +519,11 @@ namespace GalmeTia
 			this.pictureBox2.TabStop = false;
 			this.pictureBox2.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox2_Paint);
 			// 
-			// UCWizardSignatureCrosshair
+			// UCWizardSigCrosshair
 			// 
 			this.Controls.Add(this.pictureBox1);
 			this.Controls.Add(this.pictureBox2);
-			this.Name = "UCWizardSignatureCrosshair";
+			this.Name = "UCWizardSigCrosshair";
 			resources.ApplyResources(this, "$this");
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
@@ -579,6 +677,102 @@ namespace GalmeTia
 			if ( SignatureChanged != null )
 			{
 				SignatureChanged( this,e );
+			}
+		}
+
+		/// <summary>
+		/// The SignatureChanged arguments when the signature was typed in the editor popup rather
+		/// than taken with the crosshair.
+		/// </summary>
+		public class SigChangedEventArgs : EventArgs
+		{
+			private bool m_bIsAdvEdited;
+
+			public SigChangedEventArgs( bool bIsAdvEdited )
+			{
+				m_bIsAdvEdited = bIsAdvEdited;
+			}
+
+			public bool IsAdvEdited
+			{
+				get
+				{
+					return m_bIsAdvEdited;
+				}
+			}
+		}
+
+		private UCSigEditPopup m_oSigEditor;
+
+		/// <summary>
+		/// Opens the popup in which the user types or edits the signature, pointing at this
+		/// control. The form is disabled until the popup closes with OK or Cancel; OK makes the
+		/// typed text the signature.
+		/// </summary>
+		public void ShowEditorPopup()
+		{
+			Form oParent = this.ParentForm;
+			if ( m_oSigEditor == null )
+			{
+				m_oSigEditor = new UCSigEditPopup( Sig );
+				m_oSigEditor.HighlightClick += new UCSigEditPopup.DelegeteHighlight( HighlightElementWithSig );
+				m_oSigEditor.OkClick += new UCSigEditPopup.DelegateOnOk( OnEditorOk );
+				m_oSigEditor.CancelClick += new UCSigEditPopup.DelegateOnCancel( OnEditorCancel );
+			}
+			Point ptTip = this.PointToScreen( new Point( Width / 2, Height / 2 ) );
+			if ( oParent != null )
+			{
+				Point ptOrigin = oParent.PointToScreen( Point.Empty );
+				ptTip.Offset( -ptOrigin.X, -ptOrigin.Y );
+			}
+			m_oSigEditor.setBalloonPosition( oParent, ptTip );
+			m_oSigEditor.DisplaySig = Sig;
+			m_oSigEditor.Show();
+			if ( oParent != null )
+			{
+				oParent.Enabled = false;
+			}
+			m_oSigEditor.Appear();
+		}
+
+		/// <summary>
+		/// Highlights what the signature selects, as the signature dialog does for the kind of
+		/// element this control is set to.
+		/// </summary>
+		public void HighlightElementWithSig( string strSig )
+		{
+			string strImage = "";
+			if ( signatureType.StartsWith( SIGNATURE_TYPE_NAME_WEB_ELEMENT ) || signatureType == SIGNATURE_TYPE_NAME_HTML_ELMENT_DOC_URL )
+			{
+				Signatures.FindAndHighlightWebElement( strSig, ref strImage );
+			}
+			else if ( signatureType == UCBaseSignature.SIGNATURE_TYPES_JAVA_WINDOW )
+			{
+				Signatures.FindAndHighlightJavaElement( m_oSigEditor, strSig );
+			}
+			else
+			{
+				Signatures.FindAndHighlightElement( m_oSigEditor, strSig, ref strImage );
+			}
+		}
+
+		private void OnEditorOk( string strSig )
+		{
+			EnableParentForm();
+			m_sSig = strSig == null ? "" : strSig;
+			OnSignatureChanged( new SigChangedEventArgs( true ) );
+		}
+
+		private void OnEditorCancel( string strSig )
+		{
+			EnableParentForm();
+		}
+
+		private void EnableParentForm()
+		{
+			if ( this.ParentForm != null )
+			{
+				this.ParentForm.Enabled = true;
 			}
 		}
 
