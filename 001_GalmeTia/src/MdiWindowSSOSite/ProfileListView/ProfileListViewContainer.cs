@@ -1,5 +1,3 @@
-using GalmeTia.UiDocking;
-
 namespace GalmeTia.MdiWindowSSOSite.ProfileListView
 {
     internal partial class ProfileListViewContainer : AsFormWithDocHandling

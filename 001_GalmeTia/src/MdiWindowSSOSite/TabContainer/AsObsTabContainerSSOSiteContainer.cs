@@ -1,5 +1,3 @@
-using GalmeTia.UiDocking;
-
 namespace GalmeTia.MdiWindowSSOSite.TabContainer
 {
     internal partial class AsObsTabContainerSSOSiteContainer : AsFormWithDocHandling
