@@ -1,0 +1,113 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace GalmeTia
+{
+	/// <summary>
+	/// Signature editor panel for a trigger that fires when the title of a web page changes. Like
+	/// the page-loaded panel, it adds a signature label, document signatures and the advanced
+	/// options.
+	/// </summary>
+	public class UC_web_title_change_trigger : UC_base_trigger_with_signature
+	{
+		private System.Windows.Forms.Label m_lblSignature;
+		private AdvancedOptionsTriggerBase advancedOptionsTriggerBase1;
+		private DocSignatures docSignatures1;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+
+		public UC_web_title_change_trigger()
+		{
+			// This call is required by the Windows.Forms Designer.
+			InitializeComponent();
+			// Which signature types must be in the singleSignatureControl combo box list
+			SignatureControl.SetTypes(false, false, false, false, true, false);
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			// Runs whether or not disposing is true, so the base class cleans up on both paths.
+			base.Dispose( disposing );
+		}
+
+
+		#region Component Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent() {
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_web_title_change_trigger));
+			this.m_lblSignature = new System.Windows.Forms.Label();
+			this.advancedOptionsTriggerBase1 = new AdvancedOptionsTriggerBase();
+			this.docSignatures1 = new DocSignatures();
+			this.SuspendLayout();
+			// 
+			// singleSignatureControl1
+			// 
+			resources.ApplyResources(this.singleSignatureControl1, "singleSignatureControl1");
+			// 
+			// m_oConditions
+			// 
+			resources.ApplyResources(this.m_oConditions, "m_oConditions");
+			// 
+			// m_oDescription
+			// 
+			resources.ApplyResources(this.m_oDescription, "m_oDescription");
+			// 
+			// m_lblSignature
+			// 
+			resources.ApplyResources(this.m_lblSignature, "m_lblSignature");
+			this.m_lblSignature.Name = "m_lblSignature";
+			// 
+			// advancedOptionsTriggerBase1
+			// 
+			this.advancedOptionsTriggerBase1.ChildItemCount = 0;
+			resources.ApplyResources(this.advancedOptionsTriggerBase1, "advancedOptionsTriggerBase1");
+			this.advancedOptionsTriggerBase1.Name = "advancedOptionsTriggerBase1";
+			this.advancedOptionsTriggerBase1.Tag = "pn_web_title_change_trigger";
+			// 
+			// docSignatures1
+			// 
+			this.docSignatures1.ChildItemCount = 0;
+			resources.ApplyResources(this.docSignatures1, "docSignatures1");
+			this.docSignatures1.Name = "docSignatures1";
+			this.docSignatures1.Tag = "pn_doc_signatures";
+			// 
+			// UC_web_title_change_trigger
+			// 
+			resources.ApplyResources(this, "$this");
+			this.ConditionsTopLocation = 327;
+			this.Controls.Add(this.docSignatures1);
+			this.Controls.Add(this.advancedOptionsTriggerBase1);
+			this.Controls.Add(this.m_lblSignature);
+			this.DescriptionTopLocation = 387;
+			this.Name = "UC_web_title_change_trigger";
+			this.Tag = "pn_base_trigger_with_signature";
+			this.Controls.SetChildIndex(this.m_oDescription, 0);
+			this.Controls.SetChildIndex(this.m_lblNextState, 0);
+			this.Controls.SetChildIndex(this.statesSelAllCombBox1, 0);
+			this.Controls.SetChildIndex(this.m_oConditions, 0);
+			this.Controls.SetChildIndex(this.singleSignatureControl1, 0);
+			this.Controls.SetChildIndex(this.m_lblSignature, 0);
+			this.Controls.SetChildIndex(this.advancedOptionsTriggerBase1, 0);
+			this.Controls.SetChildIndex(this.docSignatures1, 0);
+			this.ResumeLayout(false);
+			this.PerformLayout();
+
+		}
+		#endregion
+	}
+}
