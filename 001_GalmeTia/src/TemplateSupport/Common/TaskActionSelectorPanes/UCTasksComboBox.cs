@@ -55,7 +55,7 @@ namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
                 // The cast holds only while every entry comes from GetAllTasks, which builds
                 // nothing but AsTaskComboBoxItem objects; adding another item type to the list
                 // would throw here.
-                return ((AsTaskComboBoxItem)(m_comboBox.Items[this.SelectedIndex])).AtType;
+                return ((AsTaskComboBoxItem)(Items[this.SelectedIndex])).AtType;
             }
             // A negative SelectedIndex (-1 when nothing is chosen) maps to unknown rather than
             // throwing.
