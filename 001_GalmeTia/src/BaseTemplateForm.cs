@@ -238,6 +238,9 @@ namespace GalmeTia
             if (ms_frmBaseTemplate == null)
             {
                 ms_frmBaseTemplate = new BaseTemplateForm();
+                // The wizard follows the loaded data, as the editors do.
+                ms_frmBaseTemplate.SetObserver(AsAllDataSubject.GetInstance());
+                ms_frmBaseTemplate.Update(AsAllDataSubject.GetInstance().CurrentXmlDoc.DocumentElement, null);
             }
             return ms_frmBaseTemplate;
         }
