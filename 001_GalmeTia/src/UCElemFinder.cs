@@ -92,6 +92,8 @@ namespace GalmeTia
 			pictureBox1.MouseUp += new MouseEventHandler(MouseButtonUp);
 			MouseMove += new MouseEventHandler(MMove);
 			MouseUp += new MouseEventHandler(MouseButtonUp);
+			pictureBox1.MouseCaptureChanged += new EventHandler(OnCaptureChanged);
+			MouseCaptureChanged += new EventHandler(OnCaptureChanged);
 			try
 			{
 				m_searchCursor = new Cursor(Application.StartupPath + "\\searchw.cur");
@@ -281,12 +283,40 @@ namespace GalmeTia
 
 		private void MouseButtonUp(object oSender, MouseEventArgs evt)
 		{
-			if (!m_bDragging)
-				return;
-			CElement oFound = m_oCurrent;
+			if (m_bDragging)
+				EndDrag(((Control)oSender).PointToScreen(new Point(evt.X, evt.Y)));
+		}
+
+		/// <summary>
+		/// Losing the mouse in the middle of a drag (to another window, or with the window that
+		/// holds it hidden) ends the drag where the cursor is. It ends once the change that took
+		/// the mouse is through, so a listener that hid its window meanwhile can show it again.
+		/// </summary>
+		private void OnCaptureChanged(object oSender, EventArgs e)
+		{
+			bool bHeld = m_bPicBoxCapture ? pictureBox1.Capture : Capture;
+			if (m_bDragging && !bHeld)
+				BeginInvoke(new MethodInvoker(EndDragAtCursor));
+		}
+
+		private void EndDragAtCursor()
+		{
+			if (m_bDragging)
+				EndDrag(Cursor.Position);
+		}
+
+		/// <summary>
+		/// A drop where no window is counts as a drop on the finder itself, which the listeners
+		/// take for a search that found nothing.
+		/// </summary>
+		private void EndDrag(Point ptScreen)
+		{
+			CElement oFound = FindElementAt(ptScreen);
+			if (oFound == null)
+				oFound = new CWindowElement(Handle);
 			TearDownFinder();
 			ToggleUICues();
-			if (oFound != null && m_oElementFoundListeners != null)
+			if (m_oElementFoundListeners != null)
 				m_oElementFoundListeners(oFound);
 		}
 

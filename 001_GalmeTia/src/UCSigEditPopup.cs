@@ -82,6 +82,7 @@ namespace GalmeTia
 			m_frmShadow.Bounds = new Rectangle(Left + SHADOW_OFFSET, Top + SHADOW_OFFSET, Width, Height);
 			m_frmShadow.Region = new Region(GetBalloonPath());
 			m_frmShadow.Show();
+			BringToFront();
 			Activate();
 			m_tbSignature.Focus();
 			m_tbSignature.SelectAll();

@@ -9,7 +9,8 @@
  *  - registry reads answer from the folders in which Mono keeps Microsoft.Win32.Registry
  *    (a folder per key, lower-cased, its values in values.xml), so a value set through either
  *    kind of read is seen by both, and a key that is not there is not found;
- *  - window queries find no window, GDI calls fail, no other process can be opened,
+ *  - window queries find no window, a window handle the studio holds belongs to the studio's
+ *    own process, GDI calls fail, no other process can be opened,
  *    no file has a version block, COM finds no class.
  */
 #define _GNU_SOURCE
@@ -645,11 +646,13 @@ EXPORT int32_t WINAPI ReleaseCapture(void) { return 1; }
 EXPORT HANDLE WINAPI GetParent(HANDLE hWnd) { return NULL; }
 EXPORT int32_t WINAPI EnumChildWindows(HANDLE hWndRoot, void *proc, HANDLE pCallbackArg) { return 0; }
 
+/* No other program has a window here, so a window the studio holds is one of its own. */
 EXPORT DWORD WINAPI GetWindowThreadProcessId(HANDLE hWnd, DWORD *nPid)
 {
+	DWORD nOwner = hWnd ? (DWORD)getpid() : 0;
 	if (nPid)
-		*nPid = 0;
-	return 0;
+		*nPid = nOwner;
+	return nOwner;
 }
 
 EXPORT HANDLE WINAPI GetWindow(HANDLE hWnd, DWORD nCmd) { return NULL; }
