@@ -343,7 +343,7 @@ namespace GalmeTia.TemplateSupport
             this.wndTitleTextBox = new System.Windows.Forms.TextBox();
             this.linkLabel2 = new System.Windows.Forms.LinkLabel();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
-            this.ucScrSignGen = new GalmeTia.TemplateSupport.UCWizardSigCrosshair();
+            this.ucScrSignGen = new GalmeTia.UCWizardSigCrosshair();
             this.labelDragC = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this.groupScreenTitleText = new System.Windows.Forms.GroupBox();

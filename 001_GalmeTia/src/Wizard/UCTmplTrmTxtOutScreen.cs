@@ -332,7 +332,7 @@ namespace GalmeTia.Wizard
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCTmplTrmTxtOutScreen));
 			this.label4 = new System.Windows.Forms.Label();
 			this.dragLbl = new System.Windows.Forms.Label();
-			this.ucSignGen = new GalmeTia.Wizard.UCWizardSigCrosshair();
+			this.ucSignGen = new GalmeTia.UCWizardSigCrosshair();
 			this.nameLabel = new System.Windows.Forms.Label();
 			this.nameTextBox = new System.Windows.Forms.TextBox();
 			this.scrTitGrpBox = new System.Windows.Forms.GroupBox();

@@ -391,7 +391,7 @@ namespace GalmeTia.TemplateSupport.Mainframe
             this.label3 = new System.Windows.Forms.Label();
             this.linkLabel4 = new System.Windows.Forms.LinkLabel();
             this.linkLabel3 = new System.Windows.Forms.LinkLabel();
-            this.ucScrTitleSigGen = new GalmeTia.TemplateSupport.Common.UCWizardSigCrosshair();
+            this.ucScrTitleSigGen = new GalmeTia.UCWizardSigCrosshair();
             this.groupBox1.SuspendLayout();
             this.titleGroupBox.SuspendLayout();
             this.flowLayoutPanel2.SuspendLayout();

@@ -128,7 +128,7 @@ namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
             this.dragLabel = new System.Windows.Forms.Label();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.ucClickSignGen = new GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes.UCWizardSigCrosshair();
+            this.ucClickSignGen = new GalmeTia.UCWizardSigCrosshair();
             this.SuspendLayout();
             // 
             // dragLabel
