@@ -420,7 +420,7 @@ namespace GalmeTia
 				if (ctrl == null)
 				{
 					LogUtils.Log.Write(LogUtils.Log.ll_medium, "No control for item " + xnItem.Name + " of " + CollectorNodeName);
-					AddChild(sSig == null ? xnItem.Name : sSig, null);
+					AddChild(sSig, null);
 					continue;
 				}
 				ctrl.m_bNewControl = false;
