@@ -104,7 +104,7 @@ namespace GalmeTia
 
         public override int SaveFormEditor(XmlNode xnIn)
         {
-            SaveSignatureXmlNode(this.singleSignatureControl1, xnIn, ".", "element");
+            SaveSignatureXmlNode(this.singleSignatureControl1, xnIn, ".", "element", null);
 
             SaveTextBoxWithXmlNode(this.textBoxValue, xnIn, ".", "value", "");
             // Saves is_regex onto the value element written on the line above, so the text must be
