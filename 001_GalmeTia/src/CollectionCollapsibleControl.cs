@@ -145,29 +145,44 @@ namespace GalmeTia
 			LayoutChildren();
 		}
 
+		/// <summary>
+		/// Top of the add row: the designer's place of the kinds list unless set.
+		/// </summary>
 		private int AddRowTop
 		{
-			get { return m_nAddRowTop >= 0 ? m_nAddRowTop : m_cbSelection.Top; }
+			get
+			{
+				if (m_nAddRowTop < 0)
+					m_nAddRowTop = m_cbSelection.Top;
+				return m_nAddRowTop;
+			}
 		}
 
+		/// <summary>
+		/// Label, kinds list and Add button on one line; a label too long to leave the list a
+		/// usable width puts the list and the button on the line below it.
+		/// </summary>
 		private void LayoutAddRow()
 		{
 			int nTop = AddRowTop;
-			m_cbSelection.Top = nTop;
-			m_btnAdd.Top = nTop + (m_cbSelection.Height - m_btnAdd.Height) / 2;
+			int nRight = m_btnAdd.Left - mc_nGap;
 			m_lblAddLabel.Top = nTop + (m_cbSelection.Height - m_lblAddLabel.Height) / 2;
-			if (m_lblAddLabel.AutoSize && m_lblAddLabel.Text.Length > 0)
+			int nLeft = m_lblAddLabel.Text.Length > 0 ? m_lblAddLabel.Right + mc_nGap : m_lblAddLabel.Left;
+			if (nRight - nLeft < 80)
 			{
-				int nLeft = m_lblAddLabel.Right + mc_nGap;
-				int nWidth = m_cbSelection.Right - nLeft;
-				// The kinds list gives way to a long label but keeps a usable width.
-				if (nWidth < 80)
-				{
-					nWidth = 80;
-					m_btnAdd.Left = nLeft + nWidth + mc_nGap;
-				}
-				m_cbSelection.SetBounds(nLeft, nTop, nWidth, m_cbSelection.Height);
+				nTop = m_lblAddLabel.Bottom + mc_nGap;
+				nLeft = m_lblAddLabel.Left;
 			}
+			m_cbSelection.SetBounds(nLeft, nTop, Math.Max(0, nRight - nLeft), m_cbSelection.Height);
+			m_btnAdd.Top = nTop + (m_cbSelection.Height - m_btnAdd.Height) / 2;
+		}
+
+		/// <summary>
+		/// Bottom of the add row.
+		/// </summary>
+		private int AddRowBottom
+		{
+			get { return Math.Max(m_lblAddLabel.Bottom, Math.Max(m_cbSelection.Bottom, m_btnAdd.Bottom)); }
 		}
 
 		private void UpdateAddRowState()
@@ -311,7 +326,7 @@ namespace GalmeTia
 		/// </summary>
 		private void LayoutChildren()
 		{
-			int nTop = Math.Max(AddRowTop + m_cbSelection.Height, m_btnAdd.Bottom) + mc_nGap;
+			int nTop = AddRowBottom + mc_nGap;
 			foreach (ChildEntry ce in m_lstChildren)
 			{
 				if (ce.m_ctrl == null)
@@ -498,6 +513,13 @@ namespace GalmeTia
 		protected override string GetTopTextLineDisplayText()
 		{
 			return base.GetTopTextLineDisplayText() + " (" + ChildItemCount + ")";
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			if (m_cbSelection != null)
+				LayoutAddRow();
 		}
 
 		protected override void OnLoad(EventArgs e)
