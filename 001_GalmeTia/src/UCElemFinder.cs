@@ -79,6 +79,7 @@ namespace GalmeTia
 		private uint m_nElementTypesToFind;
 		private bool m_bPicBoxCapture;
 		private bool m_bDragging;
+		private bool m_bDragLook;
 		private CElement m_oCurrent;
 		private bool m_bCurrentHighlighted;
 		private Cursor m_searchCursor;
@@ -129,7 +130,8 @@ namespace GalmeTia
 		/// </summary>
 		public void ToggleUICues()
 		{
-			bool bToDragLook = pictureBox1.Visible;
+			bool bToDragLook = !m_bDragLook;
+			m_bDragLook = bToDragLook;
 			pictureBox1.Visible = !bToDragLook;
 			pictureBox2.Visible = bToDragLook;
 			if (m_searchCursor == null)
