@@ -187,6 +187,7 @@ namespace GalmeTia
             resources.ApplyResources(this.m_scWindow, "m_scWindow");
             this.m_scWindow.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             this.m_scWindow.Name = "m_scWindow";
+            this.m_scWindow.SplitterDistance = 220;
             // 
             // m_scWindow.Panel1
             // 
