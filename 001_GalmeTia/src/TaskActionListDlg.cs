@@ -2,8 +2,6 @@ using System.Collections;
 using System.Windows.Forms;
 using GalmeTia.Wizard;
 using TemplateSupport.Common;
-using TemplateSupport.GenericApp;
-using TemplateSupport.IdentifyScreenPanes.IESupport;
 
 namespace GalmeTia
 {

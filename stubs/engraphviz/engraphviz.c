@@ -10,7 +10,8 @@
  *    dot puts between), each <a> starting with an <item_ids> element that holds its URL (the
  *    ids of the items the element stands for, joined by "___"), and path data in whole numbers.
  * Returns 0 on success. The code's paths with backslashes are read with slashes, as MONO_IOMAP
- * reads them.
+ * reads them. The studio writes the dot file through an XSLT whose UTF-8 output starts with a byte
+ * order mark, which dot does not read; such a file is handed to dot without it.
  */
 #define _GNU_SOURCE
 #include <errno.h>
@@ -227,10 +228,49 @@ static void write_dtx(FILE *out, const char *svg)
 	}
 }
 
+/* When the file at path starts with a UTF-8 byte order mark, copies the rest into a temporary
+   file and returns its path (to unlink and free); else returns NULL. */
+static char *without_bom(const char *path)
+{
+	unsigned char head[3];
+	char *tmp, buf[65536];
+	size_t n;
+	int fd;
+	FILE *in = fopen(path, "rb"), *out;
+
+	if (!in)
+		return NULL;
+	if (fread(head, 1, 3, in) != 3 || head[0] != 0xEF || head[1] != 0xBB || head[2] != 0xBF) {
+		fclose(in);
+		return NULL;
+	}
+	tmp = strdup("/tmp/engraphviz-XXXXXX");
+	fd = mkstemp(tmp);
+	out = fd < 0 ? NULL : fdopen(fd, "wb");
+	if (!out) {
+		if (fd >= 0)
+			close(fd);
+		fclose(in);
+		free(tmp);
+		return NULL;
+	}
+	while ((n = fread(buf, 1, sizeof(buf), in)) > 0)
+		fwrite(buf, 1, n, out);
+	fclose(in);
+	fclose(out);
+	return tmp;
+}
+
 EXPORT int genGraph(const char *inputFilePathAndName, const char *outputFilePathAndName, int outputFileFormat)
 {
 	char *in = unix_path(inputFilePathAndName), *out = unix_path(outputFilePathAndName), *svg = NULL;
+	char *plain = without_bom(in);
 	int rc = -1;
+
+	if (plain) {
+		free(in);
+		in = plain;
+	}
 
 	if (outputFileFormat == dft_jpg) {
 		char *argv[] = { "dot", "-Tjpg", "-o", out, in, NULL };
@@ -249,6 +289,8 @@ EXPORT int genGraph(const char *inputFilePathAndName, const char *outputFilePath
 			rc = -1;
 	}
 	free(svg);
+	if (plain)
+		unlink(plain);
 	free(in);
 	free(out);
 	return rc;
