@@ -1,0 +1,170 @@
+using System.Windows.Forms;
+using System.Xml;
+using GalmeTia;
+using Xunit;
+
+namespace GalmeTia.Tests
+{
+    /// <summary>
+    /// The trigger and state panes as the form editor drives them: Update loads the selected node
+    /// into the pane and its sections, SyncWithObserver saves the edited form back into the node.
+    /// </summary>
+    public class TriggerPaneTests
+    {
+        /// <summary>
+        /// A state engine with two states; the trigger given sits in the first one and leads to
+        /// the second.
+        /// </summary>
+        private static XmlNode LoadTrigger(string sTriggerXml)
+        {
+            XmlDocument xd = new XmlDocument();
+            xd.LoadXml("<state_engine_sso_support><states>" +
+                       "<state id=\"s1\"><state_name>Start</state_name><triggers><trigger>" + sTriggerXml +
+                       "</trigger></triggers></state>" +
+                       "<state id=\"s2\"><state_name>Next</state_name><triggers/></state>" +
+                       "</states></state_engine_sso_support>");
+            return xd.SelectSingleNode("//trigger");
+        }
+
+        private static T Find<T>(Control pane, string sName) where T : Control
+        {
+            return (T)pane.Controls.Find(sName, true)[0];
+        }
+
+        /// <summary>
+        /// Shows the pane, loads the node into it and returns it ready to be edited.
+        /// </summary>
+        private static Form Open(BasePaneWithSubjectAndXMLEditUI pane, XmlNode xn)
+        {
+            Form frm = new Form();
+            pane.Dock = DockStyle.Fill;
+            frm.Controls.Add(pane);
+            frm.Show();
+            pane.SetObserver(new ObserverImpl());
+            Assert.Equal(1, pane.Update(xn, null));
+            return frm;
+        }
+
+        private static void Save(BasePaneWithSubjectAndXMLEditUI pane)
+        {
+            Assert.Equal(1, pane.SyncWithObserver());
+        }
+
+        [Fact]
+        public void WindowKeyDownPaneSavesTheKeyAndItsRightCtrlBesideTheLoadedAlt()
+        {
+            XmlNode xn = LoadTrigger("<wnd_key_down_trigger><signature>/wnd[@class=\"Notepad\"]</signature>" +
+                "<next_state_id>s2</next_state_id><use_hook_monitoring>1</use_hook_monitoring><actions/>" +
+                "<key alt=\"1\">A</key></wnd_key_down_trigger>");
+            UC_wnd_keydown_trigger pane = new UC_wnd_keydown_trigger();
+            using (Open(pane, xn))
+            {
+                Assert.Equal("A", Find<TextBox>(pane, "m_txtKey").Text);
+                Assert.Equal("1", Find<SupportKeyDropListComboBox>(pane, "supportKeyAlt").SelectedItem);
+
+                Find<TextBox>(pane, "m_txtKey").Text = "B";
+                Find<SupportKeyDropListComboBox>(pane, "supportKeyCtrl").SelectedItem = "2";
+                Save(pane);
+            }
+
+            XmlNode xnKey = xn.SelectSingleNode("wnd_key_down_trigger/key");
+            Assert.Equal("B", xnKey.InnerText);
+            Assert.Equal("1", xnKey.Attributes["alt"].Value);
+            Assert.Equal("1", xnKey.Attributes["rctrl"].Value);
+            Assert.Null(xnKey.Attributes["ctrl"]);
+            Assert.Equal("1", xn.SelectSingleNode("wnd_key_down_trigger/use_hook_monitoring").InnerText);
+            Assert.Equal("/wnd[@class=\"Notepad\"]", xn.SelectSingleNode("wnd_key_down_trigger/signature").InnerText);
+            Assert.Equal("s2", xn.SelectSingleNode("wnd_key_down_trigger/next_state_id").InnerText);
+        }
+
+        [Fact]
+        public void WebKeyPressPaneTurnsANamedKeyIntoALetter()
+        {
+            XmlNode xn = LoadTrigger("<web_key_press_trigger><signature>//input[@id='q']</signature>" +
+                "<next_state_id>s2</next_state_id><actions/><key><enter/></key></web_key_press_trigger>");
+            UC_web_key_press_trigger pane = new UC_web_key_press_trigger();
+            using (Open(pane, xn))
+            {
+                WebKeySelComboBox cbKey = Find<WebKeySelComboBox>(pane, "webKeySelComboBox1");
+                Assert.Equal("enter", cbKey.SelectedItem);
+                cbKey.SelectedItem = "a";
+                Save(pane);
+            }
+
+            XmlNode xnKey = xn.SelectSingleNode("web_key_press_trigger/key");
+            Assert.Equal("a", xnKey.InnerXml);
+        }
+
+        [Fact]
+        public void HllSessionStartPaneSavesTheEditedLongName()
+        {
+            XmlNode xn = LoadTrigger("<hll_session_start_trigger><next_state_id>s2</next_state_id>" +
+                "<short_name>B</short_name><long_name>Host B</long_name><actions/></hll_session_start_trigger>");
+            UC_hll_session_start_trigger pane = new UC_hll_session_start_trigger();
+            using (Open(pane, xn))
+            {
+                TextBox txtLong = Find<TextBox>(pane, "textBoxLName");
+                Assert.Equal("Host B", txtLong.Text);
+                txtLong.Text = "Host C";
+                Save(pane);
+            }
+
+            Assert.Equal("Host C", xn.SelectSingleNode("hll_session_start_trigger/long_name").InnerText);
+            Assert.Equal("B", xn.SelectSingleNode("hll_session_start_trigger/short_name").InnerText);
+        }
+
+        [Fact]
+        public void JavaKeyDownPaneChangesTheKeyAndKeepsItsModifier()
+        {
+            XmlNode xn = LoadTrigger("<jwnd_key_down_trigger><signature>/jwnd[@name='login']</signature>" +
+                "<next_state_id>s2</next_state_id><actions/><key shft=\"1\">F1</key></jwnd_key_down_trigger>");
+            UC_jwnd_key_down_trigger pane = new UC_jwnd_key_down_trigger();
+            using (Open(pane, xn))
+            {
+                TextBox txtKey = Find<TextBox>(pane, "m_txtKey");
+                Assert.Equal("F1", txtKey.Text);
+                txtKey.Text = "F2";
+                Save(pane);
+            }
+
+            XmlNode xnKey = xn.SelectSingleNode("jwnd_key_down_trigger/key");
+            Assert.Equal("F2", xnKey.InnerText);
+            Assert.Equal("1", xnKey.Attributes["shft"].Value);
+        }
+
+        [Fact]
+        public void TimeOutPaneSavesTheNewNumberOfSeconds()
+        {
+            XmlNode xn = LoadTrigger("<gen_time_out_trigger><next_state_id>s2</next_state_id>" +
+                "<time_out>30</time_out><actions/></gen_time_out_trigger>");
+            UC_gen_time_out_trigger pane = new UC_gen_time_out_trigger();
+            using (Open(pane, xn))
+            {
+                TextBox txtTimeOut = Find<TextBox>(pane, "m_txtTimeOut");
+                Assert.Equal("30", txtTimeOut.Text);
+                txtTimeOut.Text = "45";
+                Save(pane);
+            }
+
+            Assert.Equal("45", xn.SelectSingleNode("gen_time_out_trigger/time_out").InnerText);
+        }
+
+        [Fact]
+        public void StatePaneRenamesTheStateAndMakesItPinnable()
+        {
+            XmlNode xnTrigger = LoadTrigger("<gen_null_trigger><next_state_id>s2</next_state_id><actions/></gen_null_trigger>");
+            XmlNode xn = xnTrigger.SelectSingleNode("ancestor::state");
+            UC_state pane = new UC_state();
+            using (Open(pane, xn))
+            {
+                Assert.Equal("Start", Find<TextBox>(pane, "m_tbStateName").Text);
+                Find<TextBox>(pane, "m_tbStateName").Text = "Logon window";
+                Find<YesNoComboBox>(pane, "yesNoCanBePinned").SelectedItem = "1";
+                Save(pane);
+            }
+
+            Assert.Equal("Logon window", xn.SelectSingleNode("state_name").InnerText);
+            Assert.Equal("1", xn.SelectSingleNode("can_be_pinned").InnerText);
+        }
+    }
+}
