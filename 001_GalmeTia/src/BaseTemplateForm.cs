@@ -207,7 +207,7 @@ namespace GalmeTia
         private BasePaneSupport.PaneTypes GetStartPaneForEdit()
         {
             SsoSiteSimpleSupport.ApplicationType at = XmlLoadUtils.GetApplicationType(m_xnCurSsoSite);
-            string paneName = AsObsAccProfileOverview.GetNodeNameFromTaskAndAppType(at, m_ttTaskForEdit);
+            string paneName = SimpleSupportMainForm.GetNodeNameFromTaskAndAppType(at, m_ttTaskForEdit);
             // Owner-drawn web logon is forced onto its own pane name, because the name derived
             // from task and app type would not map to the right edit pane.
             if (at == SsoSiteSimpleSupport.ApplicationType.at_owner_drawn_web && m_ttTaskForEdit == TaskType.logon)

@@ -48,9 +48,14 @@ namespace GalmeTia
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+		}
 
-            // These tables are static but rebuilt by every constructor, so a new instance replaces
-            // the maps any earlier instance or static caller was using.
+		/// <summary>
+		/// The tables are static and built once, before the first pane is made: the overview list
+		/// box that InitializeComponent creates, and the wizard, read them.
+		/// </summary>
+		static SimpleSupportMainForm()
+		{
             htAppTypeToNodePrefix = new Hashtable();
             htTaskTypeToNodeSuffix = new Hashtable();
 

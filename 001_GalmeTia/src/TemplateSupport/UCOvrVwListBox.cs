@@ -86,9 +86,9 @@ namespace GalmeTia.TemplateSupport
         public UCOvrVwListBox()
         {
             this.m_atCur = ApplicationType.at_unknown;
-            // Holds the same table object as AsObsAccProfileOverview, so both see the same prefix
-            // for each application type.
-            this.htAppTypeToNodePrefix = AsObsAccProfileOverview.htAppTypeToNodePrefix;
+            // Holds the same table object as SimpleSupportMainForm (the access profile overview), so
+            // both see the same prefix for each application type.
+            this.htAppTypeToNodePrefix = SimpleSupportMainForm.htAppTypeToNodePrefix;
             this.InitializeComponent();
         }
 
