@@ -16,20 +16,13 @@ namespace GalmeTia
 		}
 
 		/// <summary>
-		/// Vertical position of the title line (the title, its line and the +/- pictures) in the
-		/// section.
+		/// Vertical position of the section's title line in the pane, which is where the section
+		/// starts.
 		/// </summary>
 		public int TopLineLocation
 		{
-			get { return m_llTopTextLine.Top; }
-			set
-			{
-				int nDelta = value - m_llTopTextLine.Top;
-				m_llTopTextLine.Top += nDelta;
-				m_gbLine.Top += nDelta;
-				m_pbCollapsed.Top += nDelta;
-				m_pbExpanded.Top += nDelta;
-			}
+			get { return this.Top; }
+			set { this.Top = value; }
 		}
 
 		protected override void LoadLocalizedResources()
