@@ -9,11 +9,22 @@ namespace GalmeTia {
     // The SOAP-encoded data types and the completion delegates of the access repository web
     // service, beside its client (AccessRepositoryService.cs) and the completion event args
     // (Reference.cs). The types are in the service's namespace; each array travels as a SOAP array.
-    // The other three completion delegates are declared in MyExceptions.cs.
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
+    public delegate void QueryForWndProfileCompletedEventHandler(object sender, QueryForWndProfileCompletedEventArgs e);
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
+    public delegate void QueryForWebProfileCompletedEventHandler(object sender, QueryForWebProfileCompletedEventArgs e);
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.312")]
     public delegate void AddCommentToProfileCompletedEventHandler(object sender, AddCommentToProfileCompletedEventArgs e);
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
+    public delegate void UploadBundleCompletedEventHandler(object sender, UploadBundleCompletedEventArgs e);
     
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.312")]

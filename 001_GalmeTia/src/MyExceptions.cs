@@ -2,12 +2,6 @@ namespace GalmeTia
 {
     public delegate void OnReceiveMsg(CDbgMsgListener oSender, CDbgMsgEventArg msg);
     public delegate void OnReceiveSuspendLayoutMsg(CDbgMsgListener oSender, bool suspendLayout);
-    [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
-    public delegate void QueryForWebProfileCompletedEventHandler(object sender, QueryForWebProfileCompletedEventArgs e);
-    [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
-    public delegate void QueryForWndProfileCompletedEventHandler(object sender, QueryForWndProfileCompletedEventArgs e);
-    [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
-    public delegate void UploadBundleCompletedEventHandler(object sender, UploadBundleCompletedEventArgs e);
     public delegate void NoMoreControlToPlayHandler();
     public delegate void CloseLinkClickedHandler();
     public delegate void ColorComboSelectionChangedHandler(string strForeground, string strBackground);
