@@ -73,7 +73,7 @@ namespace GalmeTia
             if (GetChildCount() > 0)
             {
 
-                if (!DataUtils.CheckAndAppendElement(xn, "random_sso_items", out xnRSSOItems))
+                if (DataUtils.CheckAndAppendElement(xn, "random_sso_items", out xnRSSOItems) != 1)
                     System.Diagnostics.Debug.WriteLine("RSSOItems Node not created");
 
                 // The flag goes on the section element itself, hence the "." path.
