@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires as soon as its state is entered. It has no settings of its own besides the advanced options.
+	/// Panel of the trigger that fires as soon as its state is entered. It has no settings of its
+	/// own besides the advanced options.
 	/// </summary>
 	public class UC_gen_null_trigger : UC_base_trigger
 	{

@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when the user signs in, for the application or web site that matches the signature.
+	/// Signature editor panel for a trigger that fires when the user signs in, for the application
+	/// or web site that matches the signature.
 	/// </summary>
 	public class UC_gen_sign_in_trigger : UC_base_trigger_with_signature
 	{

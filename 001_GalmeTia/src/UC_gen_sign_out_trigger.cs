@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when the user signs out. It has no settings of its own besides the advanced options.
+	/// Panel of the trigger that fires when the user signs out. It has no settings of its own
+	/// besides the advanced options.
 	/// </summary>
 	public class UC_gen_sign_out_trigger : UC_base_trigger
 	{

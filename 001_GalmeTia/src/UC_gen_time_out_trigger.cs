@@ -6,7 +6,8 @@ using LogUtils;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when a time-out elapses after its state was entered. The time-out, in seconds, is kept in the time_out element.
+	/// Panel of the trigger that fires when a time-out elapses after its state was entered. The
+	/// time-out, in seconds, is kept in the time_out element.
 	/// </summary>
 	public class UC_gen_time_out_trigger : UC_base_trigger
 	{

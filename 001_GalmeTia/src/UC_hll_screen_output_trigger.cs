@@ -4,7 +4,9 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when the screen of an HLLAPI session shows text. The text sections are child nodes of the trigger; whether only the changed part of the screen is matched is in its advanced options.
+	/// Panel of the trigger that fires when the screen of an HLLAPI session shows text. The text
+	/// sections are child nodes of the trigger; whether only the changed part of the screen is
+	/// matched is in its advanced options.
 	/// </summary>
 	public class UC_hll_screen_output_trigger : UC_base_trigger
 	{

@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when an HLLAPI session starts. The short and long names of the session are in its advanced options.
+	/// Panel of the trigger that fires when an HLLAPI session starts. The short and long names of
+	/// the session are in its advanced options.
 	/// </summary>
 	public class UC_hll_session_start_trigger : UC_base_trigger
 	{

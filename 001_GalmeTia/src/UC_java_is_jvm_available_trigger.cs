@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when the Java virtual machine of the application is available. It has no settings of its own besides the advanced options.
+	/// Panel of the trigger that fires when the Java virtual machine of the application is
+	/// available. It has no settings of its own besides the advanced options.
 	/// </summary>
 	public class UC_java_is_jvm_available_trigger : UC_base_trigger
 	{

@@ -6,7 +6,8 @@ using LogUtils;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when a key is pressed in a Java window. The key is the text of the key element; its modifiers are in the advanced options.
+	/// Signature editor panel for a trigger that fires when a key is pressed in a Java window. The
+	/// key is the text of the key element; its modifiers are in the advanced options.
 	/// </summary>
 	public class UC_jwnd_key_down_trigger : UC_base_trigger_with_signature
 	{

@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when sections of the mainframe screen show their text. The text sections are child nodes of the trigger.
+	/// Panel of the trigger that fires when sections of the mainframe screen show their text. The
+	/// text sections are child nodes of the trigger.
 	/// </summary>
 	public class UC_mf_screen_output_ex_trigger : UC_base_trigger
 	{

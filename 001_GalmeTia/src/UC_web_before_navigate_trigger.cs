@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when the browser is about to go to another address. It has no settings of its own besides the advanced options.
+	/// Panel of the trigger that fires when the browser is about to go to another address. It has
+	/// no settings of its own besides the advanced options.
 	/// </summary>
 	public class UC_web_before_navigate_trigger : UC_base_trigger
 	{

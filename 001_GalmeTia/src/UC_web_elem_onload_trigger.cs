@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when a web element has been loaded. Whether it runs before the page's own script and through JavaScript is in its advanced options.
+	/// Signature editor panel for a trigger that fires when a web element has been loaded. Whether
+	/// it runs before the page's own script and through JavaScript is in its advanced options.
 	/// </summary>
 	public class UC_web_elem_onload_trigger : UC_base_trigger_with_signature
 	{

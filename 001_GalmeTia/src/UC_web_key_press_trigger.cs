@@ -6,7 +6,8 @@ using LogUtils;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when a key is pressed in a web element. The key is kept in the key element; no key means any key.
+	/// Signature editor panel for a trigger that fires when a key is pressed in a web element. The
+	/// key is kept in the key element; no key means any key.
 	/// </summary>
 	public class UC_web_key_press_trigger : UC_base_trigger_with_signature
 	{

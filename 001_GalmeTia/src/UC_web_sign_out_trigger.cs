@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when the user signs out of a web application, on the page that matches the signature.
+	/// Signature editor panel for a trigger that fires when the user signs out of a web
+	/// application, on the page that matches the signature.
 	/// </summary>
 	public class UC_web_sign_out_trigger : UC_base_trigger_with_signature
 	{

@@ -6,7 +6,9 @@ using LogUtils;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when a button is clicked. The window signature and the button's own signature, kept in the control element, together identify the button.
+	/// Signature editor panel for a trigger that fires when a button is clicked. The window
+	/// signature and the button's own signature, kept in the control element, together identify the
+	/// button.
 	/// </summary>
 	public class UC_wnd_command_bn_trigger : UC_base_trigger_with_signature
 	{

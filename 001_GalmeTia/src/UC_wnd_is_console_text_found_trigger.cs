@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Panel of the trigger that fires when text is found in a console window. The text sections are child nodes of the trigger; the polling is in its advanced options.
+	/// Panel of the trigger that fires when text is found in a console window. The text sections
+	/// are child nodes of the trigger; the polling is in its advanced options.
 	/// </summary>
 	public class UC_wnd_is_console_text_found_trigger : UC_base_trigger
 	{

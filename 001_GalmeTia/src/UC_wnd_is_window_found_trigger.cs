@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when a window that matches the signature is found. How often and how long the window is looked for is in its advanced options.
+	/// Signature editor panel for a trigger that fires when a window that matches the signature is
+	/// found. How often and how long the window is looked for is in its advanced options.
 	/// </summary>
 	public class UC_wnd_is_window_found_trigger : UC_base_trigger_with_signature
 	{

@@ -6,7 +6,9 @@ using LogUtils;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when a key is pressed in a window: the key with its Alt, Ctrl and Shift modifiers, and whether keys are watched through a hook and as Unicode characters.
+	/// Signature editor panel for a trigger that fires when a key is pressed in a window: the key
+	/// with its Alt, Ctrl and Shift modifiers, and whether keys are watched through a hook and as
+	/// Unicode characters.
 	/// </summary>
 	public class UC_wnd_keydown_trigger : UC_base_trigger_with_signature
 	{

@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace GalmeTia
 {
 	/// <summary>
-	/// Signature editor panel for a trigger that fires when the left mouse button is pressed on a window. The click type and the message filter are in its advanced options.
+	/// Signature editor panel for a trigger that fires when the left mouse button is pressed on a
+	/// window. The click type and the message filter are in its advanced options.
 	/// </summary>
 	public class UC_wnd_lbutton_trigger : UC_base_trigger_with_signature
 	{
