@@ -19,6 +19,7 @@ namespace GalmeTia.TemplateSupport.Common
 		
 		protected System.Windows.Forms.TextBox wndTitleTextBox;
 		protected GalmeTia.UCWizardSigCrosshair ucScrSignGen;
+		protected System.Windows.Forms.LinkLabel linkLabel1;
 		protected System.Windows.Forms.LinkLabel linkLabel2;
 		protected System.Windows.Forms.Label label2;
 		private System.ComponentModel.IContainer components;
@@ -518,6 +519,7 @@ namespace GalmeTia.TemplateSupport.Common
 			this.label1 = new System.Windows.Forms.Label();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.label2 = new System.Windows.Forms.Label();
+			this.linkLabel1 = new System.Windows.Forms.LinkLabel();
 			this.linkLabel2 = new System.Windows.Forms.LinkLabel();
 			this.wndTitleTextBox = new System.Windows.Forms.TextBox();
 			this.ucScrSignGen = new GalmeTia.UCWizardSigCrosshair();
@@ -565,6 +567,7 @@ namespace GalmeTia.TemplateSupport.Common
 			// groupBox1
 			// 
 			this.groupBox1.Controls.Add(this.label2);
+			this.groupBox1.Controls.Add(this.linkLabel1);
 			this.groupBox1.Controls.Add(this.linkLabel2);
 			this.groupBox1.Controls.Add(this.wndTitleTextBox);
 			this.groupBox1.Controls.Add(this.ucScrSignGen);
@@ -589,6 +592,17 @@ namespace GalmeTia.TemplateSupport.Common
 			this.label2.TabIndex = 56;
 			this.label2.Text = "Edit the title to make it generic and consistent by replacing the variable text w" +
 				"ith an asterisk (*). The variable text is case-sensitive.";
+			// 
+			// linkLabel1
+			// 
+			this.linkLabel1.AutoSize = true;
+			this.linkLabel1.Location = new System.Drawing.Point(240, 60);
+			this.linkLabel1.Name = "linkLabel1";
+			this.linkLabel1.Size = new System.Drawing.Size(71, 13);
+			this.linkLabel1.TabIndex = 56;
+			this.linkLabel1.TabStop = true;
+			this.linkLabel1.Text = "Edit signature";
+			this.linkLabel1.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
 			// 
 			// linkLabel2
 			// 
