@@ -1,0 +1,97 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using GalmeTia;
+using GalmeTia.TemplateSupport;
+using GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes;
+using GalmeTia.Wizard;
+using Xunit;
+
+namespace GalmeTia.Tests
+{
+    /// <summary>
+    /// Adds a task to a profile the wizard made and edits its logon task, as the Add and Edit
+    /// buttons of the profile overview do.
+    /// </summary>
+    public class WizardTaskTests
+    {
+        /// <summary>
+        /// A Windows profile made by the wizard, loaded into the studio's data.
+        /// </summary>
+        private static XmlNode MakeLoadedProfile(WizardWalk w, string sName)
+        {
+            w.StartNewProfile(sName, "rbWindows");
+            w.LogonFields();
+            w.Next();
+            w.Next();
+            w.Next();
+            w.Finish();
+
+            XmlDocument xd = new XmlDocument();
+            xd.LoadXml("<all_data/>");
+            foreach (XmlNode xn in new XmlNode[] { w.Form.XnNewApp, w.Form.XnNewAuthSvc, w.Form.XnNewSsoSite })
+                xd.DocumentElement.AppendChild(xd.ImportNode(xn, true));
+            AsAllDataSubject.GetInstance().Notify(xd.DocumentElement, false, -1, null);
+            return xd.SelectSingleNode("/all_data/sso_site");
+        }
+
+        [Fact]
+        public void TaskIsAddedToAndEditedInAWizardProfile()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = MakeLoadedProfile(w, "Mail");
+
+            // Add another task: a screen on which the wizard closes the window.
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_addToAccProf, xnSite);
+            w.Form.Show();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_screens, w.PaneType);
+            Assert.False(w.Control<RadioButton>("rbLogon").Enabled);
+            w.Control<RadioButton>("rbOtherTasks").Checked = true;
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_automation_screen, w.PaneType);
+            w.Sig("ucScrSignGen", "/child::wnd[@title=\"Mail\"]");
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_automation_actions, w.PaneType);
+            UCTaskActionSelector sel = w.Control<UCTaskActionSelector>("ucTaskActionSelector1");
+            UCTasksComboBox cb = WizardWalk.Get<UCTasksComboBox>(sel, "ucAutomationTasksComboBox1");
+            cb.SelectedItem = "Close screen";
+            Assert.Equal(AsTaskComboBoxItem.AutomationTaskType.close_screen, cb.SelectedItemType());
+            typeof(UCTaskActionSelector).GetMethod("addItemButton_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(sel, new object[] { sel, EventArgs.Empty });
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_atmn_screens, w.PaneType);
+            w.Next();
+            Assert.False(w.Form.CancelledByUser);
+
+            XmlNode xnScreens = xnSite.SelectSingleNode(".//simple_sso_support/wnd_screens");
+            Assert.NotNull(xnScreens.SelectSingleNode("screen/login_screen"));
+            XmlNode xnAtmn = xnScreens.SelectSingleNode("screen/automation_screen");
+            Assert.Equal("/child::wnd[@title=\"Mail\"]", xnAtmn.SelectSingleNode("signature").InnerText);
+            Assert.NotNull(xnAtmn.SelectSingleNode("tasks/task/close_screen"));
+
+            // Edit the logon task: the user name field moves.
+            w.Form.SetTaskToEdit(TaskType.logon);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_logon_screens, w.PaneType);
+            w.Control<UCOrderedListBoxLong>("ucOrderedListBoxLong1").SelectedIndex = 0;
+            w.Control<Button>("editButton").PerformClick();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_login_screen, w.PaneType);
+            Assert.Equal(Sigs.User, w.Control<TextBox>("txtUserSig").Text);
+            const string sNewUser = "/child::wnd[@title=\"Sign in\"]/child::wnd[@class_name=\"Edit\"][3]";
+            w.Sig("ucUserSignGen", sNewUser);
+            w.Next();
+            w.Next();
+            w.Next();
+            w.Finish();
+
+            XmlNode xnLogin = xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen");
+            Assert.Equal(sNewUser, xnLogin.SelectSingleNode("info_controls/info_ctrl_sig[@adit_id='aditi_ciuser']").InnerText);
+            Assert.Equal(Sigs.Pwd, xnLogin.SelectSingleNode("info_controls/info_ctrl_sig[@adit_id='aditi_cspwd']").InnerText);
+            Assert.Equal("auth_Mail", xnLogin.SelectSingleNode("auth_info/direct_auth/auth_id").InnerText);
+            Assert.Equal(1, xnSite.SelectNodes(".//wnd_screens/screen/login_screen").Count);
+            Assert.NotNull(xnSite.SelectSingleNode(".//wnd_screens/screen/automation_screen/tasks/task/close_screen"));
+        }
+    }
+}
