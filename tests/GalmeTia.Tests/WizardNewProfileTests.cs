@@ -230,7 +230,7 @@ namespace GalmeTia.Tests
             w.Sig("ucSignGen", Sigs.Emulator);
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_mf_match_text, w.PaneType);
-            w.Control<TextBox>("textBox1").Text = "ENTER USERID";
+            w.Control<TextBox>("textBox1").Text = "USERID";
             w.Control<Button>("button1").PerformClick();
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_mf_inj_items, w.PaneType);
@@ -246,7 +246,7 @@ namespace GalmeTia.Tests
         {
             XmlNode xnScreens = Host("Host3270", "rbMainframe", "mf_screens", SsoSiteSimpleSupport.ApplicationType.at_mainframe);
             Assert.Equal(Sigs.Emulator, xnScreens.SelectSingleNode("text_out_wnd_signature").InnerText);
-            Assert.Equal(".*ENTER USERID.*", xnScreens.SelectSingleNode("mf_screen/mf_login_screen/match_sections/match_text_section/match_text").InnerText);
+            Assert.Equal(".*USERID.*", xnScreens.SelectSingleNode("mf_screen/mf_login_screen/match_sections/match_text_section/match_text").InnerText);
             Assert.Equal(4, xnScreens.SelectNodes("mf_screen/mf_login_screen/mf_injection_items/mf_injection_item").Count);
         }
 
