@@ -33,6 +33,9 @@ namespace GalmeTia
 		{		
 			ThreadStart start = new ThreadStart( this.ListenerThread );
 			m_oListener = new Thread( start );
+			// Under Mono, Application.Exit does not end the message loop of this thread, which
+			// would keep the studio from ending.
+			m_oListener.IsBackground = true;
 		}
 
 		private void GotDbgMessage( CDbgMsgListenerForm oSender, CDbgMsgEventArg oArg )

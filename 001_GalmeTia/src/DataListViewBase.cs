@@ -464,6 +464,12 @@ namespace GalmeTia
             if (bSelect)
             {
                 m_lbBaseData.SelectedItems.Clear();
+                // Mono leaves the items of a list not shown yet out of SelectedItems, so they are
+                // deselected one by one too.
+                foreach (ListViewItem lviSelected in m_lbBaseData.Items)
+                {
+                    lviSelected.Selected = false;
+                }
                 lviCur.Selected = true;
             }
 

@@ -152,6 +152,7 @@ namespace GalmeTia
         private IListControlSupport m_oCurListControlSupport;
         private int m_nTestModeTime;
         private IMdiWindowBaseAndSubject m_wndCurActivated;
+        private bool m_bExiting;
 
         public static string m_csAccessProfiles = "AccessProfiles";
 
@@ -181,6 +182,10 @@ namespace GalmeTia
             
             // Required to create all controls
             InitializeComponent();
+
+            // Mono lays a tool strip text box out at the preferred width of its text box, which
+            // is nothing while the box is empty, so the box is given a least width.
+            debugLogFileTextBox.TextBox.MinimumSize = new Size(220, 0);
 
             // Set up docking manager 
             m_oDockingManager = new AsDockingManager(this, m_dsStyle);
@@ -1737,6 +1742,10 @@ namespace GalmeTia
         /// <param name="e"></param>
         private void frmClosing(object sender, CancelEventArgs e)
         {
+            // Mono's Application.Exit, called below, closes this window again.
+            if (m_bExiting)
+                return;
+
             // Closing asks the same save question as New and Open. If the user picks save but the
             // save did not clear the modified flag (the dialog was cancelled or writing failed),
             // closing is cancelled.
@@ -1779,6 +1788,7 @@ namespace GalmeTia
             // Testing is stopped without a wait window, because the application exits right after.
             StopTesting(false);
 
+            m_bExiting = true;
             Application.Exit();
         }
 

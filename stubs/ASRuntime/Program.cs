@@ -58,7 +58,9 @@ namespace ASRuntime
                 return 1;
             }
             string sDataFile = Path.GetFullPath(args[0]);
-            string sInstallPath = AppDomain.CurrentDomain.BaseDirectory;
+            // The studio starts the runtime by "<install>\ASRuntime.exe"; Mono keeps that backslash in
+            // the program's path, so its folder is read with slashes.
+            string sInstallPath = Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', Path.DirectorySeparatorChar));
             Directory.CreateDirectory(Path.Combine(sInstallPath, "Logs"));
             ms_sLogFile = Path.Combine(sInstallPath, "Logs", "aa_observer.log");
             ms_nPid = Process.GetCurrentProcess().Id;
