@@ -443,7 +443,8 @@ namespace GalmeTia
         {
             // Get the Xml passed for the pasted data
             IDataObject od = Clipboard.GetDataObject();
-            Object oText = od.GetData(DataFormats.UnicodeText);
+            // Under Mono an empty clipboard gives no data object at all.
+            Object oText = (od == null) ? null : od.GetData(DataFormats.UnicodeText);
             if (oText == null)
             {
                 LogUtils.Log.Write(LogUtils.Log.ll_low, "Did not find text data the clipboard");
@@ -963,7 +964,8 @@ namespace GalmeTia
         {
             // Get the Xml passed for the pasted data
             IDataObject od = Clipboard.GetDataObject();
-            Object oText = od.GetData(DataFormats.UnicodeText);
+            // Under Mono an empty clipboard gives no data object at all.
+            Object oText = (od == null) ? null : od.GetData(DataFormats.UnicodeText);
             if (oText == null)
             {
                 LogUtils.Log.Write(LogUtils.Log.ll_low, "Did not find text data the clipboard");
@@ -1095,7 +1097,8 @@ namespace GalmeTia
         {
             // Get the Xml passed for the pasted data
             IDataObject od = Clipboard.GetDataObject();
-            Object oText = od.GetData(DataFormats.UnicodeText);
+            // Under Mono an empty clipboard gives no data object at all.
+            Object oText = (od == null) ? null : od.GetData(DataFormats.UnicodeText);
             if (oText == null)
             {
                 LogUtils.Log.Write(LogUtils.Log.ll_low, "Did not find text data the clipboard");
