@@ -120,7 +120,7 @@ namespace GalmeTia
 			this.Controls.Add(this.m_lblEvent);
 			this.Controls.Add(this.m_adbcBagId);
 			this.Controls.Add(this.m_lblAccDataBagId);
-			this.DescriptionTopLocation = 140;
+			this.DescriptionTopLocation = 146;
 			this.Name = "UC_acc_data_audit_log_action";
 			this.Tag = "pn_acc_data_audit_log_action";
 			this.Controls.SetChildIndex(this.m_lblAccDataBagId, 0);

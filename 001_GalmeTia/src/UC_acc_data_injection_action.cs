@@ -152,7 +152,7 @@ namespace GalmeTia
 			this.Controls.Add(this.m_lblFetchFromWallet);
 			this.Controls.Add(this.m_adbcBagId);
 			this.Controls.Add(this.m_lblAccDataBagId);
-			this.DescriptionTopLocation = 250;
+			this.DescriptionTopLocation = 397;
 			this.Name = "UC_acc_data_injection_action";
 			this.Tag = "pn_acc_data_inject_action";
 			this.Controls.SetChildIndex(this.m_lblAccDataBagId, 0);

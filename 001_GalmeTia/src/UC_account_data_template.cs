@@ -31,7 +31,7 @@ namespace GalmeTia {
 			// was filled.
 			if (xn == null)
 			{
-				GalmeTia.LogUtils.Log.Write(GalmeTia.LogUtils.Log.ll_low, "Input xml node is null");
+				LogUtils.Log.Write(LogUtils.Log.ll_low, "Input xml node is null");
 				return 0;
 			}
 

@@ -28,7 +28,7 @@ namespace GalmeTia
 		{
 			if (xnIn == null)
 			{
-				GalmeTia.LogUtils.Log.Write(GalmeTia.LogUtils.Log.ll_low, "Input xml node is null");
+				LogUtils.Log.Write(LogUtils.Log.ll_low, "Input xml node is null");
 				return 0;
 			}
 
@@ -37,7 +37,7 @@ namespace GalmeTia
 			xnStorageTemplate = xnIn.SelectSingleNode("storage_template_id_value_pair");
 			if (xnStorageTemplate == null)
 			{
-				GalmeTia.LogUtils.Log.Write(GalmeTia.LogUtils.Log.ll_low, "Did not find the storage-template-node");
+				LogUtils.Log.Write(LogUtils.Log.ll_low, "Did not find the storage-template-node");
 				return 0;
 			}
 

@@ -68,7 +68,7 @@ namespace GalmeTia
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.dataTransferTo1);
 			this.Controls.Add(this.dataTransferFrom1);
-			this.DescriptionTopLocation = 90;
+			this.DescriptionTopLocation = 146;
 			this.Name = "UC_data_transfer_action";
 			this.Tag = "pn_data_transfer_action";
 			this.Controls.SetChildIndex(this.dataTransferFrom1, 0);

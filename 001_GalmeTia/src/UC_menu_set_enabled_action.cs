@@ -134,7 +134,7 @@ namespace GalmeTia
             this.Controls.Add(this.m_lblMenuPath);
             this.Controls.Add(this.m_txtMenuPath);
             this.Controls.Add(this.m_lblSignature);
-            this.DescriptionTopLocation = 335;
+            this.DescriptionTopLocation = 170;
             this.Name = "UC_menu_set_enabled_action";
             this.Tag = "pn_menu_set_enabled_action";
             this.Controls.SetChildIndex(this.singleSignatureControl1, 0);

@@ -44,6 +44,22 @@ namespace GalmeTia
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_mf_screen_output_indirect_auth_info));
             this.SuspendLayout();
             // 
+            // m_lblRegex
+            // 
+            resources.ApplyResources(this.m_lblRegex, "m_lblRegex");
+            // 
+            // authGroupsSelector1
+            // 
+            resources.ApplyResources(this.authGroupsSelector1, "authGroupsSelector1");
+            // 
+            // m_lblAuthGroups
+            // 
+            resources.ApplyResources(this.m_lblAuthGroups, "m_lblAuthGroups");
+            // 
+            // txtRegex
+            // 
+            resources.ApplyResources(this.txtRegex, "txtRegex");
+            // 
             // UC_mf_screen_output_indirect_auth_info
             // 
             resources.ApplyResources(this, "$this");

@@ -120,7 +120,7 @@ namespace GalmeTia
 			this.Controls.Add(this.m_lblScript);
 			this.Controls.Add(this.scriptTypeComboBox1);
 			this.Controls.Add(this.m_lblLanguage);
-			this.DescriptionTopLocation = 250;
+			this.DescriptionTopLocation = 245;
 			this.Name = "UC_run_script_action";
 			this.Tag = "pn_run_script_action";
 			this.Controls.SetChildIndex(this.m_lblLanguage, 0);

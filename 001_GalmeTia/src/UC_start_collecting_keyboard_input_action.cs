@@ -139,7 +139,7 @@ namespace GalmeTia
 			this.Controls.Add(this.yesNoHandleUnicodeChars);
 			this.Controls.Add(this.m_lblHandleUnicodeChars);
 			this.Controls.Add(this.m_lblSignature);
-			this.DescriptionTopLocation = 295;
+			this.DescriptionTopLocation = 171;
 			this.Name = "UC_start_collecting_keyboard_input_action";
 			this.Tag = "pn_base_action_with_autologon_check_and_sig";
 			this.Controls.SetChildIndex(this.singleSignatureControl1, 0);

@@ -118,7 +118,7 @@ namespace GalmeTia
 			this.Controls.Add(this.m_lblEnabled);
 			this.Controls.Add(this.enableDisableComboBox1);
 			this.Controls.Add(this.m_lblSignature);
-			this.DescriptionTopLocation = 350;
+			this.DescriptionTopLocation = 144;
 			this.Name = "UC_web_set_enabled_action";
 			this.Tag = "pn_base_action_with_autologon_check_and_sig";
 			this.Controls.SetChildIndex(this.singleSignatureControl1, 0);

@@ -48,6 +48,22 @@ namespace GalmeTia
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UC_web_xpath));
 			this.SuspendLayout();
 			// 
+			// m_lblSignature
+			// 
+			resources.ApplyResources(this.m_lblSignature, "m_lblSignature");
+			// 
+			// m_ssSignature
+			// 
+			resources.ApplyResources(this.m_ssSignature, "m_ssSignature");
+			// 
+			// m_lblRegex
+			// 
+			resources.ApplyResources(this.m_lblRegex, "m_lblRegex");
+			// 
+			// m_txtRegex
+			// 
+			resources.ApplyResources(this.m_txtRegex, "m_txtRegex");
+			// 
 			// UC_web_xpath
 			// 
 			resources.ApplyResources(this, "$this");

@@ -70,7 +70,7 @@ namespace GalmeTia
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.advancedOptionsWithAutoLogonCheck1);
 			this.Controls.Add(this.m_lblSignature);
-			this.DescriptionTopLocation = 283;
+			this.DescriptionTopLocation = 117;
 			this.Name = "UC_wnd_close_window_action";
 			this.Tag = "pn_base_action_with_autologon_check_and_sig";
 			this.Controls.SetChildIndex(this.singleSignatureControl1, 0);

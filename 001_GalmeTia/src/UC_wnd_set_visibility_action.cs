@@ -114,7 +114,7 @@ namespace GalmeTia
 			this.Controls.Add(this.visibleInvisibleComboBox1);
 			this.Controls.Add(this.m_lblVisibility);
 			this.Controls.Add(this.m_lblSignature);
-			this.DescriptionTopLocation = 333;
+			this.DescriptionTopLocation = 144;
 			this.Name = "UC_wnd_set_visibility_action";
 			this.Tag = "pn_wnd_set_visibility_action";
 			this.Controls.SetChildIndex(this.singleSignatureControl1, 0);

@@ -173,7 +173,7 @@ namespace GalmeTia
 			this.Controls.Add(this.m_chkCtrl);
 			this.Controls.Add(this.m_lblShortcut);
 			this.Controls.Add(this.m_lblSignature);
-			this.DescriptionTopLocation = 300;
+			this.DescriptionTopLocation = 170;
 			this.Name = "UC_wnd_shortcut_action";
 			this.Tag = "pn_wnd_shortcut_action";
 			this.Controls.SetChildIndex(this.singleSignatureControl1, 0);

@@ -83,7 +83,7 @@ namespace GalmeTia
 			// 
 			// UC_wnd_xpath_list_box_sso_item
 			// 
-			this.AdvancedOptionsTopLine = 314;
+			this.AdvancedOptionsTopLine = 109;
 			resources.ApplyResources(this, "$this");
 			this.Controls.Add(this.labelAdvanced1);
 			this.Controls.Add(this.m_lblSignature);
