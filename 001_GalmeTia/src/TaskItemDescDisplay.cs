@@ -44,6 +44,7 @@ namespace GalmeTia
 			int nTextWidth = Math.Max(m_lblDesc.Width, 1);
 			Size sz = TextRenderer.MeasureText(m_lblDesc.Text, m_lblDesc.Font,
 				new Size(nTextWidth, int.MaxValue), TextFormatFlags.WordBreak);
+			m_lblDesc.Height = sz.Height;
 			int nHeight = m_lblDesc.Top + sz.Height + m_lblDesc.Margin.Bottom;
 			if (this.Height != nHeight)
 				this.Height = nHeight;
