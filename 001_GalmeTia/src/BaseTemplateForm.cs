@@ -1287,6 +1287,8 @@ namespace GalmeTia
                     UCElemFinder.m_WebBrowserType = BrowserType.Internet_Explorer;
                 }
                 FrmAccessStudio.GetInstance().Show();
+                // Under Mono, hiding a modal form (unlike closing it) leaves its owner disabled.
+                FrmAccessStudio.GetInstance().Enabled = true;
                 // Hidden rather than closed, so the single instance survives and CancelledByUser
                 // stays false for the caller.
                 this.Hide();
