@@ -1287,8 +1287,10 @@ namespace GalmeTia
                     UCElemFinder.m_WebBrowserType = BrowserType.Internet_Explorer;
                 }
                 FrmAccessStudio.GetInstance().Show();
-                // Under Mono, hiding a modal form (unlike closing it) leaves its owner disabled.
-                FrmAccessStudio.GetInstance().Enabled = true;
+                // Under Mono, hiding a modal form (unlike closing it) leaves the other forms disabled.
+                foreach (Form frm in Application.OpenForms)
+                    if (frm != this)
+                        frm.Enabled = true;
                 // Hidden rather than closed, so the single instance survives and CancelledByUser
                 // stays false for the caller.
                 this.Hide();
