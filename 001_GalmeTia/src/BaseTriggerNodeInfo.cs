@@ -191,6 +191,16 @@ namespace GalmeTia
 			bool bHasActions = AttachedXmlNode != null && AttachedXmlNode.SelectSingleNode("./child::*/actions/action") != null;
 			bool bHasConditions = AttachedXmlNode != null && AttachedXmlNode.SelectSingleNode("./child::*/conditions") != null;
 
+			// The add-action menu of the trigger's actions comes first, so an action is added to a
+			// trigger from the trigger's own menu.
+			ActionsNodeInfo niActions = GetFirstDescendentNodeOfType("ActionsNodeInfo") as ActionsNodeInfo;
+			if (niActions != null)
+			{
+				ArrayList alAddItems;
+				niActions.GetPrependMenuItems(out alAddItems);
+				alItems.AddRange(alAddItems);
+			}
+
 			TriggersNodeInfo niTriggers = ParentNodeInfo as TriggersNodeInfo;
 			if (niTriggers != null)
 			{

@@ -317,6 +317,7 @@ namespace GalmeTia
             // m_tsTools
             // 
             this.m_tsTools.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.m_tsTools.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Flow;
             this.m_tsTools.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_tsbAddState,
             this.m_tssEdit,

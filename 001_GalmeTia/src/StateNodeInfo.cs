@@ -112,6 +112,17 @@ namespace GalmeTia
 			miFade.Checked = IsFaded();
 
 			alItems = new ArrayList();
+
+			// The add-trigger menu of the state's triggers comes first, so a trigger is added to a
+			// state from the state's own menu.
+			TriggersNodeInfo niTriggers = GetFirstDescendentNodeOfType("TriggersNodeInfo") as TriggersNodeInfo;
+			if (niTriggers != null)
+			{
+				ArrayList alAddItems;
+				niTriggers.GetPrependMenuItems(out alAddItems);
+				alItems.AddRange(alAddItems);
+			}
+
 			alItems.Add(miFade);
 			alItems.Add(new MenuItem(m_csCollapseTriggers, new EventHandler(ConCollapseTriggersHandler)));
 			alItems.Add(new MenuItem(m_csExpandTriggers, new EventHandler(ConExpandTriggersHandler)));
