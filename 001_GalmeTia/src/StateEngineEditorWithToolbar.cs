@@ -113,7 +113,7 @@ namespace GalmeTia
             bool bEditable = (sptCur == ShownProfileType.spt_state_machine);
             foreach (ToolStripItem tsi in m_tsTools.Items)
             {
-                if (tsi != m_tsbSaveImage && !(tsi is ToolStripSeparator))
+                if (tsi != m_tsbSaveImage)
                     tsi.Visible = bEditable;
             }
             if (!bEditable)
