@@ -21,6 +21,10 @@ namespace GalmeTia.Tests
     {
         public StateEngineEditorTests()
         {
+            // The main window, which the editor asks to show its status, then starts no listener
+            // for the agent's debug messages: that one runs a message loop of its own on a second
+            // thread, which under Mono takes the window events the editor waits for.
+            ASConfig.TestingInstanceRunning = true;
             foreach (string sName in new string[] { "DotFileCreator.xslt", "simple_names_for_classes.en-us.xml",
                                                     "as_schema.xsd", "validate_sync_data.xslt" })
             {
@@ -82,6 +86,8 @@ namespace GalmeTia.Tests
             page.Dock = DockStyle.Fill;
             frm.Controls.Add(page);
             frm.Show();
+            // The windows are mapped before the editor draws or scrolls in them.
+            Application.DoEvents();
 
             StateEngineEditorControl ed = page.InnerStateEngineControl;
             oView = new ViewObserver();
@@ -99,10 +105,10 @@ namespace GalmeTia.Tests
             return ((ICollection)fi.GetValue(ed)).Count;
         }
 
-        private static NormalNodeInfo ProfileNode(StateEngineEditorControl ed)
+        private static SSOSiteNodeInfo ProfileNode(StateEngineEditorControl ed)
         {
             FieldInfo fi = typeof(StateEngineEditorControl).GetField("m_niSSOSite", BindingFlags.NonPublic | BindingFlags.Instance);
-            return (NormalNodeInfo)fi.GetValue(ed);
+            return (SSOSiteNodeInfo)fi.GetValue(ed);
         }
 
         /// <summary>
@@ -178,12 +184,18 @@ namespace GalmeTia.Tests
 
             ed.DoHeuristicValidation();
 
+            // The findings are the last message of the general tab of the log pane.
             string sShown = "";
             foreach (Control c in AllControls(RealTimeLogViewer.GetInstance()))
             {
-                if (c is TextBoxBase)
-                    sShown += c.Text;
+                ListView lv = c as ListView;
+                if (lv != null && lv.Items.Count > 0)
+                {
+                    foreach (ListViewItem.ListViewSubItem lvsi in lv.Items[lv.Items.Count - 1].SubItems)
+                        sShown += lvsi.Text;
+                }
             }
+            Assert.Contains("<ERROR>", sShown);
             Assert.Contains("'s9'", sShown);
         }
 
@@ -208,6 +220,8 @@ namespace GalmeTia.Tests
             RegistryKey rk = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\DataProvider");
             object oOld = rk.GetValue("ImagePath");
             rk.SetValue("ImagePath", sAgent);
+            // Native reads of the registry (RedirectionAwareRegistryKey) see what is on disk.
+            rk.Flush();
             try
             {
                 XmlNode xnSite;
