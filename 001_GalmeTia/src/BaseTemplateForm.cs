@@ -238,6 +238,9 @@ namespace GalmeTia
             if (ms_frmBaseTemplate == null)
             {
                 ms_frmBaseTemplate = new BaseTemplateForm();
+                // The wizard follows the loaded data, as the editors do.
+                ms_frmBaseTemplate.SetObserver(AsAllDataSubject.GetInstance());
+                ms_frmBaseTemplate.Update(AsAllDataSubject.GetInstance().CurrentXmlDoc.DocumentElement, null);
             }
             return ms_frmBaseTemplate;
         }
@@ -1284,6 +1287,10 @@ namespace GalmeTia
                     UCElemFinder.m_WebBrowserType = BrowserType.Internet_Explorer;
                 }
                 FrmAccessStudio.GetInstance().Show();
+                // Under Mono, hiding a modal form (unlike closing it) leaves the other forms disabled.
+                foreach (Form frm in Application.OpenForms)
+                    if (frm != this)
+                        frm.Enabled = true;
                 // Hidden rather than closed, so the single instance survives and CancelledByUser
                 // stays false for the caller.
                 this.Hide();
