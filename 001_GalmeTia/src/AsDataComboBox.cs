@@ -21,9 +21,21 @@ namespace GalmeTia
 		/// </summary>
 		public event EventHandler SelectedItemChanged;
 
+		/// <summary>
+		/// Raised once, when the box is first created, as a user control's Load is.
+		/// </summary>
+		public event EventHandler Load;
+
 		public AsDataComboBox()
 			: base()
 		{
+		}
+
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+			if (Load != null)
+				Load(this, EventArgs.Empty);
 		}
 
 		/// <summary>

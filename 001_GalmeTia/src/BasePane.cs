@@ -14,7 +14,7 @@ namespace GalmeTia
 		/// <summary>
 		/// The node the pane currently edits; null until a node is handed in.
 		/// </summary>
-		protected XmlNode q = null;
+		protected XmlNode m_xnCurrent = null;
 
 		/// <summary>
 		/// Set once LoadLocalizedResources has run, so showing the pane again does not redo it.
@@ -26,13 +26,13 @@ namespace GalmeTia
 		}
 
 		/// <summary>
-		/// The node the pane currently edits (the same node as q).
+		/// The node the pane currently edits (the same node as m_xnCurrent).
 		/// </summary>
 		[Browsable(false)]
 		public XmlNode CurrentNode
 		{
-			get { return q; }
-			set { q = value; }
+			get { return m_xnCurrent; }
+			set { m_xnCurrent = value; }
 		}
 
 		/// <summary>

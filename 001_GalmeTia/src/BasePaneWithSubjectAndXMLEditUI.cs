@@ -92,7 +92,7 @@ namespace GalmeTia
             // clone and compare with the original XML. Update only 
             // if there are any changes. If there are no changes 
             // then no need to send a modified hint to the parent
-            XmlNode xnCloned = this.q.CloneNode(true);
+            XmlNode xnCloned = this.m_xnCurrent.CloneNode(true);
 
             // A dry run against a clone detects whether anything changed without touching the live
             // node.
@@ -105,10 +105,10 @@ namespace GalmeTia
             #endregion
 
             // Update only if there are any modifications
-            if (!EqualIgnoreNewlines(xnCloned.OuterXml, q.OuterXml))
+            if (!EqualIgnoreNewlines(xnCloned.OuterXml, m_xnCurrent.OuterXml))
             {
                 // sync the data with the original XmlElement object
-                nRet = SyncWithObserverInner(q);
+                nRet = SyncWithObserverInner(m_xnCurrent);
                 if (nRet != (Int32)VarConstants.RetVal_Success)
                 {
                     LogUtils.Log.Write(LogUtils.Log.ll_low, "SyncWithObserverInner returned nRet = " + nRet);
@@ -122,7 +122,7 @@ namespace GalmeTia
                 }
 
                 // A null hint list is passed on this change notification.
-                nRet = m_oObserver.Notify(q, false, m_nCookie, null);
+                nRet = m_oObserver.Notify(m_xnCurrent, false, m_nCookie, null);
                 if (nRet != (Int32)VarConstants.RetVal_Success)
                 {
                     LogUtils.Log.Write(LogUtils.Log.ll_low, "Notify returned error, nRet = " + nRet);
@@ -160,7 +160,7 @@ namespace GalmeTia
         public virtual int Update(XmlNode xn, List<DataUtils.ModifiedDataHints> lstModifiedDataHint)
         {
             // Check for null/consistency of the data with the Schema
-            this.q = xn;
+            this.m_xnCurrent = xn;
             Int32 nRet = CheckClearAndLoadXml(xn, this);
             if (nRet != (Int32)VarConstants.RetVal_Success)
             {

@@ -218,8 +218,8 @@ namespace GalmeTia
 				return;
 			}
 			ctrl.m_bNewControl = true;
-			ctrl.m_xnSelectedTreeNodeData = q;
-			XmlNode xnItem = CreateDefaultItemNode(ctrl, q == null ? new XmlDocument() : q.OwnerDocument);
+			ctrl.m_xnSelectedTreeNodeData = m_xnCurrent;
+			XmlNode xnItem = CreateDefaultItemNode(ctrl, m_xnCurrent == null ? new XmlDocument() : m_xnCurrent.OwnerDocument);
 			if (xnItem != null)
 				LoadItemControl(ctrl, xnItem);
 			AddChild(sSig, ctrl);
@@ -418,7 +418,7 @@ namespace GalmeTia
 		/// </summary>
 		public override int LoadFormEditor(XmlNode xnIn)
 		{
-			q = xnIn;
+			m_xnCurrent = xnIn;
 			RemoveAllChildren();
 			if (xnIn == null)
 			{

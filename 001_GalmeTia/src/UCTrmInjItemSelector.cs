@@ -75,12 +75,12 @@ namespace GalmeTia
       this.textBoxDecSecs.Enabled = true;
       this.textBoxDecSecs.Location = new System.Drawing.Point(25, 132);
       // 
-      // radioButtonDradavel
+      // radioButtonAditi
       // 
-      this.radioButtonDradavel.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.radioButtonDradavel.Location = new System.Drawing.Point(6, 16);
-      this.radioButtonDradavel.Size = new System.Drawing.Size(257, 16);
-      this.radioButtonDradavel.Text = "Enter account data item as per the template";
+      this.radioButtonAditi.ForeColor = System.Drawing.SystemColors.ControlText;
+      this.radioButtonAditi.Location = new System.Drawing.Point(6, 16);
+      this.radioButtonAditi.Size = new System.Drawing.Size(257, 16);
+      this.radioButtonAditi.Text = "Enter account data item as per the template";
       // 
       // comboBox2
       // 
@@ -98,7 +98,7 @@ namespace GalmeTia
       // groupBox11
       // 
       this.groupBox11.Controls.Add(this.keySelComboBox1);
-      this.groupBox11.Controls.Add(this.radioButtonDradavel);
+      this.groupBox11.Controls.Add(this.radioButtonAditi);
       this.groupBox11.Controls.Add(this.comboBox2);
       this.groupBox11.Controls.Add(this.radioButtonCtrlChar);
       this.groupBox11.Controls.Add(this.textBoxDecSecs);

@@ -22,7 +22,7 @@ namespace GalmeTia {
 				m_lstItems.RightToLeftLayout = true;
 			}
 			
-			q = null;
+			m_xnCurrent = null;
 		}
 
 		public override int Update(XmlNode xn, List<DataUtils.ModifiedDataHints> lstModifiedDataHint)

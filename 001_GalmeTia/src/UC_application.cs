@@ -9,7 +9,7 @@ namespace GalmeTia
 		public UC_application()
         {
 			InitializeComponent();
-			q = null;
+			m_xnCurrent = null;
 		}
 
 		protected override void LoadLocalizedResources()
