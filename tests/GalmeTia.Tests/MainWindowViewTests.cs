@@ -36,6 +36,17 @@ namespace GalmeTia.Tests
         }
 
         [Fact]
+        public void MessagesBringsBackTheClosedLogPane()
+        {
+            string sTitle = Studio.Text("AS_RES_Messages");
+            Studio.Get(delegate () { Studio.Window.m_oDockingManager.HideDockedWindow(sTitle); return 0; });
+            Assert.False(Studio.Get(() => RealTimeLogViewer.GetInstance().Visible));
+
+            Studio.Click("mnuViewLogs");
+            Assert.True(Studio.Get(() => RealTimeLogViewer.GetInstance().Visible));
+        }
+
+        [Fact]
         public void TheAccountDataTemplateWindowsListTheInstalledTemplates()
         {
             Studio.NewDocument();
