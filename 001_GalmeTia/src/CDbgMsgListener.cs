@@ -4,6 +4,9 @@ using System.Windows.Forms;
 
 namespace GalmeTia
 {
+    public delegate void OnReceiveMsg(CDbgMsgListener oSender, CDbgMsgEventArg msg);
+    public delegate void OnReceiveSuspendLayoutMsg(CDbgMsgListener oSender, bool suspendLayout);
+
 	/// <summary>
 	/// Runs a hidden message form on its own thread and passes received debug messages to the live
 	/// log viewer.

@@ -1,7 +1,5 @@
 namespace GalmeTia
 {
-    public delegate void OnReceiveMsg(CDbgMsgListener oSender, CDbgMsgEventArg msg);
-    public delegate void OnReceiveSuspendLayoutMsg(CDbgMsgListener oSender, bool suspendLayout);
     [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
     public delegate void QueryForWebProfileCompletedEventHandler(object sender, QueryForWebProfileCompletedEventArgs e);
     [System.CodeDom.Compiler.GeneratedCode("wsdl", "2.0.50727.312")]
