@@ -2,7 +2,7 @@ namespace GalmeTia.TemplateSupport
 {
     using GalmeTia;
     using GalmeTia.TemplateSupport;
-    using GalmeTia.Wizard.SsoSiteSimpleSupport;
+    using static GalmeTia.Wizard.SsoSiteSimpleSupport;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -86,9 +86,9 @@ namespace GalmeTia.TemplateSupport
         public UCOvrVwListBox()
         {
             this.m_atCur = ApplicationType.at_unknown;
-            // Holds the same table object as AsObsAccProfileOverview, so both see the same prefix
-            // for each application type.
-            this.htAppTypeToNodePrefix = AsObsAccProfileOverview.htAppTypeToNodePrefix;
+            // Holds the same table object as SimpleSupportMainForm (the access profile overview), so
+            // both see the same prefix for each application type.
+            this.htAppTypeToNodePrefix = SimpleSupportMainForm.htAppTypeToNodePrefix;
             this.InitializeComponent();
         }
 

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GalmeTia;
-using GalmeTia.Wizard.SsoSiteSimpleSupport;
+using static GalmeTia.Wizard.SsoSiteSimpleSupport;
 
-namespace TemplateSupport.Common.TaskActionSelectorPanes
+namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
 {
     /// <summary>
     /// Drop-down of automation tasks; each entry carries an AutomationTaskType so callers can act
@@ -55,7 +55,7 @@ namespace TemplateSupport.Common.TaskActionSelectorPanes
                 // The cast holds only while every entry comes from GetAllTasks, which builds
                 // nothing but AsTaskComboBoxItem objects; adding another item type to the list
                 // would throw here.
-                return ((AsTaskComboBoxItem)(m_comboBox.Items[this.SelectedIndex])).AtType;
+                return ((AsTaskComboBoxItem)(Items[this.SelectedIndex])).AtType;
             }
             // A negative SelectedIndex (-1 when nothing is chosen) maps to unknown rather than
             // throwing.

@@ -2,9 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GalmeTia.Support;
-using GalmeTia.Support.Global;
-using GalmeTia.Utils;
 using System.Management;
 using GalmeTia;
 
@@ -128,7 +125,7 @@ namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
             this.dragLabel = new System.Windows.Forms.Label();
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.ucClickSignGen = new GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes.UCWizardSigCrosshair();
+            this.ucClickSignGen = new GalmeTia.UCWizardSigCrosshair();
             this.SuspendLayout();
             // 
             // dragLabel
