@@ -70,13 +70,23 @@ namespace GalmeTia.Tests
         }
 
         /// <summary>
-        /// The shared data without subjects, and no log viewer yet.
+        /// The shared data without subjects; no main window, log viewer or docked panes yet, nor a
+        /// testing instance seen (other tests make them on threads of their own).
         /// </summary>
         private static void ResetSharedObjects()
         {
             AsAllDataSubject.GetInstance().Subjects.Clear();
             ADTDataProv.GetInstance().Subjects.Clear();
-            typeof(RealTimeLogViewer).GetField("spInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ClearStatic("GalmeTia.FrmAccessStudio", "ms_frmAccessStudio");
+            ClearStatic("GalmeTia.RealTimeLogViewer", "spInstance");
+            ClearStatic("GalmeTia.MdiWindowSSOSite.ProfileListView.ProfileListViewContainer", "m_sInst");
+            ClearStatic("GalmeTia.MdiWindowSSOSite.TabContainer.AsObsTabContainerSSOSiteContainer", "m_sInst");
+            ASConfig.TestingInstanceRunning = false;
+        }
+
+        private static void ClearStatic(string sType, string sField)
+        {
+            typeof(FrmAccessStudio).Assembly.GetType(sType).GetField(sField, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         public static T Get<T>(Func<T> f)
