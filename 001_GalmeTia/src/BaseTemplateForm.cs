@@ -1145,6 +1145,12 @@ namespace GalmeTia
             try
             {
                 base.OnClosed(e);
+                // Mono closes a dialog shown again once Finish has hidden it; that run was not
+                // cancelled and its new nodes are still to be read
+                if (!Visible)
+                {
+                    return;
+                }
                 m_wsCur = null;
                 // Closing always counts as cancelling; only the Finish path hides the form with
                 // this set to false.

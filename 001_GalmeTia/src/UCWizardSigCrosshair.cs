@@ -727,6 +727,9 @@ namespace GalmeTia
 			}
 			m_oSigEditor.setBalloonPosition( oParent, ptTip );
 			m_oSigEditor.DisplaySig = Sig;
+			// Mono disables every open form, shown or not, when a dialog opens; the popup kept
+			// from an earlier run of the wizard must take input again
+			m_oSigEditor.Enabled = true;
 			m_oSigEditor.Show();
 			if ( oParent != null )
 			{

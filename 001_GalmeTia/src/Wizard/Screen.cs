@@ -292,6 +292,10 @@ namespace GalmeTia.Wizard
                 // appends to the existing list without clearing it.
                 if(strTxt.Length == 0) continue;
                 infoControls.Add(new InfoControl(attribVal, strTxt));
+                // The kinds of field the loaded screen has, as its page sets them
+                has_uname_fld = has_uname_fld || attribVal.Equals("aditi_ciuser");
+                has_pwd_fld = has_pwd_fld || attribVal.Equals("aditi_cspwd");
+                has_sec_key_fld = has_sec_key_fld || attribVal.Equals("aditi_cisecondkey");
             }
         }
 
@@ -848,6 +852,7 @@ namespace GalmeTia.Wizard
                 attribVal = DataUtils.GetAttribValue(xn, ".", "adit_id", defaultAttrib);
                 if(strTxt.Length == 0) continue;
                 newPwdControls.Add(new NewPwdControl(attribVal,strTxt));
+                has_pwd_fld = true;
             }
 
         }
