@@ -160,7 +160,7 @@ namespace GalmeTia.Wizard
 			ucTmplTrmInjItemSelector1.Items.Add (
 				AsLbiFactory.CreateListBoxItem(
 					AsListBoxItem.ItemType.AditID,
-					"dradavel_ciuser"
+					"aditi_ciuser"
 					)
 				);
 
@@ -183,7 +183,7 @@ namespace GalmeTia.Wizard
 			ucTmplTrmInjItemSelector1.Items.Add (
 				AsLbiFactory.CreateListBoxItem(
 					AsListBoxItem.ItemType.AditID,
-					"dradavel_cspwd"
+					"aditi_cspwd"
 				)
 				);
 
