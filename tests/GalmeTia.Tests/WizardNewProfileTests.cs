@@ -54,6 +54,18 @@ namespace GalmeTia.Tests
             Control<UCWizardSigCrosshair>(sCrosshair).Sig = sSig;
         }
 
+        /// <summary>
+        /// Types the signature in the crosshair's editor popup and presses its OK.
+        /// </summary>
+        public void TypeSig(string sCrosshair, string sSig)
+        {
+            UCWizardSigCrosshair uc = Control<UCWizardSigCrosshair>(sCrosshair);
+            uc.ShowEditorPopup();
+            UCSigEditPopup popup = Get<UCSigEditPopup>(uc, "m_oSigEditor");
+            Get<TextBox>(popup, "m_tbSignature").Text = sSig;
+            Get<Button>(popup, "m_btnOk").PerformClick();
+        }
+
         public void Next()
         {
             Assert.True(Get<Button>(Form, "btnNext").Enabled, "Next is disabled on " + PaneType);
@@ -213,6 +225,7 @@ namespace GalmeTia.Tests
             XmlNode xnScreens = CheckNodes(w.Form, "Telnet", "trm_screens", SsoSiteSimpleSupport.ApplicationType.at_terminal);
             Assert.Equal(Sigs.Emulator, xnScreens.SelectSingleNode("keyboard_input_wnd_signature").InnerText);
             Assert.Equal(6, xnScreens.SelectNodes("trm_screen/trm_login_screen/trm_injection_items/trm_injection_item").Count);
+            Assert.Equal("aditi_ciuser", xnScreens.SelectSingleNode(".//trm_injection_item/acc_data_item/id").InnerText);
         }
 
         private static XmlNode Host(string sName, string sTypeButton, string sScreens, SsoSiteSimpleSupport.ApplicationType at)
@@ -284,13 +297,9 @@ namespace GalmeTia.Tests
             WizardWalk w = new WizardWalk();
             w.StartNewProfile("FlashSite", "rbOwnerDrawnWeb");
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logon_screen, w.PaneType);
-            // As after dragging the crosshairs: the element and the window it is in.
-            UCWizardSigCrosshair ucUrl = w.Control<UCWizardSigCrosshair>("ucUrlSigGen");
-            ucUrl.Sig = Sigs.Screen;
-            ucUrl.SigScreen = Sigs.Screen;
-            UCWizardSigCrosshair ucUser = w.Control<UCWizardSigCrosshair>("ucUnameSigGen");
-            ucUser.Sig = Sigs.User;
-            ucUser.SigScreen = Sigs.Screen;
+            // Both signatures typed in the crosshairs' editor popups.
+            w.TypeSig("ucUrlSigGen", Sigs.Screen);
+            w.TypeSig("ucUnameSigGen", Sigs.User);
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_inj_items, w.PaneType);
             w.Next();

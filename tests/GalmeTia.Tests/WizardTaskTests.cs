@@ -92,6 +92,16 @@ namespace GalmeTia.Tests
             Assert.Equal("auth_Mail", xnLogin.SelectSingleNode("auth_info/direct_auth/auth_id").InnerText);
             Assert.Equal(1, xnSite.SelectNodes(".//wnd_screens/screen/login_screen").Count);
             Assert.NotNull(xnSite.SelectSingleNode(".//wnd_screens/screen/automation_screen/tasks/task/close_screen"));
+
+            // Edit the logon task again without opening its screen: the screen read back from the
+            // profile keeps its account data template.
+            w.Form.SetTaskToEdit(TaskType.logon);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            w.Next();
+            w.Next();
+            w.Finish();
+            Assert.Equal("adt_ciuser_cspwd", xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen/adt_id").InnerText);
         }
     }
 }

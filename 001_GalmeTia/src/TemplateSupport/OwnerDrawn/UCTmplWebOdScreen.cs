@@ -245,6 +245,11 @@ namespace GalmeTia.TemplateSupport.OwnerDrawn
 
         private void ucUrlSigGen_SignatureChanged(object sender, System.EventArgs e)
         {
+            // A signature typed in the editor popup names the window as well
+            if( e is UCWizardSigCrosshair.SigChangedEventArgs && ((UCWizardSigCrosshair.SigChangedEventArgs)e).IsAdvEdited )
+            {
+                ucUrlSigGen.SigScreen = ucUrlSigGen.Sig;
+            }
             // The Clear link is enabled only while a signature exists, so clearing an empty
             // capture is never offered.
             if( ucUrlSigGen.Sig.Equals("") )
@@ -263,6 +268,10 @@ namespace GalmeTia.TemplateSupport.OwnerDrawn
 
         private void ucUnameSigGen_SignatureChanged(object sender, System.EventArgs e)
         {
+            if( e is UCWizardSigCrosshair.SigChangedEventArgs && ((UCWizardSigCrosshair.SigChangedEventArgs)e).IsAdvEdited )
+            {
+                ucUnameSigGen.SigScreen = ucUnameSigGen.Sig;
+            }
             if( ucUnameSigGen.Sig.Equals("") )
             {
                 unameLinkLabel.Enabled = false;
