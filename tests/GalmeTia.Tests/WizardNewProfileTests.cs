@@ -156,6 +156,9 @@ namespace GalmeTia.Tests
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_authentication_service, w.PaneType);
             w.Finish();
+            // Mono closes the hidden dialog when it was shown modally before: no cancel.
+            typeof(Form).GetMethod("OnClosed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w.Form, new object[] { EventArgs.Empty });
+            Assert.False(w.Form.CancelledByUser);
 
             XmlNode xnLogin = CheckNodes(w.Form, sName, sScreens, at).SelectSingleNode("screen/login_screen");
             Assert.Equal(Sigs.Screen, xnLogin.SelectSingleNode("signature").InnerText);
