@@ -143,6 +143,8 @@ namespace GalmeTia
 
 		public int SyncWithObserver()
 		{
+			// Nothing attaches to this control; the pane of the selected object holds the edits.
+			CommitSelectedObject();
 			m_oObsImpl.SyncSubjects();
 			this.Invalidate();
 			return 1; 
