@@ -250,6 +250,32 @@ namespace GalmeTia.Tests
             }
         }
 
+        [Fact]
+        public void AnEditInTheSelectedItemsPaneReachesTheXmlWhenThePageSyncs()
+        {
+            XmlNode xnSite;
+            ViewObserver oView;
+            StateEngineEditorControl ed = Open(csAdvancedProfile, out xnSite, out oView);
+
+            // The trigger is selected: its pane shows in the properties, where its signature is edited.
+            ed.OnTriggerSelectedEvent("t1");
+            NormalNodeInfo niTrigger = ProfileNode(ed).GetDescendentNodeWithNumericTypeAndId(NodeRepType.nrt_trigger, "t1");
+            Control oPane = (Control)typeof(NormalNodeInfo).GetField("m_oSubject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(niTrigger);
+            TextBox tbSignature = null;
+            foreach (Control c in AllControls(oPane))
+            {
+                if (c is TextBox && c.Text == "/wnd[@title=\"Logon\"]")
+                    tbSignature = (TextBox)c;
+            }
+            Assert.NotNull(tbSignature);
+            tbSignature.Text = "/wnd[@title=\"Sign in\"]";
+
+            // File > Save syncs the profile view, which syncs this page.
+            ed.SyncWithObserver();
+
+            Assert.Equal("/wnd[@title=\"Sign in\"]", xnSite.SelectSingleNode("//wnd_activate_trigger/signature").InnerText);
+        }
+
         private static IEnumerable<Control> AllControls(Control c)
         {
             foreach (Control ch in c.Controls)
