@@ -8,7 +8,7 @@ namespace GalmeTia
     public delegate void OnReceiveSuspendLayoutMsg(CDbgMsgListener oSender, bool suspendLayout);
 
 	/// <summary>
-	/// Runs a hidden message form on its own thread and passes received debug messages to the live
+	/// Runs a hidden message form and passes received debug messages to the live
 	/// log viewer.
 	/// </summary>
 	public class CDbgMsgListener
@@ -68,9 +68,16 @@ namespace GalmeTia
             }
         }
 
+		/// <summary>
+		/// Mono's Windows Forms reads the window events of all threads from one connection: a
+		/// second thread running a message loop takes events the main thread waits for (the main
+		/// window then hangs) and handles paint events of its windows while the main thread
+		/// paints them (the studio then ends). So the form is made on the calling thread, the
+		/// main window's, whose message loop serves it.
+		/// </summary>
 		public bool StartListening()
 		{
-			m_oListener.Start();
+			CreateListenerForm();
 			return true;
 		}
 
@@ -85,12 +92,16 @@ namespace GalmeTia
 		/// </summary>
 		private void ListenerThread()
 		{
-
-			m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
-                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
+			CreateListenerForm();
 
 		//Create the form that will receive the message and run it
 			Application.Run( m_frm );
+		}
+
+		private void CreateListenerForm()
+		{
+			m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
+                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
 		}
 	}
 

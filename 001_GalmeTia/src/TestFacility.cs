@@ -197,7 +197,9 @@ namespace GalmeTia
                 {
                     if (argument.timer != null)
                     {
-                        argument.wait_window.Close();
+                        // Disposed, not closed: a failed start is reported by message boxes,
+                        // and under Mono a window that a message box has disabled ignores Close.
+                        argument.wait_window.Dispose();
                         if (bReady)
                         {
                             argument.timer.Start();

@@ -100,6 +100,9 @@ namespace GalmeTia.Tests
                 Studio.Click("mnuTestStart", "OK", "OK"));
             Assert.False(InTestMode());
             Assert.False(File.Exists(m_sDataFile));
+            // The wait window goes once the failure is reported.
+            Studio.WaitUntil(() => !System.Linq.Enumerable.Any(System.Linq.Enumerable.OfType<BaseImpl.AsWaitStatusWindow>(Application.OpenForms)),
+                "the wait window is gone");
         }
     }
 }
