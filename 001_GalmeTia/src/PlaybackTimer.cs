@@ -26,8 +26,26 @@ namespace GalmeTia
         // wait before the next entry, kept for a resume after a suspend or a step
         private long m_lNextIntervalMs;
 
+        private StopPlaybackHandler m_hStop;
+
         public event PlaybackHandler Tick;
-        public event StopPlaybackHandler Stop;
+
+        /// <summary>
+        /// Raised when the playback ends. A listener is kept across playbacks, once however often
+        /// it is added (the main window adds its own at each start).
+        /// </summary>
+        public event StopPlaybackHandler Stop
+        {
+            add
+            {
+                m_hStop -= value;
+                m_hStop += value;
+            }
+            remove
+            {
+                m_hStop -= value;
+            }
+        }
 
         public PlaybackTimer()
         {
@@ -46,7 +64,6 @@ namespace GalmeTia
             {
                 Log.Write(Log.ll_medium, "No log pane to play back");
                 OnStop();
-                Stop = null;
                 return;
             }
             m_rtlpPlayed = rtlp;
@@ -58,7 +75,7 @@ namespace GalmeTia
 
         /// <summary>
         /// Ends the playback: the pane removes its highlight and the listeners of Stop (the pane, the
-        /// main window's playback buttons) are told; they are added again at the next start.
+        /// main window's playback buttons, the state engine graph) are told.
         /// </summary>
         public void StopPlayback()
         {
@@ -70,7 +87,6 @@ namespace GalmeTia
             OnStop();
             m_rtlpPlayed.DisconnectToTimer();
             m_rtlpPlayed = null;
-            Stop = null;
         }
 
         public void SuspendPlayback()
@@ -155,9 +171,9 @@ namespace GalmeTia
 
         private void OnStop()
         {
-            if (Stop != null)
+            if (m_hStop != null)
             {
-                Stop();
+                m_hStop();
             }
         }
     }

@@ -33,6 +33,16 @@ namespace GalmeTia
             m_oProfilesListView = ProfileListViewContainer.GetInstance().InnerProfilesListView;
             m_oProfilesListView.SetObserver(this);
             m_oProfilesListView.SetSubjectForListItems(m_seProfileView);
+
+            // A log link clicked or played in the real time logs selects, and lights up, its node in
+            // the state engine graph; the end of a playback clears the lit nodes.
+            StateEngineEditorControl sec = m_seProfileView.InnerStateEngineControl;
+            m_oProfilesListView.StateSelectedEvent += new DataListViewSSOSite.OnStateSelectedEvent(sec.OnStateSelectedEvent);
+            m_oProfilesListView.TriggerSelectedEvent += new DataListViewSSOSite.OnTriggerSelectedEvent(sec.OnTriggerSelectedEvent);
+            m_oProfilesListView.ActionSelectedEvent += new DataListViewSSOSite.OnActionSelectedEvent(sec.OnActionSelectedEvent);
+            m_oProfilesListView.StatePlayedEvent += new DataListViewSSOSite.StatePlayedHandler(sec.OnSatePlayedEvent);
+            m_oProfilesListView.TriggerPlayedEvent += new DataListViewSSOSite.TriggerPlayedHandler(sec.OnTriggerPlayedEvent);
+            RealTimeLogViewer.GetInstance().PlaybackTimer.Stop += new StopPlaybackHandler(sec.OnStop);
         }
 
         #region ISubject
