@@ -233,7 +233,11 @@ namespace GalmeTia
             // The id is looked up before the tab is removed, because the lookup compares tab page
             // references that are still in the list at this point.
             uint uId = this.GetId(this.logTab.SelectedTab);
-            this.logTab.Controls.RemoveAt(this.logTab.SelectedIndex);
+            int nIndex = this.logTab.SelectedIndex;
+            // The tab before it is shown first: Mono's tab control fails when the selected last
+            // tab is removed while a control on it has the focus (the clicked Close link).
+            this.logTab.SelectedIndex = nIndex - 1;
+            this.logTab.Controls.RemoveAt(nIndex);
             this.UnRegisterExistingTab(uId);
         }
 
