@@ -70,6 +70,13 @@ namespace GalmeTia
 
 		public bool StartListening()
 		{
+			// Under Mono a second message loop shares the X display with the studio's and takes
+			// events the studio's thread waits for (a text box that scrolls as it is typed in hangs
+			// or crashes it), and no other process's WM_COPYDATA reaches a window there: no listener.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				return false;
+			}
 			m_oListener.Start();
 			return true;
 		}

@@ -186,6 +186,8 @@ namespace GalmeTia
             // Mono lays a tool strip text box out at the preferred width of its text box, which
             // is nothing while the box is empty, so the box is given a least width.
             debugLogFileTextBox.TextBox.MinimumSize = new Size(220, 0);
+            // Nor does it grow with a long path, pushing the playback buttons out of the strip.
+            debugLogFileTextBox.TextBox.MaximumSize = new Size(220, 0);
 
             // Set up docking manager 
             m_oDockingManager = new AsDockingManager(this, m_dsStyle);
