@@ -139,6 +139,31 @@ namespace GalmeTia.Tests
         }
 
         [Fact]
+        public void CloseRemovesTheSelectedLastTab()
+        {
+            string sFile = Write("close.log",
+                SiteLoaded("2024-05-02 10:00:00.100", 1601, "winword.exe"),
+                SiteLoaded("2024-05-02 10:00:00.200", 1602, "notepad.exe"));
+            Assert.Equal(OBSLogReaderErrorCode.Success, OBSLogReader.InterpretOBSLogs(sFile));
+
+            RealTimeLogViewer viewer = RealTimeLogViewer.GetInstance();
+            RealTimeLogsPane rtlp = viewer.GetRealTimeLogsPane(1602);
+            TabControl tcLogs = (TabControl)rtlp.Parent.Parent;
+            int nTabs = tcLogs.TabCount;
+            tcLogs.SelectedTab = (TabPage)rtlp.Parent;
+            Assert.Equal(nTabs - 1, tcLogs.SelectedIndex);
+            // the Close link of the pane, clicked: it has the focus
+            LinkLabel llClose = (LinkLabel)typeof(RealTimeLogsPane).GetField("m_llClose", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(rtlp);
+            llClose.Focus();
+            typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(llClose, new object[] { new LinkLabelLinkClickedEventArgs(llClose.Links[0]) });
+
+            Assert.Equal(nTabs - 1, tcLogs.TabCount);
+            Assert.Null(viewer.GetRealTimeLogsPane(1602));
+            Assert.Same(viewer.GetRealTimeLogsPane(1601).Parent, tcLogs.SelectedTab);
+        }
+
+        [Fact]
         public void MissingPathIsReported()
         {
             Assert.Equal(OBSLogReaderErrorCode.InputPathNotfound, OBSLogReader.InterpretOBSLogs(Path.Combine(m_sDir, "none")));
