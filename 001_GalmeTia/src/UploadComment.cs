@@ -5,9 +5,8 @@ using System.Xml;
 
 namespace GalmeTia {
     /// <summary>
-    /// Adds a comment, signed with the user's e-mail id, to the repository bundle an access
-    /// profile was imported from. The repository marks the sso_site of each bundle it hands out
-    /// with _origin="repo" and the bundle's id in the attribute _repo_uid.
+    /// Adds a comment, signed with the user's e-mail id, to an access profile imported from the
+    /// repository (its sso_site marked _origin="repo"). The repository knows the profile by its id.
     /// </summary>
     public class UploadComment : BidiForm {
 
@@ -24,9 +23,7 @@ namespace GalmeTia {
 
         private System.ComponentModel.IContainer components = null;
 
-        private const string m_csRepoUidAttr = "_repo_uid";
-
-        /// <summary>The id of the profile's bundle in the repository, "" when it has none.</summary>
+        /// <summary>The id of the access profile, "" when it has none.</summary>
         private string m_sBundleUID = "";
 
         #endregion
@@ -38,11 +35,7 @@ namespace GalmeTia {
             m_tbEmailId.Text = ASConfig.GetRepoEmailId();
             XmlNode xnId = xnSsoSite.SelectSingleNode("storage_template_id_value_pair/id");
             if (xnId != null) {
-                m_tbProfile.Text = xnId.InnerText;
-            }
-            XmlNode xnUid = xnSsoSite.SelectSingleNode("@" + m_csRepoUidAttr);
-            if (xnUid != null) {
-                m_sBundleUID = xnUid.Value;
+                m_tbProfile.Text = m_sBundleUID = xnId.InnerText;
             }
         }
 
@@ -63,7 +56,7 @@ namespace GalmeTia {
                 return;
             }
             if (m_sBundleUID.Length == 0) {
-                LogUtils.Log.Write(LogUtils.Log.ll_low, "The profile carries no repository bundle id");
+                LogUtils.Log.Write(LogUtils.Log.ll_low, "The profile carries no id");
                 OKMessageBox.Show(ASResourceProvider.GetInstance().GetString("AS_RES_ErrorUploadingComment"), ASResourceProvider.GetInstance().GetString("AS_RES_FailedToUploadCommentTitle"));
                 return;
             }

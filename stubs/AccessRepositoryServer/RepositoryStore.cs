@@ -40,14 +40,12 @@ namespace AccessRepositoryServer
         public const string MetaDomain = "domain";
 
         /// <summary>
-        /// Attributes put on what GetBundleById hands out: every child of the bundle's root is
+        /// Attribute put on what GetBundleById hands out: every child of the bundle's root is
         /// marked as coming from the repository (the studio's profile list offers "Add a comment"
-        /// only for such profiles) and each sso_site carries the id of its bundle, which the
-        /// studio's comment dialog sends back.
+        /// only for such profiles).
         /// </summary>
         public const string OriginAttr = "_origin";
         public const string OriginRepo = "repo";
-        public const string UidAttr = "_repo_uid";
 
         private static readonly XmlSerializer ms_xsBundle = new XmlSerializer(typeof(StoredBundle));
         private static readonly Regex ms_reUid = new Regex("^[0-9a-f]{32}$");
@@ -126,12 +124,16 @@ namespace AccessRepositoryServer
             ret.bundle = new AccessRepositoryBundle();
             ret.bundle.name = sb.name;
             ret.bundle.version = sb.version;
-            ret.bundle.xml = MarkAsFromRepository(sb.xml, sb.UID);
+            ret.bundle.xml = MarkAsFromRepository(sb.xml);
             ret.bundle.commentList = sb.comments.ToArray();
             ret.error = Error(ErrOK, "");
             return ret;
         }
 
+        /// <summary>
+        /// bundleUID is a bundle's id or, as the studio's comment dialog sends it, the id of the
+        /// access profile (sso_site) a bundle holds: then the newest such bundle takes the comment.
+        /// </summary>
         public RepositoryError AddCommentToProfile(string bundleUID, string commentBody, string commentAuthor)
         {
             if (string.IsNullOrEmpty(commentBody))
@@ -140,7 +142,8 @@ namespace AccessRepositoryServer
             }
             lock (m_oLock)
             {
-                StoredBundle sb = Load(bundleUID);
+                StoredBundle sb = Load(bundleUID) ?? LoadAll().Where(b => ProfileIdOf(b.xml) == bundleUID)
+                    .OrderByDescending(b => b.uploaded).FirstOrDefault();
                 if (sb == null)
                 {
                     return Error(ErrNotFound, "No bundle has the id " + bundleUID + ".");
@@ -176,7 +179,16 @@ namespace AccessRepositoryServer
             return ret;
         }
 
-        private static string MarkAsFromRepository(string sXml, string sUid)
+        /// <summary>The id of the bundle's access profile, null when it has none.</summary>
+        private static string ProfileIdOf(string sXml)
+        {
+            XmlDocument xd = new XmlDocument();
+            xd.LoadXml(sXml);
+            XmlNode xnId = xd.SelectSingleNode("all_data/sso_site/storage_template_id_value_pair/id");
+            return xnId == null ? null : xnId.InnerText;
+        }
+
+        private static string MarkAsFromRepository(string sXml)
         {
             XmlDocument xd = new XmlDocument();
             xd.LoadXml(sXml);
@@ -188,10 +200,6 @@ namespace AccessRepositoryServer
                     continue;
                 }
                 xe.SetAttribute(OriginAttr, OriginRepo);
-                if (xe.Name == "sso_site")
-                {
-                    xe.SetAttribute(UidAttr, sUid);
-                }
             }
             return xd.OuterXml;
         }

@@ -56,17 +56,16 @@ namespace GalmeTia.Tests
             Assert.Equal("Notepad", bd.name);
             Assert.Equal(new int[] { 1 }, bd.version);
 
-            // What the profile list imports: every child marked as coming from the repository,
-            // the sso_site carrying the bundle id the comment dialog sends back.
+            // What the profile list imports: every child marked as coming from the repository.
             BundleContainer bc = repoSvc.GetBundleById(bd.UID);
             XmlDocument xd = new XmlDocument();
             xd.LoadXml(bc.bundle.xml);
             Assert.Equal("repo", xd.SelectSingleNode("all_data/sso_site/@_origin").Value);
             Assert.Equal("repo", xd.SelectSingleNode("all_data/application/@_origin").Value);
-            Assert.Equal(bd.UID, xd.SelectSingleNode("all_data/sso_site/@_repo_uid").Value);
             Assert.Equal("notepad_profile", xd.SelectSingleNode("all_data/sso_site/storage_template_id_value_pair/id").InnerText);
 
-            RepositoryError err = repoSvc.AddCommentToProfile(bd.UID, "Works with version 11.", "tester@example.com");
+            // The comment dialog names the imported profile by its id.
+            RepositoryError err = repoSvc.AddCommentToProfile("notepad_profile", "Works with version 11.", "tester@example.com");
             Assert.Equal(0, err.errorCode);
             BundleComment bcomment = Assert.Single(repoSvc.GetBundleById(bd.UID).bundle.commentList);
             Assert.Equal("tester@example.com", bcomment.commentAuthor);
