@@ -70,6 +70,15 @@ namespace GalmeTia
 
 		public bool StartListening()
 		{
+			// Under Mono every thread reads the one X display: the message loop of a second thread
+			// takes the paint events of the main thread's windows, which crashes or hangs the
+			// studio. There the form is made on the calling thread, whose message loop serves it.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
+                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
+				return true;
+			}
 			m_oListener.Start();
 			return true;
 		}
