@@ -70,12 +70,14 @@ namespace GalmeTia
 
 		public bool StartListening()
 		{
-			// Under Mono a second message loop shares the X display with the studio's and takes
-			// events the studio's thread waits for (a text box that scrolls as it is typed in hangs
-			// or crashes it), and no other process's WM_COPYDATA reaches a window there: no listener.
+			// Under Mono every thread reads the one X display: the message loop of a second thread
+			// takes the paint events of the main thread's windows, which crashes or hangs the
+			// studio. There the form is made on the calling thread, whose message loop serves it.
 			if (Type.GetType("Mono.Runtime") != null)
 			{
-				return false;
+				m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
+                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
+				return true;
 			}
 			m_oListener.Start();
 			return true;
