@@ -146,6 +146,8 @@ namespace GalmeTia
             splitContainer1.Panel2.Controls.Add(bpSelected);
             bpSelected.SetObserver(this);
             bpSelected.AutoSize = true;
+            // A pane taller or wider than the editor scrolls.
+            bpSelected.AutoScroll = true;
             bpSelected.Dock = DockStyle.Fill;
 
             bpSelected.Show();
