@@ -70,6 +70,16 @@ namespace GalmeTia
 
 		public bool StartListening()
 		{
+			// Under Mono the windows of all threads share one X connection: a second thread
+			// pumping messages takes the events that the UI thread waits for (a text box or a
+			// pane that scrolls then hangs the studio), so the form is made on the calling UI
+			// thread there and listens in its message loop.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				CreateListenerForm();
+				m_frm.Show();
+				return true;
+			}
 			m_oListener.Start();
 			return true;
 		}
@@ -86,11 +96,16 @@ namespace GalmeTia
 		private void ListenerThread()
 		{
 
-			m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
-                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
+			CreateListenerForm();
 
 		//Create the form that will receive the message and run it
 			Application.Run( m_frm );
+		}
+
+		private void CreateListenerForm()
+		{
+			m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
+                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
 		}
 	}
 

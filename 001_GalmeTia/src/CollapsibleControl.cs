@@ -144,9 +144,12 @@ namespace GalmeTia
 			int nOldHeight = this.Height;
 			if (nNewHeight != nOldHeight)
 			{
-				int nOldBottom = this.Top + nOldHeight;
+				// The controls below are picked before the height changes: a parent that scrolls
+				// moves all its controls when this one grows past its bottom.
+				List<Control> lstBelow = GetControlsBelow(this.Top + nOldHeight);
 				this.Height = nNewHeight;
-				MoveControlsBelow(nOldBottom, nNewHeight - nOldHeight);
+				foreach (Control c in lstBelow)
+					c.Top += nNewHeight - nOldHeight;
 			}
 
 			CollapsibleControl ccParent = this.Parent as CollapsibleControl;
@@ -174,19 +177,21 @@ namespace GalmeTia
 		}
 
 		/// <summary>
-		/// Moves by nDelta the undocked controls of the parent that start at or below nOldBottom.
+		/// The undocked controls of the parent that start at or below nOldBottom.
 		/// </summary>
-		private void MoveControlsBelow(int nOldBottom, int nDelta)
+		private List<Control> GetControlsBelow(int nOldBottom)
 		{
+			List<Control> lstBelow = new List<Control>();
 			if (this.Parent == null)
-				return;
+				return lstBelow;
 			foreach (Control c in this.Parent.Controls)
 			{
 				if (c == this || c.Dock != DockStyle.None)
 					continue;
 				if (c.Top >= nOldBottom)
-					c.Top += nDelta;
+					lstBelow.Add(c);
 			}
+			return lstBelow;
 		}
 
 		private void m_pbCollapsed_Click(object sender, EventArgs e)

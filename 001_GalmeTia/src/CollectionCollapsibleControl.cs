@@ -122,13 +122,18 @@ namespace GalmeTia
 		{
 			m_dictAddItems = new Dictionary<string, string>(dictPairs);
 			m_cbSelection.Items.Clear();
+			// The list drops down as wide as its longest kind, so kinds of one family stay apart.
+			int nDropDownWidth = m_cbSelection.Width;
 			foreach (KeyValuePair<string, string> kvp in dictPairs)
 			{
 				AddItemPair aip = new AddItemPair();
 				aip.m_sSignature = kvp.Key;
 				aip.m_sText = kvp.Value;
 				m_cbSelection.Items.Add(aip);
+				nDropDownWidth = Math.Max(nDropDownWidth,
+					TextRenderer.MeasureText(aip.ToString(), m_cbSelection.Font).Width + SystemInformation.VerticalScrollBarWidth);
 			}
+			m_cbSelection.DropDownWidth = nDropDownWidth;
 			if (m_cbSelection.Items.Count > 0)
 				m_cbSelection.SelectedIndex = 0;
 			UpdateAddRowState();
