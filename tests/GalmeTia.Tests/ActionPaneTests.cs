@@ -195,5 +195,35 @@ namespace GalmeTia.Tests
             Assert.Equal("JScript", xnScript.Attributes["language"].Value);
             Assert.Equal("1", xn.SelectSingleNode("run_script_action/run_script_in_separate_thread").InnerText);
         }
+    
+        [Fact]
+        public void DataTransferPaneInTheFormEditorKeepsTheToSectionBelowTheFromSectionThatGrew()
+        {
+            // A short form editor scrolls its pane when the new item takes the focus.
+            XmlNode xn = LoadAction("<data_transfer_action><data_transfer_items><data_transfer_item/>" +
+                "</data_transfer_items></data_transfer_action>");
+            using (Form frm = new Form())
+            {
+                frm.Size = new System.Drawing.Size(340, 420);
+                AsFormEditorSSOSite ed = new AsFormEditorSSOSite();
+                ed.Dock = DockStyle.Fill;
+                frm.Controls.Add(ed);
+                frm.Show();
+                ed.SetObserver(new ObserverImpl());
+                Assert.Equal(1, ed.Update(xn, null));
+                Application.DoEvents();
+
+                Control oFrom = PaneHost.Find<Control>(ed, "dataTransferFrom1");
+                Control oTo = PaneHost.Find<Control>(ed, "dataTransferTo1");
+                ComboBox cbKind = (ComboBox)oFrom.Controls.Find("m_cbSelection", false)[0];
+                Button btnAdd = (Button)oFrom.Controls.Find("m_btnAdd", false)[0];
+                cbKind.SelectedIndex = 3;
+                btnAdd.Focus();
+                btnAdd.PerformClick();
+                Application.DoEvents();
+
+                Assert.True(oTo.Top >= oFrom.Bottom, "To starts at " + oTo.Top + ", From ends at " + oFrom.Bottom);
+            }
+        }
     }
 }
