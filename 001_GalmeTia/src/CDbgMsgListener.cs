@@ -70,14 +70,13 @@ namespace GalmeTia
 
 		public bool StartListening()
 		{
-			// Under Mono the windows of all threads share one X connection: a second thread
-			// pumping messages takes the events that the UI thread waits for (a text box or a
-			// pane that scrolls then hangs the studio), so the form is made on the calling UI
-			// thread there and listens in its message loop.
+			// Under Mono every thread reads the one X display: the message loop of a second thread
+			// takes the paint events of the main thread's windows, which crashes or hangs the
+			// studio. There the form is made on the calling thread, whose message loop serves it.
 			if (Type.GetType("Mono.Runtime") != null)
 			{
-				CreateListenerForm();
-				m_frm.Show();
+				m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
+                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
 				return true;
 			}
 			m_oListener.Start();
@@ -96,16 +95,11 @@ namespace GalmeTia
 		private void ListenerThread()
 		{
 
-			CreateListenerForm();
+			m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
+                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
 
 		//Create the form that will receive the message and run it
 			Application.Run( m_frm );
-		}
-
-		private void CreateListenerForm()
-		{
-			m_frm = new CDbgMsgListenerForm( new CDbgMsgListenerForm.ReceivedMsgCallback(this.GotDbgMessage),
-                                                             new CDbgMsgListenerForm.SuspendLayoutMsgCallback(this.GotSuspendLayoutMessage) );
 		}
 	}
 
