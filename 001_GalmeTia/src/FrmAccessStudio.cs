@@ -1719,6 +1719,10 @@ namespace GalmeTia
                 frmIn.WindowState = FormWindowState.Normal;
 
             frmIn.Activate();
+            // Mono does not activate an MDI child while the main window is being shown (the view
+            // opened on Load), so the maximized child stays behind the hidden ones and the MDI
+            // area scrolls it as if it were bigger than the area. It is brought in front here.
+            frmIn.BringToFront();
         }
 
         /// <summary>
