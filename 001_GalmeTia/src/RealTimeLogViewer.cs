@@ -213,19 +213,24 @@ namespace GalmeTia
 
         public void ResumeLayout()
         {
-            for (int i = 0; i < m_lstLogDisplayObject.Count; i++)
+            // The logs are read on a worker thread: the tabs are laid out on the thread that owns
+            // them, as DispatchDbgMsg hands its messages there.
+            this.logTab.Invoke(new MethodInvoker(delegate()
             {
-                UnitLogDisplayObject udo = m_lstLogDisplayObject[i];
-                if (udo != null && udo.Tab != null)
+                for (int i = 0; i < m_lstLogDisplayObject.Count; i++)
                 {
-                    udo.Tab.ResumeLayout();
-                    if (udo.RealTimeLogsPaneObject != null)
+                    UnitLogDisplayObject udo = m_lstLogDisplayObject[i];
+                    if (udo != null && udo.Tab != null)
                     {
-                        udo.RealTimeLogsPaneObject.ResumeFlowLayout();
+                        udo.Tab.ResumeLayout();
+                        if (udo.RealTimeLogsPaneObject != null)
+                        {
+                            udo.RealTimeLogsPaneObject.ResumeFlowLayout();
+                        }
                     }
                 }
-            }
-            m_suspendingLayout = false;
+                m_suspendingLayout = false;
+            }));
         }
 
         private void CloseLinkClickedPaneHandler()

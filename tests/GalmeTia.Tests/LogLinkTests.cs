@@ -23,6 +23,7 @@ namespace GalmeTia.Tests
 
         public void Dispose()
         {
+            Control.CheckForIllegalCrossThreadCalls = false;
             Directory.Delete(m_sDir, true);
         }
 
@@ -57,17 +58,24 @@ namespace GalmeTia.Tests
                 + "</wnd_activate_trigger></trigger></triggers></state>"
                 + "<state id=\"s2\"><state_name>Logged on</state_name><triggers/></state>"
                 + "</states></state_engine_sso_support></sso_support></value>") + "</all_data>");
-            string sLog = Path.Combine(m_sDir, "aa_observer.log");
-            File.WriteAllLines(sLog, new string[] {
-                Event("2024-05-02 10:00:00.000", "trigger_fired_event", "<trigger_id>t1</trigger_id><trigger_name>wnd_activate_trigger</trigger_name>"),
+            // a folder of two logs: the older one, then the current one
+            File.WriteAllLines(Path.Combine(m_sDir, "observer_old1.log"), new string[] {
+                Event("2024-05-02 10:00:00.000", "trigger_fired_event", "<trigger_id>t1</trigger_id><trigger_name>wnd_activate_trigger</trigger_name>") });
+            File.WriteAllLines(Path.Combine(m_sDir, "aa_observer.log"), new string[] {
                 Event("2024-05-02 10:00:00.500", "state_transitioned_event", "<old_state_id>s1</old_state_id><new_state_id>s2</new_state_id>"
                     + "<old_state_name>Start</old_state_name><new_state_name>Logged on</new_state_name>") });
             Studio.NewDocument();
             Studio.Click("mnuFileOpen", "FILE:" + sProfile);
-            Assert.Equal(OBSLogReaderErrorCode.Success, OBSLogReader.InterpretOBSLogs(sLog));
+            // loaded through the log box, on the main window's worker thread, which may not lay
+            // the log tabs out
+            Control.CheckForIllegalCrossThreadCalls = true;
+            Studio.Get(() => ((ToolStripTextBox)Studio.Field("debugLogFileTextBox")).Text = m_sDir);
+            Studio.Click("LoadButton");
+            Studio.WaitUntil(() => ((ToolStripItem)Studio.Field("LoadButton")).Enabled, "the logs are loaded");
 
             RealTimeLogViewer viewer = RealTimeLogViewer.GetInstance();
             RealTimeLogsPane rtlp = viewer.GetRealTimeLogsPane(2101);
+            Assert.True(Studio.Get(() => rtlp.InnerPanel.Controls[1].Top > rtlp.InnerPanel.Controls[0].Top));
             StateEngineEditorControl sec = Studio.Get(() =>
                 ((SEEditorAndOverviewContainer)Private(Studio.Field("m_frmSSOSiteEd"), "m_seProfileView")).InnerStateEngineControl);
 
