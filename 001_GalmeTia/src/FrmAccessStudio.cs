@@ -2902,8 +2902,21 @@ namespace GalmeTia
             ToolStripMenuItem tsi = sender as ToolStripMenuItem;
             if (tsi != null && tsi.Tag != null)
             {
-                // A recent file is opened without the "save changes?" question that the Open
-                // command asks first.
+                if(m_bModified)
+                {
+                    UserMessages.UserMsgRet umr = UserMessages.AskForSaveModifiedData();
+
+                    if (umr == UserMessages.UserMsgRet.umr_cancel_current_action)
+                        return;
+
+                    if(umr == UserMessages.UserMsgRet.umr_save_first)
+                    {
+                        mnuFileSave_Click(sender, e);
+                        if(m_bModified)
+                            return;
+                    }
+                }
+
                 OpenFile(tsi.Tag.ToString());
             }            
         }

@@ -134,6 +134,11 @@ namespace GalmeTia.Tests
         /// </summary>
         public static List<string> Click(string sItem, params string[] asAnswers)
         {
+            return Click((ToolStripItem)Field(sItem), asAnswers);
+        }
+
+        public static List<string> Click(ToolStripItem tsiItem, params string[] asAnswers)
+        {
             return Get(delegate ()
             {
                 List<string> lstAsked = new List<string>();
@@ -163,7 +168,7 @@ namespace GalmeTia.Tests
                     }
                 };
                 tmAnswer.Start();
-                ((ToolStripItem)Field(sItem)).PerformClick();
+                tsiItem.PerformClick();
                 tmAnswer.Stop();
                 tmAnswer.Dispose();
                 return lstAsked;
@@ -340,19 +345,41 @@ namespace GalmeTia.Tests
             Studio.CallStatic("GalmeTia.ASConfig", "AddRecentlyOpenedFile", sFile);
             Studio.NewDocument();
 
-            ToolStripMenuItem tsiRecent = Studio.Get(delegate ()
-            {
-                ((ToolStripMenuItem)Studio.Field("menuItem1")).ShowDropDown();
-                ToolStripMenuItem tsiFiles = (ToolStripMenuItem)Studio.Field("recentFilesToolStripMenuItem");
-                ((ToolStripMenuItem)Studio.Field("menuItem1")).HideDropDown();
-                return (ToolStripMenuItem)tsiFiles.DropDownItems[0];
-            });
+            ToolStripItem tsiRecent = RecentFile();
             Assert.Equal(sFile, tsiRecent.Text);
 
             Studio.Get<object>(delegate () { tsiRecent.PerformClick(); return null; });
             Assert.Equal(1, Studio.ListCount("m_frmAuthEd"));
             Assert.Contains(Path.GetFileName(sFile), Studio.Title);
             File.Delete(sFile);
+        }
+
+        [Fact]
+        public void ARecentFileOpenedWithChangedDataAsksToSaveFirst()
+        {
+            string sFile = Studio.NewProfileFile();
+            Studio.CallStatic("GalmeTia.ASConfig", "AddRecentlyOpenedFile", sFile);
+            Studio.NewDocument();
+            Studio.Click("m_tsmiNewApplication");
+
+            Assert.Equal(new[] { Studio.Text("AS_RES_UnsavedChangesTitle") }, Studio.Click(RecentFile(), "Cancel"));
+            Assert.Null(Studio.Data.SelectSingleNode("/all_data/authenticator"));
+            Assert.Contains("*", Studio.Title);
+            File.Delete(sFile);
+        }
+
+        /// <summary>
+        /// The first item of File > recent files, as the File menu lists it when it opens.
+        /// </summary>
+        private static ToolStripItem RecentFile()
+        {
+            return Studio.Get(delegate ()
+            {
+                ((ToolStripMenuItem)Studio.Field("menuItem1")).ShowDropDown();
+                ToolStripMenuItem tsiFiles = (ToolStripMenuItem)Studio.Field("recentFilesToolStripMenuItem");
+                ((ToolStripMenuItem)Studio.Field("menuItem1")).HideDropDown();
+                return tsiFiles.DropDownItems[0];
+            });
         }
 
         [Fact]
