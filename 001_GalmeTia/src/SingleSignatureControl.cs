@@ -156,8 +156,6 @@ namespace GalmeTia
                 this.textBox1.Focus();
             }
             
-            // This value does not last, because RefreshDisplay sets m_strImageSignature back to
-            // null.
             m_strImageSignature = sigDlg.GetImageSignature();
             RefreshDisplay();
         }
@@ -206,12 +204,10 @@ namespace GalmeTia
         public bool ModalOnRootWnd { get; set; }
 
         /// <summary>
-        /// Always shows the text signature and hides the picture, and clears the image signature
-        /// each time.
+        /// Always shows the text signature and hides the picture; the image signature is kept.
         /// </summary>
         private void RefreshDisplay()
         {
-            m_strImageSignature = null;
             textBox1.Text = m_strTextSignature;
             textBox1.Visible = true;
             pictureBox1.Visible = false;

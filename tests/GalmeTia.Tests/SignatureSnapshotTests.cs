@@ -41,6 +41,18 @@ namespace GalmeTia.Tests
         }
 
         [Fact]
+        public void ASnapshotInALoadedTriggerStaysWhenItsPaneSaves()
+        {
+            XmlNode xn = TriggerPaneTests.LoadTrigger("<wnd_activate_trigger><signature>/wnd[@title=\"Logon\"]</signature>" +
+                "<image>iVBORw0KGgo=</image><next_state_id>s2</next_state_id><actions/></wnd_activate_trigger>");
+            UC_wnd_activate_trigger pane = new UC_wnd_activate_trigger();
+            using (TriggerPaneTests.Open(pane, xn))
+                TriggerPaneTests.Save(pane);
+
+            Assert.Equal("iVBORw0KGgo=", xn.SelectSingleNode("wnd_activate_trigger/image")?.InnerText);
+        }
+
+        [Fact]
         public void TextThatIsNoPngGivesNoImage()
         {
             Assert.Null(new AsSnapshotUtility().ConvertFromBase64ToImage("not base64 at all"));

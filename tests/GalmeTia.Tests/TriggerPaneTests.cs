@@ -15,7 +15,7 @@ namespace GalmeTia.Tests
         /// A state engine with two states; the trigger given sits in the first one and leads to
         /// the second.
         /// </summary>
-        private static XmlNode LoadTrigger(string sTriggerXml)
+        internal static XmlNode LoadTrigger(string sTriggerXml)
         {
             XmlDocument xd = new XmlDocument();
             xd.LoadXml("<state_engine_sso_support><states>" +
@@ -34,7 +34,7 @@ namespace GalmeTia.Tests
         /// <summary>
         /// Shows the pane, loads the node into it and returns it ready to be edited.
         /// </summary>
-        private static Form Open(BasePaneWithSubjectAndXMLEditUI pane, XmlNode xn)
+        internal static Form Open(BasePaneWithSubjectAndXMLEditUI pane, XmlNode xn)
         {
             Form frm = new Form();
             pane.Dock = DockStyle.Fill;
@@ -45,7 +45,7 @@ namespace GalmeTia.Tests
             return frm;
         }
 
-        private static void Save(BasePaneWithSubjectAndXMLEditUI pane)
+        internal static void Save(BasePaneWithSubjectAndXMLEditUI pane)
         {
             Assert.Equal(1, pane.SyncWithObserver());
         }
