@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using SourceCodeEditor;
 using SourceCodeEditor.ScriptUtils;
@@ -104,6 +106,24 @@ namespace GalmeTia.Tests
                 editor.SelectedText = "function f(x) {";
                 editor.Press(Keys.Return);
                 Assert.Equal(new[] { "function f(x) {", "   ", "}" }, editor.Lines);
+            }
+        }
+
+        [Fact]
+        public void AVariableDeclaredOnTheLastLineIsOfferedForCompletion()
+        {
+            using (Editor editor = new Editor())
+            {
+                editor.SelectedText = "x = 1\n\nDim total";
+                editor.Select(6, 0);
+                // Space has the script parsed half a second later; the next Space lists its names.
+                editor.Press(Keys.Space);
+                for (DateTime dtEnd = DateTime.Now.AddSeconds(1); DateTime.Now < dtEnd; )
+                    Application.DoEvents();
+                editor.Press(Keys.Space);
+
+                AutoCompleteBox box = editor.Controls.OfType<AutoCompleteBox>().Single();
+                Assert.Contains("total", box.Items.Cast<object>().Select(o => o.ToString()));
             }
         }
 

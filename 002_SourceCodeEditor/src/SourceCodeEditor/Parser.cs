@@ -227,8 +227,7 @@ namespace SourceCodeEditor
         {
             scriptEditorControl.ProgramBlock.ChildBlocks.Clear();
             scriptEditorControl.ProgramBlock = new Block();
-            // Passing Lines.Length - 1 as the exclusive end leaves the last line unparsed.
-            FindAllBlocks(Lines, 0, Lines.Length - 1, scriptEditorControl.ProgramBlock);
+            FindAllBlocks(Lines, 0, Lines.Length, scriptEditorControl.ProgramBlock);
             FindVars(scriptEditorControl.ProgramBlock);
         }
     }
