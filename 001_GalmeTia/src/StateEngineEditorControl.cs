@@ -2451,7 +2451,7 @@ namespace GalmeTia
         {
             string sParseResult = "";
             StateEngineValidator.GetInstance().ValidateStateEngine(m_xnNode, out sParseResult);
-            RealTimeLogViewer.GetInstance().AppendToGeneralTab(sParseResult, RealTimeLogViewer.LogType.Info);
+            RealTimeLogViewer.GetInstance().AppendToGeneralTab(new List<string>(sParseResult.Trim().Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None)), RealTimeLogViewer.LogType.Info);
         }
 
 

@@ -77,7 +77,7 @@ namespace GalmeTia
                 // in which objects are created.
                 ExtractExpandedWidgets(xnSSOSite, ref lExpandedWidgets, nTranslateX, nTranslateY, ref xdOut);
                 ExtractWidgets(xnSSOSite, sptIn, ref lWidgets, nTranslateX, nTranslateY, ref xdOut);
-                ExtractExpandedWidgetStates(xnSSOSite, sptIn, ref lExpandedWidgetStates, nTranslateX, nTranslateY, ref xdOut);
+                ExtractExpandedWidgetStates(xnSSOSite, sptIn, ref lExpandedWidgetStates, ref lPinnedStates, nTranslateX, nTranslateY, ref xdOut);
                 ExtractStates(xnSSOSite, sptIn, ref lStates, ref lPinnedStates, nTranslateX, nTranslateY, ref xdOut);
                 ExtractPinnableStates(xnSSOSite, sptIn, ref lPinnableStates, nTranslateX, nTranslateY, ref xdOut);
                 // Actions and errors of expanded-widget triggers go into the expanded-widget
@@ -274,6 +274,7 @@ namespace GalmeTia
                                         XmlNode xnSSOSite,
                                         ShownProfileType sptIn,
                                         ref List<UIRepExpandedWidgetState> lExpandedWidgetStates,
+                                        ref List<UIRepPinnedState> lPinnedStates,
                                         int tx,
                                         int ty,
                                         ref XmlDocument xd
@@ -283,7 +284,7 @@ namespace GalmeTia
             XmlNodeList xnlStates = xd.DocumentElement.SelectNodes("/dtx/g/g[@class='node' and @id='EXPANDED_STATE']");
             foreach (XmlNode xn in xnlStates)
             {
-                AddExpandedWidgetState(xnSSOSite, xn, tx, ty, DisplayState.ds_enabled, ref lExpandedWidgetStates);
+                AddExpandedWidgetState(xnSSOSite, xn, tx, ty, DisplayState.ds_enabled, ref lExpandedWidgetStates, ref lPinnedStates);
             }
         }
 
@@ -549,12 +550,10 @@ namespace GalmeTia
                                                 int tx,
                                                 int ty,
                                                 DisplayState dsIn,
-                                                ref List<UIRepExpandedWidgetState> lExpandedWidgetStates
+                                                ref List<UIRepExpandedWidgetState> lExpandedWidgetStates,
+                                                ref List<UIRepPinnedState> lPinnedStates
                                         )
         {
-            // Each expanded state gets its own new pinned-state list, which is thrown away after
-            // the call, so those pinned states never reach the caller.
-            List<UIRepPinnedState> lPinnedStates = new List<UIRepPinnedState>();
             UIRepExpandedWidgetState ui = new UIRepExpandedWidgetState(xnState, lPinnedStates, tx, ty, dsIn);
             lExpandedWidgetStates.Add(ui);
         }

@@ -175,28 +175,37 @@ namespace GalmeTia.Tests
         }
 
         [Fact]
-        public void CheckingAStateEngineWithATriggerToAMissingStateReportsTheError()
+        public void CheckingAFaultyStateEngineShowsEachFindingInARowOfItsOwn()
         {
             XmlNode xnSite;
             ViewObserver oView;
-            StateEngineEditorControl ed = Open(csAdvancedProfile.Replace("<next_state_id>s2</next_state_id>", "<next_state_id>s9</next_state_id>"),
-                out xnSite, out oView);
+            StateEngineEditorControl ed = Open(csAdvancedProfile.Replace("<next_state_id>s2</next_state_id>", "<next_state_id>s9</next_state_id>")
+                .Replace(" is_begin_state=\"1\"", ""), out xnSite, out oView);
+            int nRowsBefore = GeneralTabRows().Count;
 
             ed.DoHeuristicValidation();
 
-            // The findings are the last message of the general tab of the log pane.
-            string sShown = "";
+            // The findings are the last messages of the general tab of the log pane, one a row.
+            List<string> lstFindings = GeneralTabRows().GetRange(nRowsBefore, GeneralTabRows().Count - nRowsBefore);
+            Assert.True(lstFindings.Count > 2);
+            Assert.All(lstFindings, s => Assert.Matches("^<(ERROR|WARNING)>[^\r\n]*</\\1>$", s));
+            Assert.Contains(lstFindings, s => s.StartsWith("<ERROR>") && s.Contains("'s9'"));
+            Assert.Contains(lstFindings, s => s.StartsWith("<ERROR>") && s.Contains("no start state"));
+        }
+
+        private static List<string> GeneralTabRows()
+        {
+            List<string> lstRows = new List<string>();
             foreach (Control c in AllControls(RealTimeLogViewer.GetInstance()))
             {
                 ListView lv = c as ListView;
-                if (lv != null && lv.Items.Count > 0)
+                if (lv != null)
                 {
-                    foreach (ListViewItem.ListViewSubItem lvsi in lv.Items[lv.Items.Count - 1].SubItems)
-                        sShown += lvsi.Text;
+                    foreach (ListViewItem lvi in lv.Items)
+                        lstRows.Add(lvi.SubItems[1].Text);
                 }
             }
-            Assert.Contains("<ERROR>", sShown);
-            Assert.Contains("'s9'", sShown);
+            return lstRows;
         }
 
         [Fact]
@@ -274,6 +283,73 @@ namespace GalmeTia.Tests
             ed.SyncWithObserver();
 
             Assert.Equal("/wnd[@title=\"Sign in\"]", xnSite.SelectSingleNode("//wnd_activate_trigger/signature").InnerText);
+        }
+
+        /// <summary>
+        /// A profile Notepad with a widget of the profile Other; the state of Other can be pinned
+        /// and holds a state pinned from Other's widget of the profile Third.
+        /// </summary>
+        private static string ProfileWithWidget(string sWidgetAsInfo)
+        {
+            return "<all_data>" + Studio.Entry("sso_site", "Notepad", "<value><sso_support><state_engine_sso_support><states>"
+                + "<state id=\"s1\" is_begin_state=\"1\"><state_name>Start</state_name><triggers/></state></states>"
+                + "<widgets><widget id=\"w1\" sso_site_id=\"Other\">" + sWidgetAsInfo + "</widget></widgets></state_engine_sso_support></sso_support></value>")
+                + Studio.Entry("sso_site", "Other", "<value><sso_support><state_engine_sso_support><states>"
+                + "<state id=\"o1\" is_begin_state=\"1\"><state_name>Other start</state_name><can_be_pinned>1</can_be_pinned><triggers/>"
+                + "<pinned_states><pinned_state widget_id=\"w2\" state_id=\"x1\"><state_name>Pinned</state_name></pinned_state></pinned_states></state></states>"
+                + "<widgets><widget id=\"w2\" sso_site_id=\"Third\"/></widgets></state_engine_sso_support></sso_support></value>")
+                + Studio.Entry("sso_site", "Third", "<value><sso_support><state_engine_sso_support><states>"
+                + "<state id=\"x1\" is_begin_state=\"1\"><state_name>Third start</state_name><can_be_pinned>1</can_be_pinned><triggers/></state>"
+                + "</states></state_engine_sso_support></sso_support></value>") + "</all_data>";
+        }
+
+        /// <summary>
+        /// Moves the mouse onto the point of the drawn graph and clicks it; returns the id of the
+        /// object the graph then has selected.
+        /// </summary>
+        private static string MoveAndClick(StateEngineEditorControl ed, System.Drawing.Point pt)
+        {
+            MouseEventArgs mea = new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0);
+            foreach (string sHandler in new string[] { "OnMouseMove", "OnClick" })
+                typeof(StateEngineEditorControl).GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance, null,
+                    new Type[] { typeof(object), sHandler == "OnClick" ? typeof(EventArgs) : typeof(MouseEventArgs) }, null).Invoke(ed, new object[] { ed, mea });
+            object oSelected = typeof(StateEngineEditorControl).GetField("m_gorSelected", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ed);
+            return (string)oSelected.GetType().GetProperty("Id").GetValue(oSelected);
+        }
+
+        private static object DrawnObject(StateEngineEditorControl ed, string sList, string sField)
+        {
+            object oDrawn = ((IList)typeof(StateEngineEditorControl).GetField(sList, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ed))[0];
+            return oDrawn.GetType().GetField(sField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oDrawn);
+        }
+
+        [Fact]
+        public void AWidgetIsDrawnAndAMouseMoveOverItAndAClickSelectIt()
+        {
+            XmlNode xnSite;
+            ViewObserver oView;
+            StateEngineEditorControl ed = Open(ProfileWithWidget(""), out xnSite, out oView);
+
+            System.Drawing.Point[] aptWidget = (System.Drawing.Point[])DrawnObject(ed, "m_lWidgets", "m_arPtPoly");
+            Assert.NotNull(aptWidget);
+            // inside the widget's box, off its title
+            System.Drawing.Point ptCorner = aptWidget[0];
+            foreach (System.Drawing.Point pt in aptWidget)
+                ptCorner = new System.Drawing.Point(Math.Min(ptCorner.X, pt.X), Math.Min(ptCorner.Y, pt.Y));
+            Assert.Equal("w1", MoveAndClick(ed, ptCorner + new System.Drawing.Size(3, 3)));
+        }
+
+        [Fact]
+        public void AStatePinnedInAnExpandedWidgetIsDrawnAndSelectable()
+        {
+            XmlNode xnSite;
+            ViewObserver oView;
+            StateEngineEditorControl ed = Open(ProfileWithWidget("<as_info><expanded/></as_info>"), out xnSite, out oView);
+            Assert.Equal(1, Drawn(ed, "m_lPinnedStates"));
+            ed.Refresh();
+
+            System.Drawing.Rectangle rctPinned = (System.Drawing.Rectangle)DrawnObject(ed, "m_lPinnedStates", "m_rctTextLocation");
+            Assert.Equal("w2xx1", MoveAndClick(ed, rctPinned.Location + new System.Drawing.Size(2, 2)));
         }
 
         private static IEnumerable<Control> AllControls(Control c)

@@ -238,7 +238,7 @@
     <xsl:variable name="widget" select="."/>
     <xsl:text>  </xsl:text>
     <xsl:call-template name="quoted"><xsl:with-param name="text" select="@id"/></xsl:call-template>
-    <xsl:text> [id="WIDGET", shape=box, style=rounded, label=</xsl:text>
+    <xsl:text> [id="WIDGET", shape=box, label=</xsl:text>
     <xsl:call-template name="quoted"><xsl:with-param name="text"><xsl:call-template name="widget-name"/></xsl:with-param></xsl:call-template>
     <xsl:text>];&#10;</xsl:text>
     <xsl:for-each select="temp_widget_info/pinnable_states/pinnable_state">
@@ -270,7 +270,7 @@
     <xsl:variable name="wse" select="(temp_widget_info/sso_site/storage_template_id_value_pair/value/sso_support/state_engine_sso_support)[1]"/>
     <xsl:text>  subgraph </xsl:text>
     <xsl:call-template name="quoted"><xsl:with-param name="text" select="concat('cluster_', @id)"/></xsl:call-template>
-    <xsl:text> {&#10;    graph [id="EXPANDED_WIDGET", style="rounded,dashed", label=</xsl:text>
+    <xsl:text> {&#10;    graph [id="EXPANDED_WIDGET", style=dashed, label=</xsl:text>
     <xsl:call-template name="quoted"><xsl:with-param name="text"><xsl:call-template name="widget-name"/></xsl:with-param></xsl:call-template>
     <xsl:text>, URL=</xsl:text>
     <xsl:call-template name="quoted"><xsl:with-param name="text" select="@id"/></xsl:call-template>
