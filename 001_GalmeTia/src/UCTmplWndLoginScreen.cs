@@ -71,6 +71,11 @@ namespace GalmeTia
 			nameTextBox.Text = GetDefaultScreenName() + " " + (GetScreens(ws).Count + 1);
 			OnDisableAdvSettings(null);
 			ReportUserInput(null);
+			// A Java logon screen was started, named and identified on the page before.
+			if (ws.CurrentSsoSite.IsAppTypeJavaWnd() || ws.CurrentSsoSite.IsAppTypeJavaWeb())
+			{
+				RefreshPaneFromState(ws);
+			}
 		}
 
 		/// <summary>

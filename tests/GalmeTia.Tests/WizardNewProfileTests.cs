@@ -55,14 +55,16 @@ namespace GalmeTia.Tests
         }
 
         /// <summary>
-        /// Types the signature in the crosshair's editor popup and presses its OK.
+        /// Types the signature in the crosshair's editor popup, presses Highlight if asked, then OK.
         /// </summary>
-        public void TypeSig(string sCrosshair, string sSig)
+        public void TypeSig(string sCrosshair, string sSig, bool bHighlight = false)
         {
             UCWizardSigCrosshair uc = Control<UCWizardSigCrosshair>(sCrosshair);
             uc.ShowEditorPopup();
             UCSigEditPopup popup = Get<UCSigEditPopup>(uc, "m_oSigEditor");
             Get<TextBox>(popup, "m_tbSignature").Text = sSig;
+            if (bHighlight)
+                Get<Button>(popup, "m_btnHighlight").PerformClick();
             Get<Button>(popup, "m_btnOk").PerformClick();
         }
 
@@ -186,15 +188,19 @@ namespace GalmeTia.Tests
             WizardWalk w = new WizardWalk();
             w.StartNewProfile(sName, sTypeButton);
             Assert.Equal(ptScreen, w.PaneType);
-            w.Sig("ucScrSignGen", Sigs.Screen);
+            // The screen is named and identified on the first page only (Highlight answers there).
+            w.Control<TextBox>("nameTextBox").Text = "Sign in";
+            w.TypeSig("ucScrSignGen", Sigs.Screen, true);
             w.Next();
-            w.LogonFields();
+            w.Sig("ucUserSignGen", Sigs.User);
+            w.Sig("ucPwdSignGen", Sigs.Pwd);
             w.Next();
             w.Next();
             w.Next();
             w.Finish();
 
             XmlNode xnLogin = CheckNodes(w.Form, sName, sScreens, at).SelectSingleNode("java_screen/java_login_screen");
+            Assert.Equal("Sign in", xnLogin.Attributes["name"].Value);
             Assert.Equal(Sigs.Screen, xnLogin.SelectSingleNode("signature").InnerText);
             Assert.Equal(Sigs.Pwd, xnLogin.SelectSingleNode("info_controls/info_ctrl_sig[@adit_id='aditi_cspwd']").InnerText);
         }

@@ -246,6 +246,16 @@ namespace GalmeTia.TemplateSupport.Common
 					ReflectODLoginPaneToState(ws);
 				}
 			}
+			else if ((ws.CurrentSsoSite.IsAppTypeJavaWnd() || ws.CurrentSsoSite.IsAppTypeJavaWeb()) && !UseExistingScreen)
+			{
+				// A new Java logon screen starts here; the fields page goes on with it.
+				JavaLoginScreen sc = new JavaLoginScreen();
+				sc.ScreenName = nameTextBox.Text;
+				sc.IsAdvScrSig = m_strAdvSig.Length > 0;
+				sc.Signature = GetScreenSigFrCtrl();
+				sc.ConditionPlugin = m_CondPlugin;
+				GetScreens(ws).Add(sc);
+			}
 
 			// Here the accPath is appended before returning
 
@@ -690,11 +700,12 @@ namespace GalmeTia.TemplateSupport.Common
 			appTypeMap.Add(GalmeTia.Wizard.SsoSiteSimpleSupport.ApplicationType.at_unknown, "Window plus");
 			appTypeMap.Add(GalmeTia.Wizard.SsoSiteSimpleSupport.ApplicationType.at_windows, "Window plus");
 			appTypeMap.Add(GalmeTia.Wizard.SsoSiteSimpleSupport.ApplicationType.at_web, "Web element plus");
+			appTypeMap.Add(GalmeTia.Wizard.SsoSiteSimpleSupport.ApplicationType.at_java_wnd, "Java window");
+			appTypeMap.Add(GalmeTia.Wizard.SsoSiteSimpleSupport.ApplicationType.at_java_web, "Java window");
 		}
 
 		public void SetApplicationType(ApplicationType appType)
 		{
-			// ApplicationType values absent from the map give a null signature type.
 			ucScrSignGen.SignatureType = (string)appTypeMap[appType];
 			ucScrSignGen.IncludeWinVisCheck = true;
 			ucScrSignGen.IncludeTitle = true;
