@@ -317,6 +317,8 @@ namespace GalmeTia.Tests
             XmlNode xnScreens = CheckNodes(w.Form, "FlashSite", "od_web_screens", SsoSiteSimpleSupport.ApplicationType.at_owner_drawn_web);
             Assert.Equal(Sigs.User, xnScreens.SelectSingleNode("browser_od_wnd_signature").InnerText);
             Assert.Equal(Sigs.Screen, xnScreens.SelectSingleNode("od_web_screen/od_login_screen/signature").InnerText);
+            // The default user name + password sequence with unlimited lengths.
+            Assert.Equal("adt_ciuser_cspwd", xnScreens.SelectSingleNode("od_web_screen/od_login_screen/adt_id").InnerText);
         }
     }
 }

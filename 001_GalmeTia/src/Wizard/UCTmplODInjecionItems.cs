@@ -180,8 +180,8 @@ namespace GalmeTia.Wizard
 			// always matches the selector's order.
 			oll.InjectionItems.Clear();
 
-			// A flag is set only when its field appears and its length is not the Unlimited entry,
-			// so an unlimited field counts as not found when choosing the profile.
+			// A flag is set when its field appears; a length other than the Unlimited entry is kept
+			// as the field's maximum length.
 			bool isSecondKeyDefaultProfileFieldFound = false;
 			bool isUserNameProfileFieldFound = false;
 			bool isPasswordProfileFieldFound = false;
@@ -198,24 +198,24 @@ namespace GalmeTia.Wizard
 						if(!unameLengthComboBox.SelectedItem.Equals(ASResourceProvider.GetInstance().GetString("AS_RES_Unlimited")))
 						{
 							((AsLbiAditID)mlbi).MaxLength=unameLengthComboBox.SelectedItem;
-							isUserNameProfileFieldFound=true;
 						}
+						isUserNameProfileFieldFound=true;
 					}
 					else if(mlbi.ValueString.Equals("aditi_cspwd"))
 					{
 						if(!pwdLengthComboBox.SelectedItem.Equals(ASResourceProvider.GetInstance().GetString("AS_RES_Unlimited")))
 						{
 							((AsLbiAditID)mlbi).MaxLength=pwdLengthComboBox.SelectedItem;
-							isPasswordProfileFieldFound=true;
 						}
+						isPasswordProfileFieldFound=true;
 					}
 					else if(mlbi.ValueString.EndsWith("secondkey"))
 					{
 						if(!thirdFieldLengthComboBox.SelectedItem.Equals(ASResourceProvider.GetInstance().GetString("AS_RES_Unlimited")))
 						{
 							((AsLbiAditID)mlbi).MaxLength=thirdFieldLengthComboBox.SelectedItem;
-							isSecondKeyDefaultProfileFieldFound=true;
 						}
+						isSecondKeyDefaultProfileFieldFound=true;
 					}
 				}
 
@@ -224,7 +224,7 @@ namespace GalmeTia.Wizard
 		}
 
 		/// <summary>
-		/// The checks run in a fixed order, so a missing user name limit yields "adt_cspwd"
+		/// The checks run in a fixed order, so a missing user name field yields "adt_cspwd"
 		/// whatever the other flags are. The third flag counts only when the first two are true.
 		/// For example, (true, false, true) gives "adt_ciuser" and (true, true, false) gives
 		/// "adt_ciuser_cspwd".
