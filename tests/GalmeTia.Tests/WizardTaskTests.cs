@@ -27,7 +27,14 @@ namespace GalmeTia.Tests
             w.Next();
             w.Next();
             w.Finish();
+            return Load(w);
+        }
 
+        /// <summary>
+        /// The profile the wizard made, loaded into the studio's data.
+        /// </summary>
+        private static XmlNode Load(WizardWalk w)
+        {
             XmlDocument xd = new XmlDocument();
             xd.LoadXml("<all_data/>");
             foreach (XmlNode xn in new XmlNode[] { w.Form.XnNewApp, w.Form.XnNewAuthSvc, w.Form.XnNewSsoSite })
@@ -102,6 +109,32 @@ namespace GalmeTia.Tests
             w.Next();
             w.Finish();
             Assert.Equal("adt_ciuser_cspwd", xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen/adt_id").InnerText);
+        }
+
+        [Fact]
+        public void OwnerDrawnLogoffScreenKeepsItsSignatureThroughAnEdit()
+        {
+            WizardWalk w = new WizardWalk();
+            w.StartNewProfile("FlashMail", "rbOwnerDrawnWeb");
+            w.TypeSig("ucUrlSigGen", Sigs.Screen);
+            w.TypeSig("ucUnameSigGen", Sigs.User);
+            w.Next();
+            w.Next();
+            w.Finish();
+            XmlNode xnSite = Load(w);
+            // The loaded profile also has a logoff screen known by its signature.
+            XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
+            xf.InnerXml = "<od_web_screen><od_logoff_screen name=\"Logoff\"><signature>/child::wnd[@ctrl_id=7]</signature><success_indicator><success_screen_shown><signature>/child::wnd[@ctrl_id=8]</signature></success_screen_shown></success_indicator></od_logoff_screen></od_web_screen>";
+            xnSite.SelectSingleNode(".//od_web_screens").AppendChild(xf);
+
+            w.Form.SetTaskToEdit(TaskType.logon);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logon_screen, w.PaneType);
+            w.Next();
+            w.Next();
+            w.Finish();
+            Assert.Equal("/child::wnd[@ctrl_id=7]", xnSite.SelectSingleNode(".//od_logoff_screen/signature")?.InnerText);
         }
     }
 }

@@ -341,7 +341,8 @@ namespace GalmeTia.Wizard
 			string endScreenInfo = "</od_logoff_screen>";
 			endScreenInfo += (this.IsWebScreen) ? "</od_web_screen>" : "</od_wnd_screen>";
 			
-			ret = screenInfo + sequenceInfo + taskInfo + successInfo + 
+			string signatureInfo = "<signature>" + DataUtils.Normalize(this.signature) + "</signature>";
+			ret = screenInfo + signatureInfo + sequenceInfo + taskInfo + successInfo + 
 				base.GetConditionXml() + endScreenInfo;
 
 			return ret;
@@ -352,8 +353,6 @@ namespace GalmeTia.Wizard
 			screenName = DataUtils.GetAttribValue(xnScreen, ".", "name", "");
 			string is_any_screen = DataUtils.GetAttribValue(xnScreen, ".", "is_any_screen", "");
 			this.isGenericScreen = (is_any_screen.Equals("1"));
-			// The signature is read here but never written by toXml, so it does not survive a save
-			// and load.
 			this.signature = XmlLoadUtils.GetTextFromNode(xnScreen, "./signature");
 			XmlNode xnTemp = xnScreen.SelectSingleNode("./child::od_tasks");
 			if (xnTemp != null)
