@@ -16,6 +16,7 @@ namespace GalmeTia.TemplateSupport.Mainframe
 	{
 		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel2;
 		
+		private System.Windows.Forms.Label isPopupLabel;
 		private System.Windows.Forms.RadioButton notPopupRadBut;
 		private System.Windows.Forms.RadioButton yesPopupRadBut;
 		private System.Windows.Forms.Label labelBlinkDrag;
@@ -380,6 +381,7 @@ namespace GalmeTia.TemplateSupport.Mainframe
 		private void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCTmplMfIdentifyScreen));
+            this.isPopupLabel = new System.Windows.Forms.Label();
             this.notPopupRadBut = new System.Windows.Forms.RadioButton();
             this.yesPopupRadBut = new System.Windows.Forms.RadioButton();
             this.labelBlinkDrag = new System.Windows.Forms.Label();
@@ -415,6 +417,11 @@ namespace GalmeTia.TemplateSupport.Mainframe
             // groupBox1
             // 
             resources.ApplyResources(this.groupBox1, "groupBox1");
+            // 
+            // isPopupLabel
+            // 
+            resources.ApplyResources(this.isPopupLabel, "isPopupLabel");
+            this.isPopupLabel.Name = "isPopupLabel";
             // 
             // notPopupRadBut
             // 
@@ -511,12 +518,14 @@ namespace GalmeTia.TemplateSupport.Mainframe
             // UCTmplMfIdentifyScreen
             // 
             this.Controls.Add(this.titleGroupBox);
+            this.Controls.Add(this.isPopupLabel);
             this.Controls.Add(this.notPopupRadBut);
             this.Controls.Add(this.yesPopupRadBut);
             this.Name = "UCTmplMfIdentifyScreen";
             resources.ApplyResources(this, "$this");
             this.Controls.SetChildIndex(this.yesPopupRadBut, 0);
             this.Controls.SetChildIndex(this.notPopupRadBut, 0);
+            this.Controls.SetChildIndex(this.isPopupLabel, 0);
             this.Controls.SetChildIndex(this.groupBox1, 0);
             this.Controls.SetChildIndex(this.titleGroupBox, 0);
             this.groupBox1.ResumeLayout(false);
