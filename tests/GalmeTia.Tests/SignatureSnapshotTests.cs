@@ -46,8 +46,8 @@ namespace GalmeTia.Tests
             XmlNode xn = TriggerPaneTests.LoadTrigger("<wnd_activate_trigger><signature>/wnd[@title=\"Logon\"]</signature>" +
                 "<image>iVBORw0KGgo=</image><next_state_id>s2</next_state_id><actions/></wnd_activate_trigger>");
             UC_wnd_activate_trigger pane = new UC_wnd_activate_trigger();
-            using (TriggerPaneTests.Open(pane, xn))
-                TriggerPaneTests.Save(pane);
+            using (PaneHost.Open(pane, xn))
+                PaneHost.Save(pane);
 
             Assert.Equal("iVBORw0KGgo=", xn.SelectSingleNode("wnd_activate_trigger/image")?.InnerText);
         }

@@ -26,30 +26,6 @@ namespace GalmeTia.Tests
             return xd.SelectSingleNode("//trigger");
         }
 
-        private static T Find<T>(Control pane, string sName) where T : Control
-        {
-            return (T)pane.Controls.Find(sName, true)[0];
-        }
-
-        /// <summary>
-        /// Shows the pane, loads the node into it and returns it ready to be edited.
-        /// </summary>
-        internal static Form Open(BasePaneWithSubjectAndXMLEditUI pane, XmlNode xn)
-        {
-            Form frm = new Form();
-            pane.Dock = DockStyle.Fill;
-            frm.Controls.Add(pane);
-            frm.Show();
-            pane.SetObserver(new ObserverImpl());
-            Assert.Equal(1, pane.Update(xn, null));
-            return frm;
-        }
-
-        internal static void Save(BasePaneWithSubjectAndXMLEditUI pane)
-        {
-            Assert.Equal(1, pane.SyncWithObserver());
-        }
-
         [Fact]
         public void WindowKeyDownPaneSavesTheKeyAndItsRightCtrlBesideTheLoadedAlt()
         {
@@ -57,14 +33,14 @@ namespace GalmeTia.Tests
                 "<next_state_id>s2</next_state_id><use_hook_monitoring>1</use_hook_monitoring><actions/>" +
                 "<key alt=\"1\">A</key></wnd_key_down_trigger>");
             UC_wnd_keydown_trigger pane = new UC_wnd_keydown_trigger();
-            using (Open(pane, xn))
+            using (PaneHost.Open(pane, xn))
             {
-                Assert.Equal("A", Find<TextBox>(pane, "m_txtKey").Text);
-                Assert.Equal("1", Find<SupportKeyDropListComboBox>(pane, "supportKeyAlt").SelectedItem);
+                Assert.Equal("A", PaneHost.Find<TextBox>(pane, "m_txtKey").Text);
+                Assert.Equal("1", PaneHost.Find<SupportKeyDropListComboBox>(pane, "supportKeyAlt").SelectedItem);
 
-                Find<TextBox>(pane, "m_txtKey").Text = "B";
-                Find<SupportKeyDropListComboBox>(pane, "supportKeyCtrl").SelectedItem = "2";
-                Save(pane);
+                PaneHost.Find<TextBox>(pane, "m_txtKey").Text = "B";
+                PaneHost.Find<SupportKeyDropListComboBox>(pane, "supportKeyCtrl").SelectedItem = "2";
+                PaneHost.Save(pane);
             }
 
             XmlNode xnKey = xn.SelectSingleNode("wnd_key_down_trigger/key");
@@ -83,12 +59,12 @@ namespace GalmeTia.Tests
             XmlNode xn = LoadTrigger("<web_key_press_trigger><signature>//input[@id='q']</signature>" +
                 "<next_state_id>s2</next_state_id><actions/><key><enter/></key></web_key_press_trigger>");
             UC_web_key_press_trigger pane = new UC_web_key_press_trigger();
-            using (Open(pane, xn))
+            using (PaneHost.Open(pane, xn))
             {
-                WebKeySelComboBox cbKey = Find<WebKeySelComboBox>(pane, "webKeySelComboBox1");
+                WebKeySelComboBox cbKey = PaneHost.Find<WebKeySelComboBox>(pane, "webKeySelComboBox1");
                 Assert.Equal("enter", cbKey.SelectedItem);
                 cbKey.SelectedItem = "a";
-                Save(pane);
+                PaneHost.Save(pane);
             }
 
             XmlNode xnKey = xn.SelectSingleNode("web_key_press_trigger/key");
@@ -101,12 +77,12 @@ namespace GalmeTia.Tests
             XmlNode xn = LoadTrigger("<hll_session_start_trigger><next_state_id>s2</next_state_id>" +
                 "<short_name>B</short_name><long_name>Host B</long_name><actions/></hll_session_start_trigger>");
             UC_hll_session_start_trigger pane = new UC_hll_session_start_trigger();
-            using (Open(pane, xn))
+            using (PaneHost.Open(pane, xn))
             {
-                TextBox txtLong = Find<TextBox>(pane, "textBoxLName");
+                TextBox txtLong = PaneHost.Find<TextBox>(pane, "textBoxLName");
                 Assert.Equal("Host B", txtLong.Text);
                 txtLong.Text = "Host C";
-                Save(pane);
+                PaneHost.Save(pane);
             }
 
             Assert.Equal("Host C", xn.SelectSingleNode("hll_session_start_trigger/long_name").InnerText);
@@ -119,12 +95,12 @@ namespace GalmeTia.Tests
             XmlNode xn = LoadTrigger("<jwnd_key_down_trigger><signature>/jwnd[@name='login']</signature>" +
                 "<next_state_id>s2</next_state_id><actions/><key shft=\"1\">F1</key></jwnd_key_down_trigger>");
             UC_jwnd_key_down_trigger pane = new UC_jwnd_key_down_trigger();
-            using (Open(pane, xn))
+            using (PaneHost.Open(pane, xn))
             {
-                TextBox txtKey = Find<TextBox>(pane, "m_txtKey");
+                TextBox txtKey = PaneHost.Find<TextBox>(pane, "m_txtKey");
                 Assert.Equal("F1", txtKey.Text);
                 txtKey.Text = "F2";
-                Save(pane);
+                PaneHost.Save(pane);
             }
 
             XmlNode xnKey = xn.SelectSingleNode("jwnd_key_down_trigger/key");
@@ -138,12 +114,12 @@ namespace GalmeTia.Tests
             XmlNode xn = LoadTrigger("<gen_time_out_trigger><next_state_id>s2</next_state_id>" +
                 "<time_out>30</time_out><actions/></gen_time_out_trigger>");
             UC_gen_time_out_trigger pane = new UC_gen_time_out_trigger();
-            using (Open(pane, xn))
+            using (PaneHost.Open(pane, xn))
             {
-                TextBox txtTimeOut = Find<TextBox>(pane, "m_txtTimeOut");
+                TextBox txtTimeOut = PaneHost.Find<TextBox>(pane, "m_txtTimeOut");
                 Assert.Equal("30", txtTimeOut.Text);
                 txtTimeOut.Text = "45";
-                Save(pane);
+                PaneHost.Save(pane);
             }
 
             Assert.Equal("45", xn.SelectSingleNode("gen_time_out_trigger/time_out").InnerText);
@@ -155,12 +131,12 @@ namespace GalmeTia.Tests
             XmlNode xnTrigger = LoadTrigger("<gen_null_trigger><next_state_id>s2</next_state_id><actions/></gen_null_trigger>");
             XmlNode xn = xnTrigger.SelectSingleNode("ancestor::state");
             UC_state pane = new UC_state();
-            using (Open(pane, xn))
+            using (PaneHost.Open(pane, xn))
             {
-                Assert.Equal("Start", Find<TextBox>(pane, "m_tbStateName").Text);
-                Find<TextBox>(pane, "m_tbStateName").Text = "Logon window";
-                Find<YesNoComboBox>(pane, "yesNoCanBePinned").SelectedItem = "1";
-                Save(pane);
+                Assert.Equal("Start", PaneHost.Find<TextBox>(pane, "m_tbStateName").Text);
+                PaneHost.Find<TextBox>(pane, "m_tbStateName").Text = "Logon window";
+                PaneHost.Find<YesNoComboBox>(pane, "yesNoCanBePinned").SelectedItem = "1";
+                PaneHost.Save(pane);
             }
 
             Assert.Equal("Logon window", xn.SelectSingleNode("state_name").InnerText);
