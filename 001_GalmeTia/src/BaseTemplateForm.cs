@@ -1247,9 +1247,11 @@ namespace GalmeTia
                 }
                 else
                 {
-                    // In edit mode the pane is cleared only when another screen is being added;
-                    // otherwise it is refilled from the state.
-                    freshenUpPane = (bool)m_wsCur.CaptureMoreScreens;
+                    // In edit mode the pane is cleared only when another screen is being added:
+                    // on an Add, and after the logoff method page, which only an Add leads to in
+                    // an edit; otherwise it is refilled from the state.
+                    freshenUpPane = (bool)m_wsCur.CaptureMoreScreens ||
+                        m_ptCur == BasePaneSupport.PaneTypes.pt_common_graceful_logoff;
                 }
                 SetVisiblePane(m_wsCur.CurrentPaneType, freshenUpPane, enableNext);
             }

@@ -72,12 +72,12 @@ namespace GalmeTia
 		}
 
 		/// <summary>
-		/// Enables or disables the add and the edit button.
+		/// Enables or disables both the add and the edit button; the second argument is not read.
 		/// </summary>
-		public void SetEditBtnState(bool bAddEnabled, bool bEditEnabled)
+		public void SetEditBtnState(bool bEnabled, bool bUnused)
 		{
-			addBtn.Enabled = bAddEnabled;
-			m_bEditAllowed = bEditEnabled;
+			addBtn.Enabled = bEnabled;
+			m_bEditAllowed = bEnabled;
 			UpdateEditBtn();
 		}
 

@@ -111,6 +111,92 @@ namespace GalmeTia.Tests
             Assert.Equal("adt_ciuser_cspwd", xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen/adt_id").InnerText);
         }
 
+        /// <summary>
+        /// A Windows profile made by the wizard, loaded with a logoff task that closes the given
+        /// logoff screen, opened in the wizard for an edit of that task.
+        /// </summary>
+        private static XmlNode EditLogoffTask(WizardWalk w, string sLogoffScreen)
+        {
+            XmlNode xnSite = MakeLoadedProfile(w, "Mail");
+            XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
+            xf.InnerXml = "<screen><logoff_screen " + sLogoffScreen + "<tasks><task><close_screen/></task></tasks><is_last_screen>1</is_last_screen></logoff_screen></screen>";
+            xnSite.SelectSingleNode(".//wnd_screens").AppendChild(xf);
+            w.Form.SetTaskToEdit(TaskType.logoff);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_logoff_screens, w.PaneType);
+            return xnSite;
+        }
+
+        [Fact]
+        public void TerminalLogonTaskIsEditedWithoutASiteSignature()
+        {
+            WizardWalk w = new WizardWalk();
+            w.StartNewProfile("Telnet", "rbTerminal");
+            w.Sig("ucSignGen", Sigs.Emulator);
+            w.Next();
+            w.Next();
+            w.Next();
+            w.Finish();
+            XmlNode xnSite = Load(w);
+            Assert.Null(xnSite.SelectSingleNode(".//site_signatures/*"));
+
+            w.Form.SetTaskToEdit(TaskType.logon);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_trm_txt_out, w.PaneType);
+            w.Next();
+            w.Next();
+            w.Next();
+            w.Finish();
+            Assert.Equal(Sigs.Emulator, xnSite.SelectSingleNode(".//trm_screens/keyboard_input_wnd_signature").InnerText);
+        }
+
+        [Fact]
+        public void LogoffScreenAddedInAnEditStartsEmpty()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = EditLogoffTask(w, "name=\"Logoff screen\" is_any_screen=\"1\">");
+            WizardWalk.Get<Button>(w.Control<UCCheckedListBox>("ucCheckedListBox1"), "addBtn").PerformClick();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_common_graceful_logoff, w.PaneType);
+            w.Control<RadioButton>("perScrActRadBut").Checked = true;
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_identify_logoff_screen, w.PaneType);
+            Assert.Equal("Logoff screen 2", w.Control<TextBox>("nameTextBox").Text);
+            w.Sig("ucScrSignGen", Sigs.Screen);
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_logoff_actions, w.PaneType);
+            w.Next();
+            w.Finish();
+
+            XmlNodeList xnl = xnSite.SelectNodes(".//wnd_screens/screen/logoff_screen");
+            Assert.Equal(2, xnl.Count);
+            Assert.Equal("1", xnl[0].Attributes["is_any_screen"].Value);
+            Assert.Equal(Sigs.Screen, xnl[1].SelectSingleNode("signature").InnerText);
+        }
+
+        [Fact]
+        public void LogoffScreenIsEdited()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = EditLogoffTask(w, "name=\"Goodbye\"><signature>" + Sigs.Screen + "</signature>");
+            UCCheckedListBox list = w.Control<UCCheckedListBox>("ucCheckedListBox1");
+            list.SelectedIndex = 0;
+            WizardWalk.Get<Button>(list, "editBtn").PerformClick();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_identify_logoff_screen, w.PaneType);
+            Assert.Equal("Goodbye", w.Control<TextBox>("nameTextBox").Text);
+            w.Control<TextBox>("nameTextBox").Text = "Bye";
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_logoff_actions, w.PaneType);
+            w.Next();
+            w.Finish();
+
+            XmlNode xnLogoff = xnSite.SelectSingleNode(".//wnd_screens/screen/logoff_screen");
+            Assert.Equal("Bye", xnLogoff.Attributes["name"].Value);
+            Assert.Equal(Sigs.Screen, xnLogoff.SelectSingleNode("signature").InnerText);
+            Assert.NotNull(xnLogoff.SelectSingleNode("tasks/task/close_screen"));
+        }
+
         [Fact]
         public void OwnerDrawnLogoffScreenKeepsItsSignatureThroughAnEdit()
         {

@@ -97,9 +97,10 @@ namespace GalmeTia.Wizard
 			ucSignGen.Sig = terms.KbInputWndSig;
 			ucSignGen.SigScreen = terms.TopLevelWndSig;
 			ucSignGen.SigWithTitle = terms.TopLevelWndSig;
-			// Takes the last entry of SiteSignatures, so this expects the site to hold at least
-			// one signature.
-			ucSignGen.SigAccPt = (String)(ws.CurrentSsoSite.SiteSignatures[ws.CurrentSsoSite.SiteSignatures.Count-1]);
+			if (ws.CurrentSsoSite.SiteSignatures.Count > 0)
+			{
+				ucSignGen.SigAccPt = (String)(ws.CurrentSsoSite.SiteSignatures[ws.CurrentSsoSite.SiteSignatures.Count-1]);
+			}
 			wndTitleTxtBox.Text = ucSignGen.WindowTitle;
 			if (ucSignGen.Sig.Length > 0)
 			{
