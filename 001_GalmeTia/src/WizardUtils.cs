@@ -287,10 +287,10 @@ namespace GalmeTia
 				"(" + sso_parent_str + "/od_web_screens/od_web_screen/child::od_login_screen | " + sso_parent_str + "/od_web_screens/od_web_screen/child::od_logoff_screen)[last()]/auth_info");
 			m_htXPathQueries.Add(XPathQueryType.xqt_hllapi_auth_info,  
 				"(" + sso_parent_str + "/hllapi_screens/hllapi_screen/child::hllapi_login_screen)[last()]/auth_info");
-			// child::* matches any screens collection under simple_sso_support, so windows and web
-			// templates share this query.
+			// child::* matches any screens collection under simple_sso_support, so windows, web
+			// and Java templates share this query.
 			m_htXPathQueries.Add(XPathQueryType.xqt_wndweb_auth_info,  
-				"(" + sso_parent_str + "/child::*/screen/login_screen | " + sso_parent_str + "/child::*/screen/change_pwd_screen/refresh_login_info)[last()]/auth_info");
+				"(" + sso_parent_str + "/child::*/screen/login_screen | " + sso_parent_str + "/child::*/screen/change_pwd_screen/refresh_login_info | " + sso_parent_str + "/child::*/java_screen/java_login_screen)[last()]/auth_info");
 
 			// Tasks 
 			m_htXPathQueries.Add(XPathQueryType.xqt_has_login_task,    

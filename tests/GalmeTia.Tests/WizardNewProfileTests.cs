@@ -183,7 +183,7 @@ namespace GalmeTia.Tests
             WindowsOrWeb("Intranet", "rbWeb", "web_screens", SsoSiteSimpleSupport.ApplicationType.at_web);
         }
 
-        private static void Java(string sName, string sTypeButton, BasePaneSupport.PaneTypes ptScreen, string sScreens, SsoSiteSimpleSupport.ApplicationType at)
+        internal static WizardWalk Java(string sName, string sTypeButton, BasePaneSupport.PaneTypes ptScreen, string sScreens, SsoSiteSimpleSupport.ApplicationType at)
         {
             WizardWalk w = new WizardWalk();
             w.StartNewProfile(sName, sTypeButton);
@@ -203,6 +203,7 @@ namespace GalmeTia.Tests
             Assert.Equal("Sign in", xnLogin.Attributes["name"].Value);
             Assert.Equal(Sigs.Screen, xnLogin.SelectSingleNode("signature").InnerText);
             Assert.Equal(Sigs.Pwd, xnLogin.SelectSingleNode("info_controls/info_ctrl_sig[@adit_id='aditi_cspwd']").InnerText);
+            return w;
         }
 
         [Fact]

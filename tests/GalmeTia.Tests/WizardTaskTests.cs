@@ -136,5 +136,72 @@ namespace GalmeTia.Tests
             w.Finish();
             Assert.Equal("/child::wnd[@ctrl_id=7]", xnSite.SelectSingleNode(".//od_logoff_screen/signature")?.InnerText);
         }
+
+        [Fact]
+        public void OwnerDrawnLogonEditKeepsTheScreenName()
+        {
+            WizardWalk w = new WizardWalk();
+            w.StartNewProfile("Painter", "rbOwnerDrawn");
+            w.Control<TextBox>("nameTextBox").Text = "Owner drawn logon";
+            w.Sig("ucScrSignGen", Sigs.Screen);
+            w.Next();
+            w.Next();
+            w.Finish();
+            XmlNode xnSite = Load(w);
+
+            w.Form.SetTaskToEdit(TaskType.logon);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_od_screen, w.PaneType);
+            Assert.Equal("Owner drawn logon", w.Control<TextBox>("nameTextBox").Text);
+            w.Next();
+            w.Next();
+            w.Finish();
+            Assert.Equal("Owner drawn logon", xnSite.SelectSingleNode(".//od_login_screen/@name").Value);
+        }
+
+        [Fact]
+        public void JavaLogonEditKeepsTheAuthenticationService()
+        {
+            WizardWalk w = WizardNewProfileTests.Java("JavaDesk", "rbJavaWnd", BasePaneSupport.PaneTypes.pt_java_wnd_screen, "java_wnd_screens", SsoSiteSimpleSupport.ApplicationType.at_java_wnd);
+            XmlNode xnSite = Load(w);
+
+            w.Form.SetTaskToEdit(TaskType.logon);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            w.Next();
+            w.Next();
+            w.Finish();
+            Assert.Equal(1, xnSite.OwnerDocument.SelectNodes("/all_data/authenticator").Count);
+            Assert.Equal("auth_JavaDesk", xnSite.SelectSingleNode(".//java_login_screen/auth_info/direct_auth/auth_id").InnerText);
+        }
+
+        [Fact]
+        public void ChangePasswordScreenKeepsItsTemplateThroughAnEditOfTheLogon()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = MakeLoadedProfile(w, "Bank");
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_addToAccProf, xnSite);
+            w.Form.Show();
+            w.Control<RadioButton>("rbChangePwd").Checked = true;
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_chpwd_screen, w.PaneType);
+            w.LogonFields();
+            w.Sig("ucNewPwdSignGen", Sigs.Pwd);
+            w.Next();
+            w.Next();
+            w.Next();
+            w.Finish();
+            const string sAdt = ".//change_pwd_screen/refresh_login_info/adt_id";
+            Assert.Equal("adt_ciuser_cspwd", xnSite.SelectSingleNode(sAdt)?.InnerText);
+
+            w.Form.SetTaskToEdit(TaskType.logon);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            w.Next();
+            w.Next();
+            w.Finish();
+            Assert.Equal("adt_ciuser_cspwd", xnSite.SelectSingleNode(sAdt)?.InnerText);
+        }
     }
 }

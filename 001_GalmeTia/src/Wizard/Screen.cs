@@ -795,7 +795,7 @@ namespace GalmeTia.Wizard
         public override void LoadFromXml(XmlNode xnScreen)
         {
             screenName = DataUtils.GetAttribValue(xnScreen, ".", "name", "");
-            scr_adt_id = XmlLoadUtils.GetTextFromNode(xnScreen, "./adt_id");
+            scr_adt_id = XmlLoadUtils.GetTextFromNode(xnScreen, "./refresh_login_info/adt_id");
             signature = XmlLoadUtils.GetTextFromNode(xnScreen, "./signature");
 
             // For BTN click trigger supported
