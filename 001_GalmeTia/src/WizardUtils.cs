@@ -284,7 +284,7 @@ namespace GalmeTia
 			m_htXPathQueries.Add(XPathQueryType.xqt_od_auth_info,      
 				"(" + sso_parent_str + "/od_wnd_screens/od_wnd_screen/child::od_login_screen)[last()]/auth_info");
 			m_htXPathQueries.Add(XPathQueryType.xqt_od_web_auth_info,  
-				"(" + sso_parent_str + "/od_web_screens/od_web_screen/child::od_login_screen | " + sso_parent_str + "/od_web_screens/od_web_screen/child::od_logoff_screen)[last()]/auth_info");
+				"(" + sso_parent_str + "/od_web_screens/od_web_screen/child::od_login_screen)[last()]/auth_info");
 			m_htXPathQueries.Add(XPathQueryType.xqt_hllapi_auth_info,  
 				"(" + sso_parent_str + "/hllapi_screens/hllapi_screen/child::hllapi_login_screen)[last()]/auth_info");
 			// child::* matches any screens collection under simple_sso_support, so windows and web

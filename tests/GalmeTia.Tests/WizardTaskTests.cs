@@ -31,6 +31,31 @@ namespace GalmeTia.Tests
         }
 
         /// <summary>
+        /// An owner-drawn web profile made by the wizard, loaded into the studio's data.
+        /// </summary>
+        private static XmlNode MakeLoadedOwnerDrawnWebProfile(WizardWalk w, string sName)
+        {
+            w.StartNewProfile(sName, "rbOwnerDrawnWeb");
+            w.TypeSig("ucUrlSigGen", Sigs.Screen);
+            w.TypeSig("ucUnameSigGen", Sigs.User);
+            w.Next();
+            w.Next();
+            w.Finish();
+            return Load(w);
+        }
+
+        /// <summary>
+        /// Chooses the task in the actions page's list and clicks Add.
+        /// </summary>
+        private static void AddAction(WizardWalk w, string sTask)
+        {
+            UCTaskActionSelector sel = w.Control<UCTaskActionSelector>("ucTaskActionSelector1");
+            WizardWalk.Get<UCTasksComboBox>(sel, "ucAutomationTasksComboBox1").SelectedItem = sTask;
+            typeof(UCTaskActionSelector).GetMethod("addItemButton_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(sel, new object[] { sel, EventArgs.Empty });
+        }
+
+        /// <summary>
         /// The profile the wizard made, loaded into the studio's data.
         /// </summary>
         private static XmlNode Load(WizardWalk w)
@@ -60,12 +85,7 @@ namespace GalmeTia.Tests
             w.Sig("ucScrSignGen", "/child::wnd[@title=\"Mail\"]");
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_automation_actions, w.PaneType);
-            UCTaskActionSelector sel = w.Control<UCTaskActionSelector>("ucTaskActionSelector1");
-            UCTasksComboBox cb = WizardWalk.Get<UCTasksComboBox>(sel, "ucAutomationTasksComboBox1");
-            cb.SelectedItem = "Close screen";
-            Assert.Equal(AsTaskComboBoxItem.AutomationTaskType.close_screen, cb.SelectedItemType());
-            typeof(UCTaskActionSelector).GetMethod("addItemButton_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(sel, new object[] { sel, EventArgs.Empty });
+            AddAction(w, "Close screen");
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_atmn_screens, w.PaneType);
             w.Next();
@@ -115,16 +135,12 @@ namespace GalmeTia.Tests
         public void OwnerDrawnLogoffScreenKeepsItsSignatureThroughAnEdit()
         {
             WizardWalk w = new WizardWalk();
-            w.StartNewProfile("FlashMail", "rbOwnerDrawnWeb");
-            w.TypeSig("ucUrlSigGen", Sigs.Screen);
-            w.TypeSig("ucUnameSigGen", Sigs.User);
-            w.Next();
-            w.Next();
-            w.Finish();
-            XmlNode xnSite = Load(w);
-            // The loaded profile also has a logoff screen known by its signature.
+            XmlNode xnSite = MakeLoadedOwnerDrawnWebProfile(w, "FlashMail");
+            // The loaded profile also has logoff screens known by their signature, with and
+            // without a success indicator, as OdLogoffScreen.toXml writes them.
             XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
-            xf.InnerXml = "<od_web_screen><od_logoff_screen name=\"Logoff\"><signature>/child::wnd[@ctrl_id=7]</signature><success_indicator><success_screen_shown><signature>/child::wnd[@ctrl_id=8]</signature></success_screen_shown></success_indicator></od_logoff_screen></od_web_screen>";
+            xf.InnerXml = "<od_web_screen><od_logoff_screen name=\"Logoff\"><signature>/child::wnd[@ctrl_id=7]</signature><success_indicator><success_screen_shown><signature>/child::wnd[@ctrl_id=8]</signature></success_screen_shown></success_indicator></od_logoff_screen></od_web_screen>"
+                + "<od_web_screen><od_logoff_screen name=\"Logoff 2\"><signature>/child::wnd[@ctrl_id=9]</signature><sequence id=\"seq1\"><index>1</index></sequence><od_tasks /></od_logoff_screen></od_web_screen>";
             xnSite.SelectSingleNode(".//od_web_screens").AppendChild(xf);
 
             w.Form.SetTaskToEdit(TaskType.logon);
@@ -133,8 +149,49 @@ namespace GalmeTia.Tests
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logon_screen, w.PaneType);
             w.Next();
             w.Next();
+            // The authentication page offers the profile's own service, and the logon screen keeps it.
             w.Finish();
-            Assert.Equal("/child::wnd[@ctrl_id=7]", xnSite.SelectSingleNode(".//od_logoff_screen/signature")?.InnerText);
+            Assert.Single(xnSite.SelectNodes("/all_data/authenticator"));
+            Assert.Equal("auth_FlashMail", xnSite.SelectSingleNode(".//od_web_screen/od_login_screen/auth_info/direct_auth/auth_id")?.InnerText);
+            // Each logoff screen stays in its od_web_screen with its signatures.
+            XmlNodeList xnl = xnSite.SelectNodes(".//od_web_screens/od_web_screen/od_logoff_screen");
+            Assert.Equal(2, xnl.Count);
+            Assert.Equal("/child::wnd[@ctrl_id=7]", xnl[0].SelectSingleNode("signature").InnerText);
+            Assert.Equal("/child::wnd[@ctrl_id=8]", xnl[0].SelectSingleNode("success_indicator/success_screen_shown/signature").InnerText);
+            Assert.Equal("/child::wnd[@ctrl_id=9]", xnl[1].SelectSingleNode("signature").InnerText);
+            Assert.Null(xnl[1].SelectSingleNode("success_indicator"));
+        }
+
+        [Fact]
+        public void OwnerDrawnWebLogoffTaskIsAddedGracefully()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = MakeLoadedOwnerDrawnWebProfile(w, "FlashNews");
+
+            // Add > Log off > "Log off gracefully" > one generic screen > its actions > Finish.
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_addToAccProf, xnSite);
+            w.Form.Show();
+            w.Control<RadioButton>("rbLogoff").Checked = true;
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logoff_screen, w.PaneType);
+            w.Control<RadioButton>("gracefulLogoffButton").Checked = true;
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_common_graceful_logoff, w.PaneType);
+            w.Control<RadioButton>("genericActRadBut").Checked = true;
+            w.Next();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logoff_actions, w.PaneType);
+            AddAction(w, "Close screen");
+            w.Finish();
+            Assert.NotNull(xnSite.SelectSingleNode(".//od_web_screens/od_web_screen/od_logoff_screen[@is_any_screen='1']/od_tasks/od_task/close_screen"));
+
+            // An edit of the Logoff task writes the logon screen back where it was.
+            w.Form.SetTaskToEdit(TaskType.logoff);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logoff_screen, w.PaneType);
+            w.Control<RadioButton>("closeAppRadBut").Checked = true;
+            w.Finish();
+            Assert.NotNull(xnSite.SelectSingleNode(".//od_web_screens/od_web_screen/od_login_screen"));
         }
     }
 }

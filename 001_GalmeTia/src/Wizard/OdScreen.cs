@@ -165,6 +165,7 @@ namespace GalmeTia.Wizard
 		{
 			screenName = DataUtils.GetAttribValue(xnScreen, ".", "name", "");
 			this.adt_id = XmlLoadUtils.GetTextFromNode(xnScreen, "./adt_id");
+			this.IsWebScreen = xnScreen.ParentNode.Name.Equals("od_web_screen");
 			this.signature = XmlLoadUtils.GetTextFromNode(xnScreen, "./signature");
 			
 			XmlNode xnTemp;
@@ -353,6 +354,7 @@ namespace GalmeTia.Wizard
 			screenName = DataUtils.GetAttribValue(xnScreen, ".", "name", "");
 			string is_any_screen = DataUtils.GetAttribValue(xnScreen, ".", "is_any_screen", "");
 			this.isGenericScreen = (is_any_screen.Equals("1"));
+			this.IsWebScreen = xnScreen.ParentNode.Name.Equals("od_web_screen");
 			this.signature = XmlLoadUtils.GetTextFromNode(xnScreen, "./signature");
 			XmlNode xnTemp = xnScreen.SelectSingleNode("./child::od_tasks");
 			if (xnTemp != null)
@@ -366,8 +368,8 @@ namespace GalmeTia.Wizard
 			
 			XmlNode xnSS = xnScreen.SelectSingleNode("./success_indicator/success_screen_shown");
 			this.successScreenShown = !(xnSS == null);
-			// When xnSS is null, the signature comes from GetTextFromNode with a null node.
-			this.successScreenSignature = XmlLoadUtils.GetTextFromNode(xnSS,"./signature");
+			if (xnSS != null)
+				this.successScreenSignature = XmlLoadUtils.GetTextFromNode(xnSS,"./signature");
 			
 			LoadConditionFromXmlScreen(xnScreen);
 		}

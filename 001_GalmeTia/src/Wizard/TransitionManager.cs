@@ -657,6 +657,7 @@ namespace GalmeTia.Wizard
 					return TransitionAuthSvcPane(inWizState);
 
 				case BasePaneSupport.PaneTypes.pt_od_web_logoff_screen:
+				case BasePaneSupport.PaneTypes.pt_common_graceful_logoff:
 					caretaker.AddState(inWizState);
 
 					if (inWizState.CurrentLogoffMethod.Equals(WizardState.LogoffMethodType.lomt_closeapp))
@@ -667,6 +668,10 @@ namespace GalmeTia.Wizard
 					else if (inWizState.CurrentLogoffMethod.Equals(WizardState.LogoffMethodType.lomt_genericscreen_actions))
 					{
 						inWizState.CurrentPaneType = BasePaneSupport.PaneTypes.pt_od_web_logoff_actions;
+					}
+					else if (inWizState.CurrentLogoffMethod.Equals(WizardState.LogoffMethodType.lomt_graceful))
+					{
+						inWizState.CurrentPaneType = BasePaneSupport.PaneTypes.pt_common_graceful_logoff;
 					}
 					return inWizState;
 
