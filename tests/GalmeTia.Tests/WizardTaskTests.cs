@@ -56,6 +56,16 @@ namespace GalmeTia.Tests
         }
 
         /// <summary>
+        /// Opens the wizard on a task of the loaded profile, as the overview's Edit button does.
+        /// </summary>
+        private static void Edit(WizardWalk w, XmlNode xnSite, TaskType tt)
+        {
+            w.Form.SetTaskToEdit(tt);
+            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
+            w.Form.Show();
+        }
+
+        /// <summary>
         /// The profile the wizard made, loaded into the studio's data.
         /// </summary>
         private static XmlNode Load(WizardWalk w)
@@ -98,9 +108,7 @@ namespace GalmeTia.Tests
             Assert.NotNull(xnAtmn.SelectSingleNode("tasks/task/close_screen"));
 
             // Edit the logon task: the user name field moves.
-            w.Form.SetTaskToEdit(TaskType.logon);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logon);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_logon_screens, w.PaneType);
             w.Control<UCOrderedListBoxLong>("ucOrderedListBoxLong1").SelectedIndex = 0;
             w.Control<Button>("editButton").PerformClick();
@@ -122,9 +130,7 @@ namespace GalmeTia.Tests
 
             // Edit the logon task again without opening its screen: the screen read back from the
             // profile keeps its account data template.
-            w.Form.SetTaskToEdit(TaskType.logon);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logon);
             w.Next();
             w.Next();
             w.Finish();
@@ -141,9 +147,7 @@ namespace GalmeTia.Tests
             XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
             xf.InnerXml = "<screen><logoff_screen " + sLogoffScreen + "<tasks><task><close_screen/></task></tasks><is_last_screen>1</is_last_screen></logoff_screen></screen>";
             xnSite.SelectSingleNode(".//wnd_screens").AppendChild(xf);
-            w.Form.SetTaskToEdit(TaskType.logoff);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logoff);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_logoff_screens, w.PaneType);
             return xnSite;
         }
@@ -161,9 +165,7 @@ namespace GalmeTia.Tests
             XmlNode xnSite = Load(w);
             Assert.Null(xnSite.SelectSingleNode(".//site_signatures/*"));
 
-            w.Form.SetTaskToEdit(TaskType.logon);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logon);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_trm_txt_out, w.PaneType);
             w.Next();
             w.Next();
@@ -229,9 +231,7 @@ namespace GalmeTia.Tests
                 + "<od_web_screen><od_logoff_screen name=\"Logoff 2\"><signature>/child::wnd[@ctrl_id=9]</signature><sequence id=\"seq1\"><index>1</index></sequence><od_tasks /></od_logoff_screen></od_web_screen>";
             xnSite.SelectSingleNode(".//od_web_screens").AppendChild(xf);
 
-            w.Form.SetTaskToEdit(TaskType.logon);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logon);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logon_screen, w.PaneType);
             w.Next();
             w.Next();
@@ -271,9 +271,7 @@ namespace GalmeTia.Tests
             Assert.NotNull(xnSite.SelectSingleNode(".//od_web_screens/od_web_screen/od_logoff_screen[@is_any_screen='1']/od_tasks/od_task/close_screen"));
 
             // An edit of the Logoff task writes the logon screen back where it was.
-            w.Form.SetTaskToEdit(TaskType.logoff);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logoff);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logoff_screen, w.PaneType);
             w.Control<RadioButton>("closeAppRadBut").Checked = true;
             w.Finish();
@@ -292,9 +290,7 @@ namespace GalmeTia.Tests
             w.Finish();
             XmlNode xnSite = Load(w);
 
-            w.Form.SetTaskToEdit(TaskType.logon);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logon);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_screen, w.PaneType);
             Assert.Equal("Owner drawn logon", w.Control<TextBox>("nameTextBox").Text);
             w.Next();
@@ -309,9 +305,7 @@ namespace GalmeTia.Tests
             WizardWalk w = WizardNewProfileTests.Java("JavaDesk", "rbJavaWnd", BasePaneSupport.PaneTypes.pt_java_wnd_screen, "java_wnd_screens", SsoSiteSimpleSupport.ApplicationType.at_java_wnd);
             XmlNode xnSite = Load(w);
 
-            w.Form.SetTaskToEdit(TaskType.logon);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logon);
             w.Next();
             w.Next();
             w.Finish();
@@ -338,9 +332,7 @@ namespace GalmeTia.Tests
             const string sAdt = ".//change_pwd_screen/refresh_login_info/adt_id";
             Assert.Equal("adt_ciuser_cspwd", xnSite.SelectSingleNode(sAdt)?.InnerText);
 
-            w.Form.SetTaskToEdit(TaskType.logon);
-            w.Form.SetWizardType(BaseTemplateForm.wizardType.wt_editAccProf, xnSite);
-            w.Form.Show();
+            Edit(w, xnSite, TaskType.logon);
             w.Next();
             w.Next();
             w.Finish();
