@@ -255,9 +255,9 @@ namespace GalmeTia
         /// </summary>
 		public object Clone()
 		{
-            // The constructor used here leaves EnableNextStep and CaptureMoreScreens false and
-            // EditClickArgs null. Only the fields passed in, plus the two set in the initializer,
-            // carry over into a saved step.
+            // The constructor used here leaves EnableNextStep and CaptureMoreScreens false. Only
+            // the fields passed in, plus the three set in the initializer, carry over into a saved
+            // step; EditClickArgs goes with it so that an edit goes on after Back.
             return new WizardState(
                 m_ptCur, 
                 (m_ssCur == null) ? null : m_ssCur.DeepClone(),
@@ -270,7 +270,8 @@ namespace GalmeTia
                 m_bAddedLogoffTask)
             {
                 CurrentLogoffMethod = m_lomtCur, 
-                CurrentWizardType = wzdType
+                CurrentWizardType = wzdType,
+                EditClickArgs = m_EditClickArgs
             };
 		}
         #endregion ICloneable members

@@ -76,6 +76,12 @@ namespace GalmeTia.Tests
             Application.DoEvents();
         }
 
+        public void Back()
+        {
+            typeof(BaseTemplateForm).GetMethod("btnBack_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Form, new object[] { Form, EventArgs.Empty });
+        }
+
         /// <summary>
         /// Starts a new profile and goes through the start, application and task pages.
         /// </summary>

@@ -189,6 +189,14 @@ namespace GalmeTia.Tests
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_logoff_actions, w.PaneType);
             w.Next();
+            // The next new screen's page does not keep the signature typed on the last one.
+            WizardWalk.Get<Button>(w.Control<UCCheckedListBox>("ucCheckedListBox1"), "addBtn").PerformClick();
+            w.Control<RadioButton>("perScrActRadBut").Checked = true;
+            w.Next();
+            Assert.Equal("Logoff screen 3", w.Control<TextBox>("nameTextBox").Text);
+            Assert.Equal("", w.Control<UCWizardSigCrosshair>("ucScrSignGen").Sig);
+            w.Back();
+            w.Back();
             w.Finish();
 
             XmlNodeList xnl = xnSite.SelectNodes(".//wnd_screens/screen/logoff_screen");
@@ -210,11 +218,16 @@ namespace GalmeTia.Tests
             w.Control<TextBox>("nameTextBox").Text = "Bye";
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_logoff_actions, w.PaneType);
+            // Back to the screen page: the edit goes on with what is typed there now.
+            w.Back();
+            Assert.Equal("Bye", w.Control<TextBox>("nameTextBox").Text);
+            w.Control<TextBox>("nameTextBox").Text = "Bye now";
+            w.Next();
             w.Next();
             w.Finish();
 
             XmlNode xnLogoff = xnSite.SelectSingleNode(".//wnd_screens/screen/logoff_screen");
-            Assert.Equal("Bye", xnLogoff.Attributes["name"].Value);
+            Assert.Equal("Bye now", xnLogoff.Attributes["name"].Value);
             Assert.Equal(Sigs.Screen, xnLogoff.SelectSingleNode("signature").InnerText);
             Assert.NotNull(xnLogoff.SelectSingleNode("tasks/task/close_screen"));
         }
@@ -233,6 +246,8 @@ namespace GalmeTia.Tests
 
             Edit(w, xnSite, TaskType.logon);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logon_screen, w.PaneType);
+            w.Next();
+            w.Back();
             w.Next();
             w.Next();
             // The authentication page offers the profile's own service, and the logon screen keeps it.

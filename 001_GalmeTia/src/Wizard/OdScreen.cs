@@ -288,11 +288,11 @@ namespace GalmeTia.Wizard
 			
 			ls.isGenericScreen = this.isGenericScreen;
 			
-			// The order of these three setters matters: setting the signature last forces Shown
-			// true and Closed false, even when the source had neither or only Closed.
-			ls.SuccessScreenClosed = this.SuccessScreenClosed;
-			ls.SuccessScreenShown = this.SuccessScreenShown;
-			ls.SuccessScreenSignature = string.Copy(this.SuccessScreenSignature);
+			// The three success values are copied as they are; their setters would mark the
+			// success screen as shown.
+			ls.successScreenClosed = this.successScreenClosed;
+			ls.successScreenShown = this.successScreenShown;
+			ls.successScreenSignature = string.Copy(this.successScreenSignature);
 			
 			ls.IsWebScreen = this.IsWebScreen;
 			ls.ConditionPlugin = this.cond_plugin.DeepClone();

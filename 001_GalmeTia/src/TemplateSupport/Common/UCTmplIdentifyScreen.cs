@@ -67,6 +67,7 @@ namespace GalmeTia.TemplateSupport.Common
 			this.linkLabel2.Show();
 
 			m_strAdvSig = "";
+			ucScrSignGen.ClearSigs();
 			string strScreen = "";
 
             // Must always recreate a new plugin
