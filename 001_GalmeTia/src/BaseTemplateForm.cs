@@ -1434,8 +1434,10 @@ namespace GalmeTia
             if (m_wsCur != null)
             {
                 // CaptureMoreScreens is true only for this Next call, so that later plain Next
-                // clicks do not re-enter capture.
+                // clicks do not re-enter capture. The index of an earlier Edit... click is dropped,
+                // so that the pages of the new screen do not take the edited one.
                 m_wsCur.CaptureMoreScreens = true;
+                m_wsCur.FlushEditClickArgs();
             }
             btnNext_Click(this, e);
             // Make sure the navigation order is proper

@@ -175,7 +175,7 @@ namespace GalmeTia.Tests
         }
 
         [Fact]
-        public void LogoffScreenAddedInAnEditStartsEmpty()
+        public void LogoffScreenAddedInAnEditStartsEmptyAndKeepsANameRetypedAfterBack()
         {
             WizardWalk w = new WizardWalk();
             XmlNode xnSite = EditLogoffTask(w, "name=\"Logoff screen\" is_any_screen=\"1\">");
@@ -188,6 +188,11 @@ namespace GalmeTia.Tests
             w.Sig("ucScrSignGen", Sigs.Screen);
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_logoff_actions, w.PaneType);
+            // Back shows the new screen, and a name retyped there is saved on it.
+            w.Back();
+            Assert.Equal("Logoff screen 2", w.Control<TextBox>("nameTextBox").Text);
+            w.Control<TextBox>("nameTextBox").Text = "Logoff Q";
+            w.Next();
             w.Next();
             // The next new screen's page does not keep the signature typed on the last one.
             WizardWalk.Get<Button>(w.Control<UCCheckedListBox>("ucCheckedListBox1"), "addBtn").PerformClick();
@@ -202,7 +207,48 @@ namespace GalmeTia.Tests
             XmlNodeList xnl = xnSite.SelectNodes(".//wnd_screens/screen/logoff_screen");
             Assert.Equal(2, xnl.Count);
             Assert.Equal("1", xnl[0].Attributes["is_any_screen"].Value);
+            Assert.Equal("Logoff screen", xnl[0].Attributes["name"].Value);
+            Assert.Equal("Logoff Q", xnl[1].Attributes["name"].Value);
             Assert.Equal(Sigs.Screen, xnl[1].SelectSingleNode("signature").InnerText);
+        }
+
+        [Fact]
+        public void ScreenAddedAfterAnEditOfAnotherHasItsOwnPages()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = MakeLoadedProfile(w, "Calc");
+            XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
+            xf.InnerXml = "<screen><automation_screen name=\"Memory\"><signature>" + Sigs.Screen + "</signature><tasks><task><close_screen/></task></tasks></automation_screen></screen>";
+            xnSite.SelectSingleNode(".//wnd_screens").AppendChild(xf);
+            Edit(w, xnSite, TaskType.automation);
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_atmn_screens, w.PaneType);
+            w.Control<UCOrderedListBoxLong>("ucOrderedListBoxLong1").SelectedIndex = 0;
+            w.Control<Button>("editButton").PerformClick();
+            w.Control<TextBox>("nameTextBox").Text = "Memory v2";
+            w.Next();
+            w.Next();
+            // Add... after that edit: the new screen's actions page starts empty, and Back from
+            // it shows the new screen, whose retyped name and actions are saved on it alone.
+            w.Control<Button>("addBtn").PerformClick();
+            Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_automation_screen, w.PaneType);
+            w.Control<TextBox>("nameTextBox").Text = "Extra";
+            w.Sig("ucScrSignGen", "/child::wnd[@title=\"Extra\"]");
+            w.Next();
+            Assert.Empty(w.Control<UCTaskActionSelector>("ucTaskActionSelector1").ActionsList);
+            w.Back();
+            Assert.Equal("Extra", w.Control<TextBox>("nameTextBox").Text);
+            w.Control<TextBox>("nameTextBox").Text = "Extra 2";
+            w.Next();
+            AddAction(w, "Close screen");
+            w.Next();
+            w.Finish();
+
+            XmlNodeList xnl = xnSite.SelectNodes(".//wnd_screens/screen/automation_screen");
+            Assert.Equal(2, xnl.Count);
+            Assert.Equal("Memory v2", xnl[0].Attributes["name"].Value);
+            Assert.Single(xnl[0].SelectNodes("tasks/task"));
+            Assert.Equal("Extra 2", xnl[1].Attributes["name"].Value);
+            Assert.Single(xnl[1].SelectNodes("tasks/task"));
         }
 
         [Fact]

@@ -159,7 +159,6 @@ namespace GalmeTia.TemplateSupport.Common
 					sc = (GalmeTia.Wizard.WndWebLogoffScreen)alScrs[alScrs.Count - 1];
 					}
 
-				// sc stays null when the edit index is out of range, and this line then throws.
 				nameTextBox.Text = sc.ScreenName;
 
 				// An advanced signature cannot be shown as title and text, so both fields show the
@@ -321,16 +320,17 @@ namespace GalmeTia.TemplateSupport.Common
 				WndWebLogoffScreen sc = null;
 				
 				// When editing with an invalid index, or with an empty list, sc stays null and
-				// nothing is written.
+				// nothing is written; an edit with no index (after Add...) takes the last screen,
+				// as RefreshPaneFromState shows it.
 				if (UseExistingScreen)
 				{
 					if (alScrs.Count < 1)
 					{
 						Log.Write(Log.ll_low, "Screen not found when one was expected");
 					}
-					else if (ws.IsEditWizard())
+					else if (ws.IsEditWizard() && ws.EditClickArgs != null)
 					{
-						if (ws.EditClickArgs != null && ws.EditClickArgs.ScrIndex > -1 && ws.EditClickArgs.ScrIndex < alScrs.Count)
+						if (ws.EditClickArgs.ScrIndex > -1 && ws.EditClickArgs.ScrIndex < alScrs.Count)
 						{
 							sc = (WndWebLogoffScreen)alScrs[ws.EditClickArgs.ScrIndex];
 						}
@@ -377,8 +377,8 @@ namespace GalmeTia.TemplateSupport.Common
 					if (alScrs.Count < 1){
 						Log.Write(Log.ll_low, "Screen not found when one was expected");
 					}
-					else if (ws.IsEditWizard()){
-						if (ws.EditClickArgs != null && ws.EditClickArgs.ScrIndex > -1 && ws.EditClickArgs.ScrIndex < alScrs.Count){
+					else if (ws.IsEditWizard() && ws.EditClickArgs != null){
+						if (ws.EditClickArgs.ScrIndex > -1 && ws.EditClickArgs.ScrIndex < alScrs.Count){
 							sc = (WndWebAutomationScreen)alScrs[ws.EditClickArgs.ScrIndex];
 						}
 					}
