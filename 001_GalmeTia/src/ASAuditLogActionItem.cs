@@ -81,8 +81,8 @@ namespace GalmeTia
 
 		#region Methods
 		/// <summary>
-		/// Codes are joined in as raw text, so characters such as &lt; or &amp; in them end up
-		/// unescaped in the XML.
+		/// Codes are escaped before they are joined in, so characters such as &lt; or &amp; in
+		/// them are written as entities in the XML.
 		/// </summary>
 		public override string	ToXml()
 		{
@@ -103,8 +103,8 @@ namespace GalmeTia
 				strNVPairs += "</name_value_pairs>";
 			}
 
-			return "<generate_custom_audit_log><event_code>" + m_strEventCode + "</event_code>" +
-				  "<return_code>" + m_strReturnCode + "</return_code>" +
+			return "<generate_custom_audit_log><event_code>" + System.Security.SecurityElement.Escape( m_strEventCode ) + "</event_code>" +
+				  "<return_code>" + System.Security.SecurityElement.Escape( m_strReturnCode ) + "</return_code>" +
 				  strNVPairs + 
 				  "</generate_custom_audit_log>";
 		}
