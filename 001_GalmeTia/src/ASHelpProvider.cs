@@ -87,7 +87,7 @@ namespace GalmeTia {
                 Log.Write(Log.ll_low, "Could not find the help file");
                 return 0;
             }
-            XmlNode xnFormHelpItem = xnFormHelp.SelectSingleNode(sXPath);
+            XmlNode xnFormHelpItem = xnFormHelp == null ? null : xnFormHelp.SelectSingleNode(sXPath);
 
             string sDesc;
             int nRet;
@@ -146,7 +146,7 @@ namespace GalmeTia {
 
             string sXPath = "./help_items/help_item[panes/pane/@id='" + pn + "' and panes/pane" +
                                                 "/ctrls/ctrl/@id='" + ctrl + "']";
-            XmlNode xnNode = m_xnCSHelp.SelectSingleNode(sXPath);
+            XmlNode xnNode = m_xnCSHelp == null ? null : m_xnCSHelp.SelectSingleNode(sXPath);
             string sTitle;
             string sDesc;
             if (xnNode != null) {
