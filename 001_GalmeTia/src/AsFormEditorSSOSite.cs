@@ -327,7 +327,7 @@ namespace GalmeTia
             { uc = new UC_web_xpath(); }
             // direct_value
             else if (sSig.Equals("direct_value", StringComparison.InvariantCulture))
-            { uc = new UC_not_impl(); }
+            { uc = new UC_direct_value(); }
             // wnd_xpath_combo_box
             else if (sSig.Equals("wnd_xpath_combo_box", StringComparison.InvariantCulture))
             { uc = new UC_wnd_xpath_combo_box(); }
