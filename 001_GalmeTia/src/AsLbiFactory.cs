@@ -224,10 +224,13 @@ namespace GalmeTia
 			if( xnTempNode!=null )
 			{
 				strTemp = xnTempNode.InnerText;
-				// The parse is only a check; when it fails the delay falls back to "0.0".
+				// The parse is only a check; when it fails the delay falls back to "0.0". A delay is
+				// read in the invariant format, or as typed in the current culture.
 				try
 				{
-					float.Parse( strTemp, NumberStyles.Float );
+					float fDelay;
+					if( !float.TryParse( strTemp, NumberStyles.Float, CultureInfo.InvariantCulture, out fDelay ) )
+						float.Parse( strTemp, NumberStyles.Float );
 				}
 				catch( Exception e )
 				{
