@@ -50,11 +50,11 @@ namespace GalmeTia
 
 		#region Methods
 		/// <summary>
-		/// Signature and menu path both go into the XML unescaped.
+		/// Signature and menu path are both escaped.
 		/// </summary>
 		public override string ToXml()
 		{
-			return "<select_menu_item><signature>" + control_signature + "</signature><menu_path>" + menu_path + "</menu_path></select_menu_item>" ;
+			return "<select_menu_item><signature>" + System.Security.SecurityElement.Escape( control_signature ) + "</signature><menu_path>" + System.Security.SecurityElement.Escape( menu_path ) + "</menu_path></select_menu_item>" ;
 		}
 		#endregion
 	}
