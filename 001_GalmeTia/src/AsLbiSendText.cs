@@ -57,10 +57,10 @@ namespace GalmeTia
 
 		public override String ToXml()
 		{
-			// Escaping rewrites strText itself, so a second ToXml call or a later display shows
-			// the escaped form.
-			EscapeXmlDelimiters( ref strText );
-            String returnString = "<send_key><key>" + strText + "</key>";
+			// Escaping works on a copy, so strText keeps its original form for display and later calls.
+			String escapedText = strText;
+			EscapeXmlDelimiters( ref escapedText );
+            String returnString = "<send_key><key>" + escapedText + "</key>";
 			// The signature element is written only when a signature is set, so text without a
 			// target keeps the plain send_key shape.
 			if (!String.IsNullOrEmpty(sig))
