@@ -181,8 +181,10 @@ namespace GalmeTia
 
         public override string ToXml()
         {
-            // The prompt is inserted as it is, without EscapeXmlDelimiters.
-            return "<wait_for_prompt>" + strPrompt + "</wait_for_prompt>";
+            // The prompt is escaped with EscapeXmlDelimiters before it is inserted.
+            string strEscaped = strPrompt;
+            EscapeXmlDelimiters(ref strEscaped);
+            return "<wait_for_prompt>" + strEscaped + "</wait_for_prompt>";
         }
 
         private string strPrompt = "";
