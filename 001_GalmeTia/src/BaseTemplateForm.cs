@@ -1258,6 +1258,7 @@ namespace GalmeTia
             else
             {
                 // if we are here, then it means we have all user input we need for this scenario
+                bool savedToTree = true;
                 try
                 {
                     if (m_wt == wizardType.wt_newAccProf)
@@ -1282,10 +1283,14 @@ namespace GalmeTia
                     // catching all errors and putting it in the log, as we do not want to propagate
                     // the exception, but need to know about all errors in our code
                     LogUtils.Log.Write(LogUtils.Log.ll_low, "Caught an exception: " + ex.StackTrace + "\n" + ex.Message);
+                    // A new profile's nodes are imported only by the caller, so a failed build is not
+                    // handed on; an addition or edit has already changed the tree, which the caller
+                    // must hear of.
+                    savedToTree = (m_wt != wizardType.wt_newAccProf);
                 }
             //Free memory
                 m_wsCur = null;
-                cancelledByUser = false;
+                cancelledByUser = !savedToTree;
 
                 // The web-capture settings are reset only when the button read Finish.
                 if (btnNext.Text.Equals(ASResourceProvider.GetInstance().GetString("AS_RES_Finish")))
@@ -1300,7 +1305,7 @@ namespace GalmeTia
                     if (frm != this)
                         frm.Enabled = true;
                 // Hidden rather than closed, so the single instance survives and CancelledByUser
-                // stays false for the caller.
+                // stays false for the caller unless building a new profile failed.
                 this.Hide();
             }
         }
