@@ -102,6 +102,7 @@ namespace GalmeTia
 
                 alreadyAligned.Add(control, true);
             }
+            control.Disposed += (sender, e) => { alreadyAligned.Remove(control); oldSizes.Remove(control); };
             control.SuspendLayout();
             Type controlType = control.GetType();
             PropertyMethods<Control, bool> get_setRightToLeftLayout = null;
