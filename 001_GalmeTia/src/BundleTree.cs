@@ -216,6 +216,7 @@ namespace GalmeTia {
             m_tbVersion.Clear();
             m_tbName.Clear();
             m_tbAuthServiceId.Clear();
+            m_tbAccessProfileId.Clear();
         }
 
         #endregion
