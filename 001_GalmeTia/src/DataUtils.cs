@@ -1315,8 +1315,8 @@ namespace GalmeTia
         }
         /// <summary>
         /// Collects each distinct widget sso_site_id once, then adds that sibling sso_site along
-        /// with its authenticator and group dependencies. The node is added as-is, even when the
-        /// lookup fails and it is null.
+        /// with its authenticator and group dependencies. A widget whose sso_site is not found is
+        /// logged and skipped.
         /// </summary>
         internal static void GetWidgetDepData(XmlNode xnCur, List<XmlNode> liDepDataXml, bool bCheckDependentPolicySetting)
         {
@@ -1340,6 +1340,11 @@ namespace GalmeTia
             foreach (String s in dctTemp.Keys)
             {
                 XmlNode xnApp = xnCur.ParentNode.SelectSingleNode("sso_site[storage_template_id_value_pair/id='" + s + "']");
+                if (xnApp == null)
+                {
+                    LogUtils.Log.Write(LogUtils.Log.ll_low, "Could not find sso-site for widget = " + s);
+                    continue;
+                }
                 liDepDataXml.Add(xnApp);
                 DataUtils.GetAuthDepData(xnApp, liDepDataXml, bCheckDependentPolicySetting);
                 DataUtils.GetAuthGroupDepData(xnApp, liDepDataXml);
