@@ -259,6 +259,9 @@ namespace GalmeTia
 
             // Get a new temp file
             string sTemptInputFile;
+            string sDotFilePath;
+            try
+            {
 
             // Save a file that we need for processing using a temp file
             TempFilesManager.PersistXmlToTempFile(ref xnWithStateEngine, out sTemptInputFile);
@@ -278,7 +281,6 @@ namespace GalmeTia
             }
 
             // Get the dot created file
-            string sDotFilePath;
             ASConfig.GetDotCreatedFilePath(out sDotFilePath);
             
             // EnableDocumentFunction lets the stylesheet load other files, such as the
@@ -334,6 +336,9 @@ namespace GalmeTia
 
             // Force close the stream
             fs.Close();
+            }
+            finally
+            {
 
             // Perform cleanup on the storage_template_id_xml_pair/all_data/sso_site[ssosite else 
             // there is going to be recuring addition of nodes]/storage_template_id_xml_pair/id, state engine, widgets/widget set            
@@ -345,6 +350,7 @@ namespace GalmeTia
             foreach (XmlNode xnTempWidgetInfo in xnlTempWidgetInfos)
             {
                 xnTempWidgetInfo.ParentNode.RemoveChild(xnTempWidgetInfo);
+            }
             }
 
             // Everything done data (xml) wise. Now deal with UI. First we have to generate the visuals.
@@ -369,9 +375,14 @@ namespace GalmeTia
 
                 try
                 {
-                    // The native return code is not checked. Only a managed exception, such as a
+                    // A nonzero native return code or a managed exception, such as a
                     // missing DLL, counts as failure here.
-                    genGraph(sDotFilePath, sOutFile, (int)edftTypeNeeded);
+                    int nGraphRet = genGraph(sDotFilePath, sOutFile, (int)edftTypeNeeded);
+                    if (nGraphRet != 0)
+                    {
+                        Log.Write(Log.ll_low, "EnGraphViz failed to create a file at = " + sOutFile + ". Return code = " + nGraphRet);
+                        return SpecialRetVals.nError;
+                    }
                 }
                 catch (System.Exception ex)
                 {
