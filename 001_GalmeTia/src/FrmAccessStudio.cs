@@ -1464,7 +1464,8 @@ namespace GalmeTia
                 // The "." path selects the root element itself, so the whole document is handed
                 // on.
                 XmlNode xnAllData = xmlRoot.SelectSingleNode(".");
-                SetAllDataXml(xnAllData, orType);
+                if (SetAllDataXml(xnAllData, orType) != 1)
+                    return 0;
             }
             catch(Exception e)
             {
