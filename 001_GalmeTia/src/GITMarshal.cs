@@ -90,7 +90,14 @@ namespace GalmeTia
 			// The GIT keeps its own reference to the registered interface until the cookie is
 			// revoked, so the object stays alive after this call returns.
 			IntPtr p = Marshal.GetIUnknownForObject(obj);
-			return m_oGit.RegisterInterface(p,ref iid);
+			try
+			{
+				return m_oGit.RegisterInterface(p,ref iid);
+			}
+			finally
+			{
+				Marshal.Release(p);
+			}
 		}
 
 		// Revoke previously exported interface using the cookies
@@ -112,7 +119,14 @@ namespace GalmeTia
 				{
 					return null;
 				}
-				return Marshal.GetObjectForIUnknown(p);
+				try
+				{
+					return Marshal.GetObjectForIUnknown(p);
+				}
+				finally
+				{
+					Marshal.Release(p);
+				}
 			}
 			catch(Exception)
 			{
