@@ -925,13 +925,17 @@ namespace GalmeTia
                 }
 
                 // On drop, the XML is pasted here first. For a move, the source is deleted only
-                // afterwards, whatever PasteToNode returned.
+                // afterwards, and only when PasteToNode succeeded.
                 if (true == bDropped)
                 {
                     xnDragged = ndDragged.AttachedXmlNode;
-                    PasteToNode(xnDragged.OuterXml);
+                    bool bPasted = PasteToNode(xnDragged.OuterXml);
                     if (bIsMove)
                     {
+                        if (false == bPasted)
+                        {
+                            return NodeDragDropResult.nddr_not_allowed;
+                        }
                         try
                         {
                             NormalNodeInfo ni = (NormalNodeInfo)ndDragged;
