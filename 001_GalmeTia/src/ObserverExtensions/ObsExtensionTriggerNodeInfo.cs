@@ -82,16 +82,16 @@ namespace GalmeTia.ObserverExtensions
 
 				sbBuilder.Append("<next_state_id></next_state_id>");
 				sbBuilder.Append("<actions></actions>");									
-				// Names and label are inserted without XML escaping, so a value holding markup
-				// characters yields XML that will not parse.
-				sbBuilder.Append("<extension>" + this.extensionName + "</extension>");				
-				sbBuilder.Append("<trigger_name>" + this.extensionTrigger.Name + "</trigger_name>");
+				// Names and label are XML-escaped before insertion so markup characters keep
+				// the XML well formed.
+				sbBuilder.Append("<extension>" + System.Security.SecurityElement.Escape(this.extensionName) + "</extension>");				
+				sbBuilder.Append("<trigger_name>" + System.Security.SecurityElement.Escape(this.extensionTrigger.Name) + "</trigger_name>");
 				// The ui_class_type element is written only when the trigger has a non-empty class
 				// type.
 				if(!string.IsNullOrEmpty(this.extensionTrigger.UiClassType))
-					sbBuilder.Append("<ui_class_type>" + this.extensionTrigger.UiClassType + "</ui_class_type>");
+					sbBuilder.Append("<ui_class_type>" + System.Security.SecurityElement.Escape(this.extensionTrigger.UiClassType) + "</ui_class_type>");
 				
-				sbBuilder.Append("<alias>" + this.extensionTrigger.Label  + "</alias>");
+				sbBuilder.Append("<alias>" + System.Security.SecurityElement.Escape(this.extensionTrigger.Label)  + "</alias>");
 				sbBuilder.Append("<context></context>");
 
 				sbBuilder.Append("</obs_extension_trigger></trigger>");
