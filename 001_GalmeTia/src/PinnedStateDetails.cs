@@ -11,9 +11,9 @@ namespace GalmeTia
 		{
 			get
 			{
-				// Values are concatenated without escaping, so a quote, ampersand or angle bracket
-				// in a field produces malformed or different XML.
-				return "<pinned_state widget_id=\"" + WidgetId + "\" state_id=\"" + StateId + "\">" + "<state_name>" + StateName + "</state_name></pinned_state>";
+				// Values are escaped before concatenation, so a quote, ampersand or angle bracket
+				// in a field keeps the XML well formed.
+				return "<pinned_state widget_id=\"" + System.Security.SecurityElement.Escape(WidgetId) + "\" state_id=\"" + System.Security.SecurityElement.Escape(StateId) + "\">" + "<state_name>" + System.Security.SecurityElement.Escape(StateName) + "</state_name></pinned_state>";
 			}
 		}
 	}
