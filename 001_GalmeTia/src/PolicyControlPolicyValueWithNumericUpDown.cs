@@ -31,6 +31,8 @@ namespace GalmeTia
 			m_nDefaultValue = nDefaultValue;
 			m_nMaxValue     = nMaxValue;
 			m_nMinValue     = nMinValue;
+			numericUpDown1.Minimum = nMinValue;
+			numericUpDown1.Maximum = nMaxValue;
 
 
 		}
