@@ -178,11 +178,16 @@ namespace GalmeTia
             // be measured before the control is added.
             System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(ctrl.Handle);
             SizeF szOut = g.MeasureString(ctrl.Text, ctrl.Font);
+            g.Dispose();
             // At the cap the oldest entry is dropped first. Every remaining entry shifts down one
             // index, including the one m_pbCurrentIndex points at during playback.
             if (m_flpLogs.Controls.Count >= ms_nMaxLinkLabels)
             {
+                Control oldCtrl = m_flpLogs.Controls[0];
+                System.Drawing.Font oldFont = oldCtrl.Font;
                 m_flpLogs.Controls.RemoveAt(0);
+                oldCtrl.Dispose();
+                oldFont.Dispose();
             }
             // Width is the measured text plus 10 pixels of padding, and height is fixed at 15. For
             // example, a measured width of 123.6 gives 133.
