@@ -122,10 +122,9 @@ namespace GalmeTia
 			{
 				m_chkEnableJava.Checked = true;
 				// The heuristic is on only when the child holds exactly "1"; a missing child or
-				// any other text leaves the checkbox as it is.
+				// any other text clears the checkbox.
 				System.Xml.XmlNode appletInProcSupport = xnListNode.SelectSingleNode("apply_jvm_processfinder_heuristic");
-				if ((appletInProcSupport != null) && (appletInProcSupport.InnerText == "1"))
-					m_chkEnableAppletInProcSupport.Checked = true;
+				m_chkEnableAppletInProcSupport.Checked = ((appletInProcSupport != null) && (appletInProcSupport.InnerText == "1"));
 			}
 			// Always reports success; missing items only switch support off.
 			return 1;
