@@ -256,7 +256,7 @@ namespace GalmeTia
             "./storage_template_id_value_pair/value/sso_support/simple_sso_support/child::*[local-name()=\"wnd_screens\" or local-name()=\"web_screens\" or local-name()=\"mf_screens\" or local-name()=\"trm_screens\" or local-name()=\"od_wnd_screens\" or local-name()=\"od_web_screens\" or local-name()=\"hllapi_screens\" or local-name()=\"java_wnd_screens\" or local-name()=\"java_web_screens\"]");
 
             // With no screens element the list stays cleared and m_xnCurScreens is null, which the
-            // button handlers do not check.
+            // button handlers check.
             if (m_xnCurScreens == null)
             {
                 return 0;
@@ -321,6 +321,10 @@ namespace GalmeTia
         private XmlNodeList GetScreensForSelectedTask()
         {
             XmlNodeList xnl = null;
+            if (m_xnCurScreens == null)
+            {
+                return xnl;
+            }
             TaskType tt = GetSelectedTask();
 
             SsoSiteSimpleSupport.ApplicationType at = 
@@ -398,7 +402,7 @@ namespace GalmeTia
 
         private void buttonAdd_Click(object sender, EventArgs e)
         {
-            if (m_xnCurScreens.Name.Equals("web_screens"))
+            if (m_xnCurScreens != null && m_xnCurScreens.Name.Equals("web_screens"))
             {
                 UCElemFinder.m_bWebProfileStatus = true;
             }
@@ -409,7 +413,7 @@ namespace GalmeTia
 
         private void buttonEdit_Click(object sender, EventArgs e)
         {
-            if (m_xnCurScreens.Name.Equals("web_screens"))
+            if (m_xnCurScreens != null && m_xnCurScreens.Name.Equals("web_screens"))
             {
                 UCElemFinder.m_bWebProfileStatus = true;
             }
