@@ -106,6 +106,7 @@ namespace GalmeTia
 			{
 				components.Dispose();
 			}
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
