@@ -207,6 +207,8 @@ namespace GalmeTia
 			TaskItemNoLinkDisplay tndPossibleNextSteps = new TaskItemNoLinkDisplay();
 
 			// Clear current view
+			while (m_asTaskView.Controls.Count > 0)
+				m_asTaskView.Controls[0].Dispose();
 			m_asTaskView.Controls.Clear();
 
 			// Add the current field helper item
@@ -273,8 +275,9 @@ namespace GalmeTia
 						tddCurTaskDesc = new TaskItemDescDisplay();
 						nPos++;
 						AddNoLinkTaskItem(ti, ref tndCurTaskDetail, nPos);
+						TaskItemDescDisplay tddAddedDesc = tddCurTaskDesc;
 						tndCurTaskDetail.m_buttonClicked +=
-							new TaskItemNoLinkDisplay.ButtonClicked(OnButtonClicked);
+							delegate(int nItem) { tddAddedDesc.Visible = !tddAddedDesc.Visible; m_asTaskView.RefreshView(); };
 						nPos++;
 						AddTaskItemDesc(ti, ref tddCurTaskDesc, nPos);
 					}
