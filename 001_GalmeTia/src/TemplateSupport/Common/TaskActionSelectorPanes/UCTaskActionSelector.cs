@@ -46,10 +46,10 @@ namespace TemplateSupport.Common.TaskActionSelectorPanes
 		{
 			InitializeComponent();
 			// Maps each task type to the control that configures it. Several control tasks share
-			// the signature pane. disable_control_click has no entry, so EnableInput leaves every
-			// pane hidden for it.
+			// the signature pane.
 			htSpecActions[AsTaskComboBoxItem.AutomationTaskType.click_control] = ucWizardSigPane1;
 			htSpecActions[AsTaskComboBoxItem.AutomationTaskType.disable_control] = ucWizardSigPane1;
+			htSpecActions[AsTaskComboBoxItem.AutomationTaskType.disable_control_click] = ucWizardSigPane1;
 			htSpecActions[AsTaskComboBoxItem.AutomationTaskType.enable_control] = ucWizardSigPane1;
 			htSpecActions[AsTaskComboBoxItem.AutomationTaskType.hide_control] = ucWizardSigPane1;
 			htSpecActions[AsTaskComboBoxItem.AutomationTaskType.enter_text] = txtBoxPane;
@@ -468,8 +468,8 @@ namespace TemplateSupport.Common.TaskActionSelectorPanes
 			{
 				//open a plugin
 				AsLbiAAPlugin plugin = (AsLbiAAPlugin) GetSelectedItem();
-				// The editor is reused while it is still alive. It keeps its first callback and
-				// text, so a later reuse may not reflect the currently selected item.
+				// The editor is disposed after each use, so every opening gets the current
+				// item's text and callback.
 				if ((scriptEditPopup == null) || (scriptEditPopup.IsDisposed))
 				{
 					// EditVbPlugin writes back into whatever item is selected when the dialog
@@ -477,6 +477,7 @@ namespace TemplateSupport.Common.TaskActionSelectorPanes
 					scriptEditPopup = new UCTmplScriptEditor(plugin.ValueString, plugin.ScriptLanguage, new UCTmplScriptEditor.PluginCallBack(EditVbPlugin));
 				}		
 				scriptEditPopup.ShowDialog();
+				scriptEditPopup.Dispose();
 			}
 			else if (GetSelectedItem().Type == AsListBoxItem.ItemType.AuditLog)
 			{
@@ -489,8 +490,8 @@ namespace TemplateSupport.Common.TaskActionSelectorPanes
 		}
 		private void createPluginLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			// Shares one editor with viewButton_Click. If the view path created it, it still holds
-			// EditVbPlugin and will edit the selected item rather than create a pending plugin.
+			// Shares one editor field with viewButton_Click. The editor is disposed after each
+			// use, so this path always creates one with CreateVbPlugin.
 			if ((scriptEditPopup == null) || (scriptEditPopup.IsDisposed))
 			{
 				if (m_oCurPlugin == null)
@@ -503,6 +504,7 @@ namespace TemplateSupport.Common.TaskActionSelectorPanes
 				}
 			}
 			scriptEditPopup.ShowDialog();
+			scriptEditPopup.Dispose();
 		}
 
 		private void CreateVbPlugin(string scriptText, string language)
