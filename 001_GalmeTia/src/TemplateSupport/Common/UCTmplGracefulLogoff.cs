@@ -62,9 +62,12 @@ namespace GalmeTia.TemplateSupport.Common
 			}
 
 			UseExistingScreen = false;
-			// Radio buttons in one container uncheck each other, so a cleared pane always ends on
-			// per-screen actions, whatever the generic option was set to above.
-			perScrActRadBut.Checked = true;
+			// Radio buttons in one container uncheck each other, so a cleared pane ends on
+			// per-screen actions, or on the generic option where per-screen is hidden.
+			if (ws.CurrentSsoSite.IsAppTypeWebOD())
+				genericActRadBut.Checked = true;
+			else
+				perScrActRadBut.Checked = true;
 		}
 
 		public override void ReportUserInput(System.EventArgs e)
