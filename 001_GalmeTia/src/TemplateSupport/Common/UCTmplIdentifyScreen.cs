@@ -200,6 +200,8 @@ namespace GalmeTia.TemplateSupport.Common
 					// With an empty list sc stays null and the next line throws.
 					if (alScrs.Count > 0) sc = (OdLoginScreen)alScrs[0];
 
+					m_CondPlugin = sc.ConditionPlugin;
+
 					nameTextBox.Text = sc.ScreenName;
 
 					if (sc.IsAdvSig)
