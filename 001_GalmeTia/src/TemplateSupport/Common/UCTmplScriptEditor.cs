@@ -55,6 +55,7 @@ namespace TemplateSupport.Common
 			else
 			{
 				ucTmplScriptIde1.ShowError("Please select a language from the Language drop-down");
+				this.DialogResult = System.Windows.Forms.DialogResult.None;
 			}
 		}
 
