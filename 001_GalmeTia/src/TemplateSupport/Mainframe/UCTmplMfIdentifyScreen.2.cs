@@ -85,7 +85,8 @@ namespace TemplateSupport.Mainframe
             groupBox1.Enabled = false;
 
             // Define the defaults for the screen title signature
-            ucScrTitleSigGen.Sig = msc.TopLevelWndSig;
+            ucScrTitleSigGen.Sig = msc.KbInputWndSig;
+            ucScrTitleSigGen.SigScreen = msc.TopLevelWndSig;
             wndTitleTextBox.Text = "";
             wndTitleTextBox.Enabled = false;
 
@@ -258,8 +259,9 @@ namespace TemplateSupport.Mainframe
             }
             else
             {
-                // The check is on m_strAdvSig, but the value used is m_strAdvSigTitle.
-                if (m_strAdvSig.Length > 0)
+                // Pop-up mode prefers the advanced title and falls back to the captured pop-up
+                // signature.
+                if (m_strAdvSigTitle.Length > 0)
                 {
                     abean.ScrSig = m_strAdvSigTitle;
                 }
