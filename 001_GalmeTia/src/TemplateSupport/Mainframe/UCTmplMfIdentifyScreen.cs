@@ -75,9 +75,10 @@ namespace GalmeTia.TemplateSupport.Mainframe
 			titleGroupBox.Enabled=true;
 			this.yesPopupRadBut.Checked=false;
             this.groupBox1.Enabled = false;
-			// The main-window crosshair starts from the site's existing top-level signature, so
-			// every screen shares the same main window.
-			this.ucScrTitleSigGen.Sig=screens.TopLevelWndSig;
+			// The main-window crosshair starts from the site's existing top-level and keyboard
+			// input signatures, so every screen shares the same main window.
+			this.ucScrTitleSigGen.Sig=screens.KbInputWndSig;
+			this.ucScrTitleSigGen.SigScreen=screens.TopLevelWndSig;
 			wndTitleTextBox.Clear();
 			wndTitleTextBox.Enabled=false;
             mainWndTitleTxtBox.Clear();
@@ -226,7 +227,7 @@ namespace GalmeTia.TemplateSupport.Mainframe
 				else
 					bean.ScrSig = this.ucScrTitleSigGen.SigScreen;
 			else 
-				if(m_strAdvSig.Length > 0)
+				if(m_strAdvSigTitle.Length > 0)
 					bean.ScrSig  = this.m_strAdvSigTitle;
 				else
 					bean.ScrSig = ucScrSignGen.Sig;
