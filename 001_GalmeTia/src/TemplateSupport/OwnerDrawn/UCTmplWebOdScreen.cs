@@ -382,8 +382,9 @@ namespace GalmeTia.TemplateSupport.OwnerDrawn
             {
                 if( al.Count < 1 )
                 {
-                    // odls stays null here, so the assignments below are reached with no screen.
+                    // No screen exists yet, so a new one is created and appended below.
                     LogUtils.Log.Write(LogUtils.Log.ll_low, "Screen not found when one was expected");
+					odls = new GalmeTia.Wizard.OdLoginScreen();
                 }
                 else
                 {
@@ -403,7 +404,7 @@ namespace GalmeTia.TemplateSupport.OwnerDrawn
             ws.CurrentSsoSite.OwnerDrawnScreens.BrowserWndSig = ucUnameSigGen.SigScreen;
 
             // The screen is appended only after all its fields are set.
-            if( !this.UseExistingScreen )
+            if( !al.Contains( odls ) )
             {
                 al.Add( odls );
             }
