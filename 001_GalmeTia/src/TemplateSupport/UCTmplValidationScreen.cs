@@ -574,7 +574,7 @@ namespace GalmeTia.TemplateSupport
             ucScrSignGen.SignatureType = (string)appTypeMap[appType];
             // The generic web type name is widened to the Internet Explorer element type that the
             // crosshair expects.
-            if ( ucScrSignGen.SignatureType.Equals("Web element") ) ucScrSignGen.SignatureType = "Web element - Internet Explorer";
+            if ( "Web element".Equals(ucScrSignGen.SignatureType) ) ucScrSignGen.SignatureType = "Web element - Internet Explorer";
 
             ucScrSignGen.IncludeWinVisCheck = true;
             ucScrSignGen.IncludeTitle = true;
