@@ -350,9 +350,9 @@ namespace GalmeTia
 			{
 				return false;
 			}
-			// Each row is ItemHeight tall, so with an ItemHeight of 13 the box for index 3 is
-			// placed at Y = 39.
-			m_ptLocation.Y = YPOS_OFFSET + SelectedIndex * ItemHeight;
+			// Each row is ItemHeight tall, so with an ItemHeight of 13 and TopIndex 0 the box for
+			// index 3 is placed at Y = 39.
+			m_ptLocation.Y = YPOS_OFFSET + ( SelectedIndex - TopIndex ) * ItemHeight;
 			this.textBox1.Location = m_ptLocation;
 			return true;
 		}
