@@ -52,13 +52,13 @@ namespace GalmeTia
 			itemWnd.m_sId = TemplateTypes.tt_wnd_app_non_validating.ToString();
 			itemWnd.m_sText = ASResourceProvider.GetInstance().GetString("AS_RES_WindowsApplication");
 
-			itemWeb.m_sId = TemplateTypes.tt_wnd_app_non_validating.ToString();
+			itemWeb.m_sId = TemplateTypes.tt_web_app_non_validating.ToString();
 			itemWeb.m_sText = ASResourceProvider.GetInstance().GetString("AS_RES_WebApplication");
 				
-			itemTerm.m_sId = TemplateTypes.tt_wnd_app_non_validating.ToString();
+			itemTerm.m_sId = TemplateTypes.tt_trm_app_non_validating.ToString();
 			itemTerm.m_sText = ASResourceProvider.GetInstance().GetString("AS_RES_TerminalApplication");
 
-			itemMf.m_sId = TemplateTypes.tt_wnd_app_non_validating.ToString();
+			itemMf.m_sId = TemplateTypes.tt_mf_app_non_validating.ToString();
 			itemMf.m_sText = ASResourceProvider.GetInstance().GetString("AS_RES_MainframeApplication");
  
 			itemOd.m_sId = TemplateTypes.tt_od_app_non_validating.ToString();
