@@ -119,6 +119,8 @@ namespace GalmeTia
 
 		public UCWizardSignature(string sig)
 		{
+			TuneToSignatureType(SignatureType);
+
 			InitializeComponent();
 
 			pictureBox1.MouseDown += new MouseEventHandler(MouseButtonDown);
