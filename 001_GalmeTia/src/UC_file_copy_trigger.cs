@@ -66,12 +66,13 @@ namespace GalmeTia
 		/// <param name="xnIn">File_Copy_triggger configuration element </param>
 		public override int SaveFormEditor(XmlNode xnIn)
 		{
-			// The trigger element is the first child of the passed node; a missing one is only
-			// logged, and the code below still uses it.
+			// The trigger element is the first child of the passed node; a missing one is
+			// logged, and nothing is saved.
 			XmlNode xnTrigger = xnIn.SelectSingleNode("child::*");
 			if(xnTrigger == null)
 			{
 				Log.Write(Log.ll_low,  "Couldn't find the trigger element");
+				return 0;
 			}
 		
 			XmlNode xnFile;						
