@@ -149,9 +149,10 @@ namespace GalmeTia
                 return 0;
             }
 
-            // Store the id.
-			if(comboBox2.SelectedItem != null)
-				xn.Attributes.GetNamedItem( "adit_id" ).Value = comboBox2.SelectedItem.ToString();
+            // Store the id, in an adit_id attribute that is added when the node has none.
+			XmlAttribute xaAditId;
+			if(comboBox2.SelectedItem != null && DataUtils.CheckAndAppendAttribute( xn, "adit_id", out xaAditId ) == 1)
+				xaAditId.Value = comboBox2.SelectedItem.ToString();
 			
 			// Assigning InnerText replaces any child nodes of the element.
 			xn.InnerText = singleSignatureControl1.Signature;
