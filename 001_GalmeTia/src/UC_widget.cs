@@ -118,8 +118,8 @@ namespace GalmeTia
             }
 
             // Throws if widget_name is absent; CheckAndNormalizeXml is the step that guarantees it
-            // exists. InnerXml is read, so markup in the name appears verbatim in the box.
-            this.m_tbWidgetName.Text = xnState.SelectSingleNode("widget_name").InnerXml;
+            // exists. InnerText is read, so the name appears unescaped in the box.
+            this.m_tbWidgetName.Text = xnState.SelectSingleNode("widget_name").InnerText;
            
 
             return 1;
