@@ -171,8 +171,10 @@ namespace GalmeTia
 		{
 			bChanged = false;
 			GraphicsPath gpPath = new GraphicsPath();
-			// Throws if the polygon was never parsed, as the constructor can return before setting
-			// it.
+			// The polygon may never have been parsed, as the constructor can return before setting
+			// it; the mouse is then never over the widget.
+			if (m_arPtPoly == null)
+				return false;
 			gpPath.AddPolygon(m_arPtPoly);
 			bool bWasIn = gpPath.IsVisible(pt);
 			if (bWasIn != m_bMouseIsOver)
