@@ -14,7 +14,7 @@ namespace GalmeTia
         public UIRepExpandedWidgetTrigger(XmlNode xnSSOSite, Dictionary<string, XmlNode> triggers, 
             Dictionary<string, XmlNode> actions, XmlNode xnG, int tx, int ty, object oActions, object oErrors,
             DisplayState dsIn)
-            : base(xnSSOSite, triggers, actions, xnG, tx, ty, oActions, new List<UIRepError>(), dsIn)
+            : base(xnSSOSite, triggers, actions, xnG, tx, ty, oActions, oErrors, dsIn)
         {
         }
 
