@@ -396,12 +396,12 @@ namespace GalmeTia
                 string sPatternTranslation = @".*translate\(([0-9]*)\s([0-9]*).*";
                 string sInput = xnTranslation.Value.ToString();
                 Match sm = Regex.Match(sInput, sPatternTranslation);
-                if (sm == null)
+                if (sm == null || !sm.Success)
                 {
                     Log.Write(Log.ll_low, "Didn't match the translate co-ordinates, using 0,0");
                     return;
                 }
-                if (sm.Groups.Count < 3)
+                if (sm.Groups.Count < 3 || sm.Groups[1].Value.Length == 0 || sm.Groups[2].Value.Length == 0)
                 {
                     Log.Write(Log.ll_low, "Didn't find the two translate co-ordinates, using 0,0");
                     return;
