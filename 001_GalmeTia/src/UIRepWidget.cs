@@ -192,8 +192,9 @@ namespace GalmeTia {
     public override bool CheckMouseOver(Point pt, ref bool bChanged) {
       bChanged = false;
       GraphicsPath gp = new GraphicsPath();
-      // This needs m_arPtPoly to be set. For a widget with no polygon element it is null.
-      gp.AddPolygon(m_arPtPoly);
+      // For a widget with no polygon element m_arPtPoly is null and the path stays empty.
+      if (m_arPtPoly != null)
+        gp.AddPolygon(m_arPtPoly);
       bool bTmpMouseIsOver = gp.IsVisible(pt);
       if (bTmpMouseIsOver != m_bMouseIsOver) {
         bChanged = true;
