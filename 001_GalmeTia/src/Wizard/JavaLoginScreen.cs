@@ -15,6 +15,20 @@ namespace GalmeTia.Wizard
         {
         }
 
+        /// <summary>
+        /// A Java screen with this one's values, whose info controls, authentication info and
+        /// condition are the copies that LoginScreen.DeepClone makes.
+        /// </summary>
+        public override WndWebScreen DeepClone()
+        {
+            WndWebScreen wsCopy = base.DeepClone();
+            JavaLoginScreen jlsNew = (JavaLoginScreen)this.MemberwiseClone();
+            jlsNew.InfoControls = wsCopy.InfoControls;
+            jlsNew.AuthenInfo = wsCopy.AuthenInfo;
+            jlsNew.ConditionPlugin = wsCopy.ConditionPlugin;
+            return jlsNew;
+        }
+
         public override string toXml()
         {
             string xmlContent = "";
@@ -144,14 +158,16 @@ namespace GalmeTia.Wizard
 
         }
         /// <summary>
-        /// Only the list is new; both clones share the same JavaLoginScreen objects, so editing a
-        /// screen in one shows in the other.
+        /// Each screen is copied too, so editing a screen in one does not show in the other.
         /// </summary>
         public JavaScreenCont DeepClone()
         {
             JavaScreenCont cloned = new JavaScreenCont();
 
-            cloned.arl_javaLoginScreens = new ArrayList(this.LoginScreens);
+            foreach (JavaLoginScreen jLoginScr in this.LoginScreens)
+            {
+                cloned.arl_javaLoginScreens.Add(jLoginScr.DeepClone());
+            }
 
             return cloned;
         }
