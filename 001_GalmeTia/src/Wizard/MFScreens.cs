@@ -135,20 +135,20 @@ namespace GalmeTia.Wizard
 			string strOut = "";
 			if(IsAdvSig)
 			{
-				strOut = "<top_lvl_wnd_signature meta_advanced=\"1\">" + TopLevelWndSig + 
+				strOut = "<top_lvl_wnd_signature meta_advanced=\"1\">" + DataUtils.Normalize(TopLevelWndSig) + 
 					"</top_lvl_wnd_signature>" +
-					"<keyboard_input_wnd_signature meta_advanced=\"1\">" + KbInputWndSig + 
+					"<keyboard_input_wnd_signature meta_advanced=\"1\">" + DataUtils.Normalize(KbInputWndSig) + 
 					"</keyboard_input_wnd_signature>" +
-					"<text_out_wnd_signature meta_advanced=\"1\">" + TxtOutWndSig + 
+					"<text_out_wnd_signature meta_advanced=\"1\">" + DataUtils.Normalize(TxtOutWndSig) + 
 					"</text_out_wnd_signature>";
 			}
 			else
 			{
-				strOut = "<top_lvl_wnd_signature>" + TopLevelWndSig + 
+				strOut = "<top_lvl_wnd_signature>" + DataUtils.Normalize(TopLevelWndSig) + 
 						"</top_lvl_wnd_signature>" +
-						"<keyboard_input_wnd_signature>" + KbInputWndSig + 
+						"<keyboard_input_wnd_signature>" + DataUtils.Normalize(KbInputWndSig) + 
 						"</keyboard_input_wnd_signature>" +
-						"<text_out_wnd_signature>" + TxtOutWndSig + 
+						"<text_out_wnd_signature>" + DataUtils.Normalize(TxtOutWndSig) + 
 						"</text_out_wnd_signature>";
 			}
 			return strOut;
@@ -617,6 +617,8 @@ namespace GalmeTia.Wizard
 				return;
 			screenName = DataUtils.GetAttribValue(xnScreen,".","name", "");
 			popupSignature=XmlLoadUtils.GetTextFromNode(xnScreen,"./indicator/screen_shown/signature");
+			if(this.PopupSignature.Length > 0)
+				this.PopupShown = true;
 			XmlNode xn = xnScreen.SelectSingleNode("./indicator/match_sections");
 			if (xn != null)
 				LoadMatchTextFromXml(xn);
