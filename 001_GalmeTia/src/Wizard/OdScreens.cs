@@ -58,8 +58,9 @@ namespace GalmeTia.Wizard
 				od.ODLogoffScreens.Add(ods.DeepClone());
 			
 			// The browser signatures are copied only when HasWebScreen holds, so a web container
-			// with empty signatures still clones to empty ones, and IsWebContainer itself is not
+			// with empty signatures still clones to empty ones; IsWebContainer itself is
 			// carried over.
+			od.IsWebContainer = this.IsWebContainer;
 			if (this.HasWebScreen())
 			{
 				od.BrowserOdWndSig = string.Copy(this.BrowserOdWndSig);
