@@ -77,6 +77,9 @@ namespace GalmeTia.Wizard
 				if (screens.Count < 1)
 				{
 					LogUtils.Log.Write( LogUtils.Log.ll_low, "Screen not found when one was expected" );
+					curScreen = new MFChangePwdScreen();
+					curScreen.ScreenName = "Change password screen";
+					screens.Add( curScreen );
 				} else
 				{
 					curScreen = (MFChangePwdScreen) screens[screens.Count-1];
@@ -89,7 +92,7 @@ namespace GalmeTia.Wizard
 				screens.Add( curScreen );
 			}
 
-			// When the flag is set but no screen exists, curScreen is still null here.
+			// When the flag is set but no screen exists, a new screen has been appended above.
 			AddTextListToScreen( curScreen, listBox1.Items );
 		}
 
@@ -110,7 +113,8 @@ namespace GalmeTia.Wizard
 			// The items are cleared first so a reload replaces the list instead of appending to
 			// it.
 			listBox1.Items.Clear();
-			PopulateTextList( curScreen, listBox1.Items );
+			if ( curScreen != null )
+				PopulateTextList( curScreen, listBox1.Items );
 			ReportUserInput(null);
 			listBox1.Refresh();
 		}
