@@ -178,6 +178,8 @@ namespace GalmeTia.Wizard
 
 			// The stored items are rebuilt from the selector on every call, so the saved sequence
 			// always matches the selector's order.
+			if(oll==null)
+				return;
 			oll.InjectionItems.Clear();
 
 			// A flag is set when its field appears; a length other than the Unlimited entry is kept
@@ -252,6 +254,7 @@ namespace GalmeTia.Wizard
 			}
 			
 			this.ucMfInjItemSelector1.Items.Clear();
+			if(oll!=null)
 			foreach(AsListBoxItem aslbi in oll.InjectionItems)
 			{
 				this.ucMfInjItemSelector1.Items.Add(aslbi);
