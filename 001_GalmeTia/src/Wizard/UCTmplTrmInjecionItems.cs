@@ -89,6 +89,9 @@ namespace GalmeTia.Wizard
 			// Get the screen currently being assembled by the Wizard
 			TrmLoginScreen scr = (TrmLoginScreen) GetCurrTrmScreen (ws);
 
+			if (scr == null)
+				return;
+
 			// Clear screen's list of allinjectables
 			scr.InjectionItems.Clear();
 
@@ -116,6 +119,9 @@ namespace GalmeTia.Wizard
 
 			// Get the screen currently being assembled by the Wizard
 			TrmLoginScreen scr = (TrmLoginScreen) GetCurrTrmScreen (ws);
+
+			if (scr == null)
+				return;
 
 			// Empty first so revisiting the page does not append the stored items a second time.
 			ucTmplTrmInjItemSelector1.Items.Clear();
