@@ -424,6 +424,7 @@ namespace GalmeTia
 			yesNoComboBox1.RefreshView();
 
 			this.txtDelayBefInjection.Text = "";  //3.4-Support - new attribute "delay_before_injection"
+			this.textBox5.Text = "";
 
 			this.m_asADTComboBox.DefaultItem = "adt_ciuser_cspwd"; //brand new field - it must exist in the base state file.
 			this.m_asADTComboBox.RefreshView();  //5.3
