@@ -25,11 +25,10 @@ namespace GalmeTia
 
         void ScriptEditorControl_LineChanged(string[] Lines, int lineNumber)
         {
-
+            scriptEditorControl.LineNumberLabel.Text = "";
             for (int i = 0; i < Lines.Length; i++)
             {
-                // Appends to the existing text instead of replacing it, so numbers build up after
-                // each call.
+                // Appends each line number to the text cleared above.
                 scriptEditorControl.LineNumberLabel.Text += (i + 1) + "\r\n";
             }
         }
