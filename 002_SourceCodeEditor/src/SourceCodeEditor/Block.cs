@@ -40,10 +40,14 @@ namespace SourceCodeEditor
             FirstLine = b.FirstLine;
             // The child list is a new list holding the same Block objects, so the children
             // themselves are shared with the source block.
-            ChildBlocks.AddRange(b.ChildBlocks);
+            if (b.ChildBlocks != null)
+                ChildBlocks.AddRange(b.ChildBlocks);
             EndIndex = b.EndIndex;
             Collapsed = b.Collapsed;
             CollapsibleText = b.CollapsibleText;
+            Vars = b.Vars == null ? null : new List<string>(b.Vars);
+            TypeOfBlock = b.TypeOfBlock;
+            AutoGenText = b.AutoGenText;
         }
 
         #endregion Members
