@@ -258,9 +258,11 @@ namespace SourceCodeEditor
 				scriptEditorControl.SelectionLength = line.Length;
 				scriptEditorControl.SelectionColor = Color.Black;
 				
-				// Returns on an empty line; the using block still resumes layout but the caret is
-				// not restored here.
+				// Returns on an empty line; the using block still resumes layout and the caret is
+				// restored here.
 				if (scriptEditorControl.SelectionLength <= 0) {
+					scriptEditorControl.SelectionStart = cursorPosition;
+					scriptEditorControl.SelectionLength = 0;
 					return;
 				}
 				
