@@ -276,12 +276,11 @@ namespace SourceCodeEditor
 					Match mat = regex.Match(currentLine);
 					if (mat.Success) {
 						shouldIndent = true;
-						scriptEditorControl.SelectedText += "\n" + indentation;
-						// The search starts two lines down, past the current line and the newline
-						// just inserted.
-						if (!IsInsertionPossible(s, lineNumber + 2, indentation)) {
+						// The search starts one line down, past the current line.
+						if (!IsInsertionPossible(s, lineNumber + 1, indentation)) {
 							break;	// the block is already closed, so no END<keyword> is inserted
 						}
+						scriptEditorControl.SelectedText += "\n" + indentation;
 						scriptEditorControl.SelectedText += ((string) language.IndentationEndKeywords[s]).ToString();
 						break;	// a line can only have ONE of the indentation creation keywords
 					}
