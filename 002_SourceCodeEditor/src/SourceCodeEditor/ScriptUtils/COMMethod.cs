@@ -371,9 +371,9 @@ namespace SourceCodeEditor.ScriptUtils
 			result = result + " " + strMethodName + "(";
 			ELEMDESC[]	pArgs = new ELEMDESC[funcDesc.cParams];
 
-			// The pointer is narrowed to int when walking the ELEMDESC array. Each step advances
+			// The pointer is held as a 64-bit integer when walking the ELEMDESC array. Each step advances
 			// by the marshalled size of one ELEMDESC.
-			int x = (int)funcDesc.lprgelemdescParam;
+			long x = funcDesc.lprgelemdescParam.ToInt64();
 
 			for ( int i = 0; i < funcDesc.cParams; i++ )
 			{
