@@ -111,7 +111,7 @@ namespace GalmeTia
 
         public string ToXML()
         {
-            return "<control><signature>" + m_strCtrlSig + "</signature></control>";  
+            return "<control><signature>" + System.Security.SecurityElement.Escape( m_strCtrlSig ) + "</signature></control>";  
         }
 
         public void InitFromXML(XmlNode xn)

@@ -40,11 +40,11 @@ namespace GalmeTia
 		
 		#region Methods
 		/// <summary>
-		/// The signature goes into the XML unescaped.
+		/// The signature goes into the XML escaped.
 		/// </summary>
 		public override string ToXml()
 		{
-			return "<mouse_click><signature>" + controlSignature + "</signature></mouse_click>" ;            
+			return "<mouse_click><signature>" + System.Security.SecurityElement.Escape( controlSignature ) + "</signature></mouse_click>" ;            
 		}
 		#endregion
 	}

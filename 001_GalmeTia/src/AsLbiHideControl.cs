@@ -41,11 +41,11 @@ namespace GalmeTia
 
 		#region Methods
 		/// <summary>
-		/// The signature goes into the XML unescaped.
+		/// The signature goes into the XML escaped.
 		/// </summary>
 		public override string ToXml()
 		{
-			return "<hide_control><signature>" + control_signature + "</signature></hide_control>" ;
+			return "<hide_control><signature>" + System.Security.SecurityElement.Escape( control_signature ) + "</signature></hide_control>" ;
 		}
 		#endregion
 	}

@@ -65,7 +65,7 @@ namespace GalmeTia
 			// target keeps the plain send_key shape.
 			if (!String.IsNullOrEmpty(sig))
 			{				
-				returnString = returnString + "<signature>" + sig + "</signature>";
+				returnString = returnString + "<signature>" + System.Security.SecurityElement.Escape( sig ) + "</signature>";
 			}
 			returnString = returnString + "</send_key>";
 			return returnString;
