@@ -112,10 +112,10 @@ namespace GalmeTia
 			}
 			else
 			{
-				// Escaping changes the stored key itself, so calling ToXml more than once can
-				// escape the same key again.
-				EscapeXmlDelimiters( ref key );
-				strReturnValue += ">" + key.ToLower() + "</key>";
+				// Escaping works on a copy, so the key keeps its original form for later calls.
+				string escapedKey = key;
+				EscapeXmlDelimiters( ref escapedKey );
+				strReturnValue += ">" + escapedKey.ToLower() + "</key>";
 			}
 
 			return "<send_key>" + strReturnValue + "</send_key>";

@@ -428,11 +428,11 @@ namespace GalmeTia.Wizard
                         outerSfx;
                     break;
                 case AsListBoxItem.ItemType.WaitForPrompt:
-                    // Wait prompts are converted to a pattern and normalized only when the caller
-                    // asks; otherwise the raw value is written as is.
+                    // Wait prompts are converted to a pattern only when the caller asks; either way
+                    // the value is normalized.
                     retVal = 
                         outerPfx+
-                        "<wait_for_prompt>" + (normalize? DataUtils.Normalize(HostBasedScreen.TexToRex(asLbi.ValueString)) :  asLbi.ValueString) + "</wait_for_prompt>" +
+                        "<wait_for_prompt>" + (normalize? DataUtils.Normalize(HostBasedScreen.TexToRex(asLbi.ValueString)) :  DataUtils.Normalize(asLbi.ValueString)) + "</wait_for_prompt>" +
                         outerSfx;
                     break;
                 // An unknown item type yields an empty string, so the item is silently dropped
