@@ -395,19 +395,19 @@ namespace GalmeTia.ObserverExtensions
             {
                 // default to xml supplied by the action
                 StringBuilder defaultXmlString = new StringBuilder();
-                // Values are concatenated without XML escaping, so a name, ui_class_type or alias
-                // containing characters such as an ampersand or angle bracket yields markup that
-                // will not parse.
+                // Values are XML-escaped before insertion, so a name, ui_class_type or alias
+                // containing characters such as an ampersand or angle bracket keeps the XML well
+                // formed.
                 defaultXmlString.Append(@"<action><obs_extension_action>");
-                defaultXmlString.Append(@"<extension>" + extensionName + @"</extension>");
-                defaultXmlString.Append(@"<action_name>" + extensionAction.Name + @"</action_name>");
+                defaultXmlString.Append(@"<extension>" + System.Security.SecurityElement.Escape(extensionName) + @"</extension>");
+                defaultXmlString.Append(@"<action_name>" + System.Security.SecurityElement.Escape(extensionAction.Name) + @"</action_name>");
                 // ui_class_type is emitted only when set, whereas context is always emitted, even
                 // when empty.
                 if (!string.IsNullOrEmpty(extensionAction.UiClassType))
                 {
-                    defaultXmlString.Append(@"<ui_class_type>" + extensionAction.UiClassType + @"</ui_class_type>");
+                    defaultXmlString.Append(@"<ui_class_type>" + System.Security.SecurityElement.Escape(extensionAction.UiClassType) + @"</ui_class_type>");
                 }
-                defaultXmlString.Append(@"<alias>" + extensionAction.Label + @"</alias>");
+                defaultXmlString.Append(@"<alias>" + System.Security.SecurityElement.Escape(extensionAction.Label) + @"</alias>");
                 defaultXmlString.Append(@"<context></context>");
                 defaultXmlString.Append(@"</obs_extension_action></action>");
 
