@@ -1090,14 +1090,14 @@ namespace GalmeTia.Wizard
         {
             string strWndSigs = "";
             // Both window signatures share one advanced flag, so they are always written with the
-            // same meta_advanced attribute. Their text is written without Normalize.
+            // same meta_advanced attribute. Their text is written through Normalize.
             if(IsAdvSig)
-                strWndSigs = "<top_lvl_wnd_signature meta_advanced=\"1\">" + TopLevelWndSig +
-                    "</top_lvl_wnd_signature><keyboard_input_wnd_signature meta_advanced=\"1\">" + KbInputWndSig +
+                strWndSigs = "<top_lvl_wnd_signature meta_advanced=\"1\">" + DataUtils.Normalize(TopLevelWndSig) +
+                    "</top_lvl_wnd_signature><keyboard_input_wnd_signature meta_advanced=\"1\">" + DataUtils.Normalize(KbInputWndSig) +
                     "</keyboard_input_wnd_signature>" + SesInfoToXml();
             else
-                strWndSigs = "<top_lvl_wnd_signature>" + TopLevelWndSig +
-                    "</top_lvl_wnd_signature><keyboard_input_wnd_signature>" + KbInputWndSig +
+                strWndSigs = "<top_lvl_wnd_signature>" + DataUtils.Normalize(TopLevelWndSig) +
+                    "</top_lvl_wnd_signature><keyboard_input_wnd_signature>" + DataUtils.Normalize(KbInputWndSig) +
                     "</keyboard_input_wnd_signature>" + SesInfoToXml();
             return strWndSigs;
         }

@@ -749,13 +749,13 @@ namespace GalmeTia.Wizard
 				str.Append("<ses_info_item><trm_ses_info_item><trm_wnd_signature>");
 				// For mainframe the text output window signature is used, and the top-level window
 				// signature only when that one is empty.
-				str.Append((MainFrameScreens.TxtOutWndSig == "") ? MainFrameScreens.TopLevelWndSig : MainFrameScreens.TxtOutWndSig);
+				str.Append(DataUtils.Normalize((MainFrameScreens.TxtOutWndSig == "") ? MainFrameScreens.TopLevelWndSig : MainFrameScreens.TxtOutWndSig));
 				str.Append("</trm_wnd_signature></trm_ses_info_item></ses_info_item>");
 			} //if
 			else if (IsAppTypeTty())
 			{
 				str.Append("<ses_info_item><trm_ses_info_item><trm_wnd_signature>");
-				str.Append(TerminalScreens.TopLevelWndSig);
+				str.Append(DataUtils.Normalize(TerminalScreens.TopLevelWndSig));
 				str.Append("</trm_wnd_signature></trm_ses_info_item></ses_info_item>");
 			} //else if
 

@@ -116,20 +116,20 @@ namespace GalmeTia.Wizard
             // none is.
             if (IsAdvSig)
             {
-                // Signatures are written without Normalize, unlike screen names.
-                wndSigXmlContent = "<top_lvl_wnd_signature meta_advanced=\"1\">" + this.TopLevelWndSig
+                // Signatures are written through Normalize, as screen names are.
+                wndSigXmlContent = "<top_lvl_wnd_signature meta_advanced=\"1\">" + DataUtils.Normalize(this.TopLevelWndSig)
                        + "</top_lvl_wnd_signature><keyboard_input_wnd_signature meta_advanced=\"1\">"
-                       + this.KbInputWndSig + "</keyboard_input_wnd_signature>"
+                       + DataUtils.Normalize(this.KbInputWndSig) + "</keyboard_input_wnd_signature>"
                         + "<text_out_wnd_signature meta_advanced=\"1\">"
-                        + this.TxtOutWndSig + "</text_out_wnd_signature>";
+                        + DataUtils.Normalize(this.TxtOutWndSig) + "</text_out_wnd_signature>";
             }
             else
             {
-                wndSigXmlContent = "<top_lvl_wnd_signature>" + this.TopLevelWndSig
+                wndSigXmlContent = "<top_lvl_wnd_signature>" + DataUtils.Normalize(this.TopLevelWndSig)
                     + "</top_lvl_wnd_signature><keyboard_input_wnd_signature>"
-                    + this.KbInputWndSig + "</keyboard_input_wnd_signature>"
+                    + DataUtils.Normalize(this.KbInputWndSig) + "</keyboard_input_wnd_signature>"
                     + "<text_out_wnd_signature>"
-                    + this.TxtOutWndSig + "</text_out_wnd_signature>";
+                    + DataUtils.Normalize(this.TxtOutWndSig) + "</text_out_wnd_signature>";
 
             }
             return wndSigXmlContent;
