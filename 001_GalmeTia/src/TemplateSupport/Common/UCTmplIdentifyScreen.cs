@@ -194,11 +194,10 @@ namespace GalmeTia.TemplateSupport.Common
 			else if (ws.CurrentSsoSite.IsAppTypeOD() && ws.IsActionLogon())
 			{
 				ArrayList alScrs = GetScreens(ws);
-				if (alScrs != null)
+				// With an empty list the pane keeps what ClearPane set.
+				if (alScrs != null && alScrs.Count > 0)
 				{
-					OdLoginScreen sc = null;
-					// With an empty list sc stays null and the next line throws.
-					if (alScrs.Count > 0) sc = (OdLoginScreen)alScrs[0];
+					OdLoginScreen sc = (OdLoginScreen)alScrs[0];
 
 					m_CondPlugin = sc.ConditionPlugin;
 
@@ -421,9 +420,8 @@ namespace GalmeTia.TemplateSupport.Common
 				OdLoginScreen sc = null;
 				if (UseExistingScreen)
 				{
-					// The last screen is taken without checking for an empty list, unlike the
-					// logoff and automation paths.
-					sc = (OdLoginScreen)alScrs[alScrs.Count - 1];
+					// With no screen yet a new one is created and appended below.
+					sc = alScrs.Count > 0 ? (OdLoginScreen)alScrs[alScrs.Count - 1] : new OdLoginScreen();
 				}
 				else 
 				{
@@ -443,7 +441,7 @@ namespace GalmeTia.TemplateSupport.Common
 					sc.ConditionPlugin = m_CondPlugin;
 				}
 				
-				if (!UseExistingScreen) alScrs.Add(sc);
+				if (!alScrs.Contains(sc)) alScrs.Add(sc);
 			}
 		}
 
