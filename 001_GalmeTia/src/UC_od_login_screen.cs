@@ -310,6 +310,7 @@ namespace GalmeTia {
             // Clear static components
             this.singleSignatureControl1.Signature = "";
             this.singleSignatureControl4.Signature = "";
+            this.textBox5.Text = "";
 
             // Set the initial items
             this.ucOdInjItemSelector1.Items.Clear();
