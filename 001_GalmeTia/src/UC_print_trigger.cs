@@ -45,12 +45,12 @@ namespace GalmeTia
 
 		public override int SaveFormEditor(XmlNode xnIn)
 		{
-			// A missing trigger element is only logged here; the save carries on into the base
-			// class anyway.
+			// A missing trigger element is logged here, and nothing is saved.
 			XmlNode xnTrigger = xnIn.SelectSingleNode("child::*");
 			if(xnTrigger == null)
 			{
 				Log.Write(Log.ll_low,  "Couldn't find the trigger element");
+				return 0;
 			}		
 		
 			// Printing has no settings of its own, so the base class writes the common trigger
