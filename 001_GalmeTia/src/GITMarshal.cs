@@ -75,6 +75,7 @@ namespace GalmeTia
 			// Wrapping the raw pointer in a runtime callable wrapper lets the GIT be called
 			// through the IGit interface; the wrapper is what Dispose later releases.
 			object o = Marshal.GetObjectForIUnknown(pGit);
+			Marshal.Release(pGit);
 			m_oGit = (IGit)o;
 		}
 
