@@ -121,7 +121,12 @@ namespace GalmeTia
         public void ClearLogPane()
         {
             if (m_flpLogs != null)
-            m_flpLogs.Controls.Clear();
+                while (m_flpLogs.Controls.Count > 0)
+                {
+                    System.Drawing.Font oldFont = m_flpLogs.Controls[0].Font;
+                    m_flpLogs.Controls[0].Dispose();
+                    oldFont.Dispose();
+                }
             if (m_lvNameValue != null)
                 m_lvNameValue.Items.Clear();
         }
