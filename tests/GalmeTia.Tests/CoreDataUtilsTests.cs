@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Reflection;
 using System.Xml;
 using GalmeTia;
 using Xunit;
@@ -40,6 +42,23 @@ namespace GalmeTia.Tests
             Assert.Equal("one", xnlActions[0].SelectSingleNode("data_transfer_action/data_transfer_items/data_transfer_item/from").InnerText);
             Assert.Equal("two", xnlActions[1].SelectSingleNode("data_transfer_action/data_transfer_items/data_transfer_item/from").InnerText);
             Assert.Equal(1, xnlActions[0].SelectNodes("data_transfer_action/data_transfer_items/data_transfer_item").Count);
+        }
+
+        [Fact]
+        public void AWidgetOfASiteThatIsGoneIsLeftOutOfTheDataSavedWithItsSite()
+        {
+            XmlDocument xd = new XmlDocument();
+            xd.LoadXml("<all_data><sso_site><storage_template_id_value_pair><id>s1</id><value><sso_support><state_engine_sso_support><widgets>" +
+                "<widget sso_site_id=\"gone\"/><widget sso_site_id=\"s2\"/></widgets></state_engine_sso_support></sso_support></value></storage_template_id_value_pair></sso_site>" +
+                "<sso_site><storage_template_id_value_pair><id>s2</id></storage_template_id_value_pair></sso_site></all_data>");
+            List<XmlNode> liDepDataXml = new List<XmlNode>();
+
+            // As the profile list's Save and Upload gather what a site depends on.
+            typeof(DataUtils).GetMethod("GetWidgetDepData", BindingFlags.Static | BindingFlags.NonPublic, null,
+                new[] { typeof(XmlNode), typeof(List<XmlNode>), typeof(bool) }, null)
+                .Invoke(null, new object[] { xd.DocumentElement.FirstChild, liDepDataXml, false });
+
+            Assert.Equal(new[] { xd.DocumentElement.LastChild }, liDepDataXml);
         }
     }
 }

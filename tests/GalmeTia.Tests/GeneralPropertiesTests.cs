@@ -53,5 +53,24 @@ namespace GalmeTia.Tests
             Assert.Equal("8", xnValue.SelectSingleNode("site_info/sso_support_info/ses_info_items/ses_info_item/trm_ses_info_item/font_width").InnerText);
             Assert.Equal("Note", xnValue.SelectSingleNode("site_info/comment").InnerText);
         }
+
+        [Fact]
+        public void JavaSupportWithoutTheInProcessHeuristicIsSavedWithoutIt()
+        {
+            XmlNode xn = PaneHost.Load("<all_data><sso_site><storage_template_id_value_pair><id>p1</id><value><site_info>" +
+                "<sso_support_info><ses_info_items><ses_info_item><java_ses_info_item/></ses_info_item></ses_info_items></sso_support_info>" +
+                "</site_info><sso_support><state_engine_sso_support><states/></state_engine_sso_support></sso_support></value>" +
+                "</storage_template_id_value_pair></sso_site></all_data>", "//sso_site");
+            StateSupportMainForm pane = new StateSupportMainForm();
+            using (PaneHost.Open(pane, xn))
+            {
+                SESInfoOptions ses = WizardWalk.Get<SESInfoOptions>(pane, "sesInfoOptions1");
+                Assert.True(WizardWalk.Get<CheckBox>(ses, "m_chkEnableJava").Checked);
+                Assert.False(WizardWalk.Get<CheckBox>(ses, "m_chkEnableAppletInProcSupport").Checked);
+                PaneHost.Save(pane);
+            }
+            Assert.NotNull(xn.SelectSingleNode(".//ses_info_item/java_ses_info_item"));
+            Assert.Null(xn.SelectSingleNode(".//java_ses_info_item/apply_jvm_processfinder_heuristic"));
+        }
     }
 }

@@ -94,6 +94,26 @@ namespace GalmeTia.Tests
                 editor.Press(Keys.Return);
                 Assert.Equal(new[] { "If x Then", "   ", "End If" }, editor.Lines);
                 Assert.Equal("If x Then\n   ".Length, editor.SelectionStart);
+
+                // Return after an If whose block is already closed indents without a second End If
+                // or a stray blank line.
+                editor.Text = "";
+                editor.SelectedText = "If x Then\nEnd If";
+                editor.Select("If x Then".Length, 0);
+                editor.Press(Keys.Return);
+                Assert.Equal(new[] { "If x Then", "   ", "End If" }, editor.Lines);
+            }
+        }
+
+        [Fact]
+        public void ColouringAllLinesKeepsTheCaretWhereItWas()
+        {
+            using (Editor editor = new Editor())
+            {
+                editor.SelectedText = "x = 1\n\nDim a";
+                editor.Select(2, 0);
+                editor.setLanguage("VBScript");
+                Assert.Equal(2, editor.SelectionStart);
             }
         }
 

@@ -142,5 +142,19 @@ namespace GalmeTia.Tests
             Assert.Equal("Logon window", xn.SelectSingleNode("state_name").InnerText);
             Assert.Equal("1", xn.SelectSingleNode("can_be_pinned").InnerText);
         }
+
+        [Fact]
+        public void WidgetPaneShowsAndSavesANameWithAnAmpersandAsItIs()
+        {
+            XmlNode xn = PaneHost.Load("<widgets><widget id=\"w1\"><widget_name>Mail &amp; News</widget_name></widget></widgets>", "//widget");
+            UC_widget pane = new UC_widget();
+            using (PaneHost.Open(pane, xn))
+            {
+                Assert.Equal("Mail & News", PaneHost.Find<TextBox>(pane, "m_tbStateName").Text);
+                PaneHost.Save(pane);
+            }
+
+            Assert.Equal("Mail & News", xn.SelectSingleNode("widget_name").InnerText);
+        }
     }
 }

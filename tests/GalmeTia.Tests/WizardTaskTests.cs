@@ -137,6 +137,34 @@ namespace GalmeTia.Tests
             Assert.Equal("adt_ciuser_cspwd", xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen/adt_id").InnerText);
         }
 
+        [Fact]
+        public void TaskTextsWithAnAmpersandAreKeptThroughAnEditOfAnotherTask()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = MakeLoadedProfile(w, "Mail");
+            const string sWnd = "/child::wnd[@title=\"Q&amp;A\"]";
+            XmlDocumentFragment xdf = xnSite.OwnerDocument.CreateDocumentFragment();
+            xdf.InnerXml = "<screen><automation_screen name=\"Q\"><signature>" + sWnd + "</signature><tasks>" +
+                "<task><enable_control><signature>" + sWnd + "/child::wnd[@class_name=\"Button\"]</signature></enable_control></task>" +
+                "<task><select_menu_item><signature>" + sWnd + "</signature><menu_path>File&gt;Save &amp; Close</menu_path></select_menu_item></task>" +
+                "<task><send_key><key>a&amp;b</key><signature>" + sWnd + "</signature></send_key></task>" +
+                "</tasks></automation_screen></screen>";
+            xnSite.SelectSingleNode(".//simple_sso_support/wnd_screens").AppendChild(xdf);
+
+            Edit(w, xnSite, TaskType.logon);
+            w.Next();
+            w.Next();
+            w.Finish();
+
+            Assert.NotNull(xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen"));
+            XmlNode xnTasks = xnSite.SelectSingleNode(".//wnd_screens/screen/automation_screen/tasks");
+            Assert.Equal("/child::wnd[@title=\"Q&A\"]/child::wnd[@class_name=\"Button\"]", xnTasks.SelectSingleNode("task/enable_control/signature").InnerText);
+            Assert.Equal("/child::wnd[@title=\"Q&A\"]", xnTasks.SelectSingleNode("task/select_menu_item/signature").InnerText);
+            Assert.Equal("File>Save & Close", xnTasks.SelectSingleNode("task/select_menu_item/menu_path").InnerText);
+            Assert.Equal("a&b", xnTasks.SelectSingleNode("task/send_key/key").InnerText);
+            Assert.Equal("/child::wnd[@title=\"Q&A\"]", xnTasks.SelectSingleNode("task/send_key/signature").InnerText);
+        }
+
         /// <summary>
         /// A Windows profile made by the wizard, loaded with a logoff task that closes the given
         /// logoff screen, opened in the wizard for an edit of that task.
@@ -324,6 +352,7 @@ namespace GalmeTia.Tests
             w.Control<RadioButton>("gracefulLogoffButton").Checked = true;
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_common_graceful_logoff, w.PaneType);
+            Assert.True(w.Control<RadioButton>("genericActRadBut").Checked);
             w.Control<RadioButton>("genericActRadBut").Checked = true;
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_od_web_logoff_actions, w.PaneType);
