@@ -244,7 +244,8 @@ namespace GalmeTia.Tests
             Assert.Equal("aditi_ciuser", xnScreens.SelectSingleNode(".//trm_injection_item/acc_data_item/id").InnerText);
         }
 
-        private static XmlNode Host(string sName, string sTypeButton, string sScreens, SsoSiteSimpleSupport.ApplicationType at)
+        private static XmlNode Host(string sName, string sTypeButton, string sScreens, SsoSiteSimpleSupport.ApplicationType at,
+            string sEmulator = Sigs.Emulator)
         {
             WizardWalk w = new WizardWalk();
             w.StartNewProfile(sName, sTypeButton);
@@ -256,7 +257,7 @@ namespace GalmeTia.Tests
                 w.Next();
             }
             Assert.Equal(BasePaneSupport.PaneTypes.pt_mf_txt_out, w.PaneType);
-            w.Sig("ucSignGen", Sigs.Emulator);
+            w.Sig("ucSignGen", sEmulator);
             w.Next();
             Assert.Equal(BasePaneSupport.PaneTypes.pt_mf_match_text, w.PaneType);
             w.Control<TextBox>("textBox1").Text = "USERID";
@@ -277,6 +278,17 @@ namespace GalmeTia.Tests
             Assert.Equal(Sigs.Emulator, xnScreens.SelectSingleNode("text_out_wnd_signature").InnerText);
             Assert.Equal(".*USERID.*", xnScreens.SelectSingleNode("mf_screen/mf_login_screen/match_sections/match_text_section/match_text").InnerText);
             Assert.Equal(4, xnScreens.SelectNodes("mf_screen/mf_login_screen/mf_injection_items/mf_injection_item").Count);
+        }
+
+        [Fact]
+        public void HostLogonProfilesKeepAnEmulatorTitleWithAnAmpersand()
+        {
+            const string sEmulator = "/child::wnd[@title=\"AT&T 3270\"]";
+            XmlNode xnScreens = Host("HostAtt", "rbMainframe", "mf_screens", SsoSiteSimpleSupport.ApplicationType.at_mainframe, sEmulator);
+            Assert.Equal(sEmulator, xnScreens.SelectSingleNode("text_out_wnd_signature").InnerText);
+            Assert.Equal(sEmulator, xnScreens.SelectSingleNode("ancestor::sso_site//trm_wnd_signature").InnerText);
+            xnScreens = Host("HllAtt", "rbHllapi", "hllapi_screens", SsoSiteSimpleSupport.ApplicationType.at_hllapi, sEmulator);
+            Assert.Equal(sEmulator, xnScreens.SelectSingleNode("keyboard_input_wnd_signature").InnerText);
         }
 
         [Fact]
