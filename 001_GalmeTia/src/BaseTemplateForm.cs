@@ -468,7 +468,7 @@ namespace GalmeTia
 
                 for (int ctr = 0; ctr < iNumChildNodes; ctr++)
                 {
-                    //updated onto tree as per issue 768101
+                    //updated onto tree
                     if (process_all_unq_wndsigs_flag && ctr < 3)
                     {
                         //Replace unique window signatures. 

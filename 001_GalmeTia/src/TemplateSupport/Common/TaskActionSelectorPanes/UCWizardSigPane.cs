@@ -199,7 +199,7 @@ namespace GalmeTia.TemplateSupport.Common.TaskActionSelectorPanes
             }
         }
 
-        //Bug53645;identifier helper pane's editing button persists after navigating away from helper pane.
+        //identifier helper pane's editing button persists after navigating away from helper pane.
         private void timer1_Tick(object sender, EventArgs e)
         {
             // When the sig pane is hidden, also hide the editor and shadow (if needed).
