@@ -1043,8 +1043,8 @@ namespace GalmeTia
         }
         /// <summary>
         /// Returns the existing node at sXPath, or else appends an empty &lt;sElementName/&gt; to
-        /// xnIn. Appending a fragment returns the fragment, which is empty after the append, so
-        /// callers should not rely on xnNew pointing to the new element.
+        /// xnIn. Appending a fragment returns the first node it moved, so xnNew is the new
+        /// element.
         /// </summary>
         public static int CheckAndAppendElementEx(XmlNode xnIn, String sXPath, String sElementName,
                                                         out XmlNode xnNew)

@@ -64,9 +64,8 @@ namespace GalmeTia
             GetDefaultLoginXml(out sXml);
             xdfNew.InnerXml = sXml;
 
-            // AppendChild of a fragment moves its children and returns the fragment, so xnNew is
-            // the emptied fragment rather than the new mf_screen element that now sits under
-            // AttachedXmlNode.
+            // AppendChild of a fragment moves its children and returns the first of them, so xnNew
+            // is the new mf_screen element that now sits under AttachedXmlNode.
             XmlNode xnNew = this.AttachedXmlNode.AppendChild(xdfNew);
 
             // If Init fails the XML has already been appended, so the document keeps the new

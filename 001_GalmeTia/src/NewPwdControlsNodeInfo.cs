@@ -97,7 +97,7 @@ namespace GalmeTia
             string sXml;
             GetDefaultNewPwdControlXml( out sXml);
             fragment.InnerXml = sXml;
-            // AppendChild of a fragment returns the fragment itself, not the new element, and that
+            // AppendChild of a fragment returns the first node it moved, the new element, and that
             // return value is what is handed to Init.
             xnNewCtl = this.AttachedXmlNode.AppendChild( fragment);
             int nRet = onInfo.Init( this, xnNewCtl, m_oSubject, m_oObserver);

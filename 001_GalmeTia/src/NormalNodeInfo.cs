@@ -206,8 +206,8 @@ namespace GalmeTia
 
             XmlNode xnAppended = xnParent.AppendChild(xdfColn);
 
-            // Appending a fragment moves its nodes and returns the emptied fragment, not the
-            // inserted element, so the child is given that fragment.
+            // Appending a fragment moves its nodes and returns the first of them, the inserted
+            // element, so the child is given that element.
             ndIn.Init(this, xnAppended, m_oSubject, m_oObserver);
 
             ndIn.SetObserver(m_oObserver);

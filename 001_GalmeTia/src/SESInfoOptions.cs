@@ -199,8 +199,8 @@ namespace GalmeTia
 				this.AddSupportInfoXML(ref xnIn, "java_ses_info_item", out xnJavaNode);
 				if (m_chkEnableAppletInProcSupport.Checked)
 				{
-					// xnJavaNode is what appending the fragment returned, and the inner
-					// java_ses_info_item is looked up from it.
+					// xnJavaNode is what appending the fragment returned, the ses_info_item, and the
+					// inner java_ses_info_item is looked up from it.
 					System.Xml.XmlNode xnJavaSupportItem = xnJavaNode.SelectSingleNode("java_ses_info_item");
 					System.Xml.XmlNode appletInProcSupport;
 					DataUtils.CheckAndAppendElement(xnJavaSupportItem, "apply_jvm_processfinder_heuristic", out appletInProcSupport);

@@ -572,8 +572,8 @@ namespace GalmeTia
 				GetDefaultNodeXmlWithBeginState(out sXml);
 
 			d.InnerXml = sXml;		
-			// AppendChild on a fragment returns the emptied fragment itself, not the inserted
-			// state element.
+			// AppendChild on a fragment returns the first node it moved, the inserted state
+			// element.
 			xnStateN = AttachedXmlNode.AppendChild(d); 
 
 			iLenodStateNodeInfoN.Init(this, xnStateN, m_oSubject, m_oObserver);

@@ -36,8 +36,8 @@ namespace GalmeTia
 			GetDefaultNodeXML(out iLsActestxmldataS);
 
 			d.InnerXml = iLsActestxmldataS;
-			// AppendChild returns the emptied fragment rather than the new element, so Init
-			// receives the fragment.
+			// AppendChild returns the first node the fragment held, the new element, so Init
+			// receives that element.
 			iLexmlnodeaddedN = AttachedXmlNode.AppendChild(d);
 			iLetestpropertynodeinfoN.Init(this, iLexmlnodeaddedN, m_oSubject,m_oObserver);
 		}
