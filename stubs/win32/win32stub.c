@@ -1,8 +1,8 @@
 /*
  * Stand-in for Windows' own DLLs (advapi32, kernel32, user32, gdi32, ole32, oleacc, psapi,
  * vdmdbg, version) that the studio calls through DllImport. Under Mono the <dllmap> entries of
- * GalmeTia.exe.config (001_GalmeTia/src/App.config) and SourceCodeEditor.dll.config
- * (002_SourceCodeEditor/src/App.config) point each of those DLL names here.
+ * GalmeTia.exe.config (GalmeTia/src/App.config) and SourceCodeEditor.dll.config
+ * (SourceCodeEditor/src/App.config) point each of those DLL names here.
  *
  * It holds only the entry points the code declares, with the signatures declared there, and
  * answers as Windows does on a desktop where no other program has a window:

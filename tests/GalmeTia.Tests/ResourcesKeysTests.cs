@@ -105,7 +105,7 @@ namespace GalmeTia.Tests
         static IEnumerable<string> SourceFiles()
         {
             string sRoot = Path.GetDirectoryName(Path.GetDirectoryName(StudioSourceFolder()));
-            foreach (string sFolder in new[] { Path.Combine(sRoot, "001_GalmeTia", "src"), Path.Combine(sRoot, "002_SourceCodeEditor", "src") })
+            foreach (string sFolder in new[] { Path.Combine(sRoot, "GalmeTia", "src"), Path.Combine(sRoot, "SourceCodeEditor", "src") })
             {
                 foreach (string sFile in Directory.GetFiles(sFolder, "*.cs", SearchOption.AllDirectories))
                 {
@@ -120,10 +120,10 @@ namespace GalmeTia.Tests
         static string StudioSourceFolder()
         {
             DirectoryInfo di = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (di != null && !Directory.Exists(Path.Combine(di.FullName, "001_GalmeTia", "src")))
+            while (di != null && !Directory.Exists(Path.Combine(di.FullName, "GalmeTia", "src")))
                 di = di.Parent;
             Assert.NotNull(di);
-            return Path.Combine(di.FullName, "001_GalmeTia", "src");
+            return Path.Combine(di.FullName, "GalmeTia", "src");
         }
 
         /// <summary>
