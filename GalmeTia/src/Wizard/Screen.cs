@@ -444,11 +444,8 @@ namespace GalmeTia.Wizard
             XmlNode xnAuthInfo = xnScreen.SelectSingleNode("./auth_info");
             XmlNode xnSuccessInd = xnScreen.SelectSingleNode("./success_indicator");
 
-            // Without an info_controls node, loading stops here. Command controls, auth info, the
-            // success indicator, the reinjection policy and the condition are then left at their
-            // current values.
-            if( xnInfoCtrls == null ) return;
-            LoadInfoCtrlsFromXml(xnInfoCtrls);
+            // Without an info_controls node, the other sections are still loaded.
+            if( xnInfoCtrls != null ) LoadInfoCtrlsFromXml(xnInfoCtrls);
 
             if( xnCmdCtrls != null )
             {
@@ -635,9 +632,8 @@ namespace GalmeTia.Wizard
             if(xnInAuthInfo == null || !DataUtils.GetSignature(xnInAuthInfo).StartsWith("auth_info")) throw new XmlException("null/non-auth_info node passed to AuthInfo.LoadFromXml()");
 
             direct_auth_id = XmlLoadUtils.GetTextFromNode(xnInAuthInfo, "./direct_auth/auth_id");
-            // A non-empty direct id wins and stops loading. Otherwise Is_direct_auth is left
-            // unchanged (true by default), so an indirect-only node does not switch this object to
-            // indirect.
+            // A non-empty direct id wins and stops loading. Otherwise a non-empty indirect
+            // signature switches this object to indirect.
             if(direct_auth_id.Length > 0)
             {
                 Is_direct_auth = true;
@@ -645,6 +641,8 @@ namespace GalmeTia.Wizard
             }
             indirect_auth_signature = XmlLoadUtils.GetTextFromNode(xnInAuthInfo, "./indirect_auth/auth_signature");
             indirect_auth_regex_opt = XmlLoadUtils.GetTextFromNode(xnInAuthInfo, "./indirect_auth/regex");
+            if(indirect_auth_signature.Length > 0)
+                Is_direct_auth = false;
         }
 
         /// <summary>
