@@ -25,8 +25,7 @@ namespace GalmeTia
 
         public string ToXML()
         {
-            // The value is written without escaping.
-            return "<direct>" + m_strValue + "</direct>";
+            return "<direct>" + System.Security.SecurityElement.Escape( m_strValue ) + "</direct>";
         }
 
         public void InitFromXML(XmlNode xn)
@@ -65,7 +64,7 @@ namespace GalmeTia
         public string ToXML()
         {
             return "<property>"+
-                   "<id>"+m_strPropId+"</id>"+
+                   "<id>"+System.Security.SecurityElement.Escape( m_strPropId )+"</id>"+
                    "<use_local_property>"+(m_bUseLocal?"1":"0")+"</use_local_property>"+
                    "</property>";
         }
@@ -148,8 +147,8 @@ namespace GalmeTia
 
         protected override string GetSimpleDisplayString()
         {
-            // Throws if the value item is null, for example after an XML load that failed.
-            return (m_strName+","+m_pAuditLogValueItem.GetDisplayText());
+            // A pair read without a value shows its name alone.
+            return (m_strName+","+(m_pAuditLogValueItem == null ? "" : m_pAuditLogValueItem.GetDisplayText()));
         }
 
         protected override string GetValueString()
@@ -165,16 +164,16 @@ namespace GalmeTia
 
         public override string ToXml()
         {
-            return "<name_value_pair><name>"+m_strName+"</name><value>"+
-                   m_pAuditLogValueItem.ToXML()+
-                   "</value></name_value_pair>";
+            return "<name_value_pair><name>"+System.Security.SecurityElement.Escape( m_strName )+"</name>"+
+                   (m_pAuditLogValueItem == null ? "" : "<value>"+m_pAuditLogValueItem.ToXML()+"</value>")+
+                   "</name_value_pair>";
         }
 
         public AsLbiAAAuditLogItem(XmlNode xn)
         {
             m_strName = XmlLoadUtils.GetTextFromNode(xn, "./name");
             // A missing node, an unknown element name or a failed InitFromXML is swallowed,
-            // leaving the value item null.
+            // leaving the value item null: the pair is then shown and saved without a value.
             try
             {
                 XmlNode xnValNode = xn.SelectSingleNode("./value/child::*");
