@@ -148,6 +148,10 @@ namespace GalmeTia.Tests
                 "<task><enable_control><signature>" + sWnd + "/child::wnd[@class_name=\"Button\"]</signature></enable_control></task>" +
                 "<task><select_menu_item><signature>" + sWnd + "</signature><menu_path>File&gt;Save &amp; Close</menu_path></select_menu_item></task>" +
                 "<task><send_key><key>a&amp;b</key><signature>" + sWnd + "</signature></send_key></task>" +
+                "<task><generate_custom_audit_log><event_code>1</event_code><return_code>0</return_code><name_value_pairs>" +
+                "<name_value_pair><name>R&amp;D</name><value><direct>a&amp;b</direct></value></name_value_pair>" +
+                "<name_value_pair><name>Site</name><value><property><id>p&amp;q</id><use_local_property>1</use_local_property></property></value></name_value_pair>" +
+                "<name_value_pair><name>Blank</name></name_value_pair></name_value_pairs></generate_custom_audit_log></task>" +
                 "</tasks></automation_screen></screen>";
             xnSite.SelectSingleNode(".//simple_sso_support/wnd_screens").AppendChild(xdf);
 
@@ -163,6 +167,33 @@ namespace GalmeTia.Tests
             Assert.Equal("File>Save & Close", xnTasks.SelectSingleNode("task/select_menu_item/menu_path").InnerText);
             Assert.Equal("a&b", xnTasks.SelectSingleNode("task/send_key/key").InnerText);
             Assert.Equal("/child::wnd[@title=\"Q&A\"]", xnTasks.SelectSingleNode("task/send_key/signature").InnerText);
+            XmlNodeList xnlPairs = xnTasks.SelectNodes("task/generate_custom_audit_log/name_value_pairs/name_value_pair");
+            Assert.Equal(3, xnlPairs.Count);
+            Assert.Equal("R&D", xnlPairs[0].SelectSingleNode("name").InnerText);
+            Assert.Equal("a&b", xnlPairs[0].SelectSingleNode("value/direct").InnerText);
+            Assert.Equal("p&q", xnlPairs[1].SelectSingleNode("value/property/id").InnerText);
+            Assert.Equal("Blank", xnlPairs[2].SelectSingleNode("name").InnerText);
+            Assert.Null(xnlPairs[2].SelectSingleNode("value"));
+        }
+
+        [Fact]
+        public void LogonScreenWithoutInfoControlsKeepsItsIndirectAuthenticationThroughAnEditOfAnotherTask()
+        {
+            WizardWalk w = new WizardWalk();
+            XmlNode xnSite = MakeLoadedProfile(w, "Mail");
+            XmlNode xnLogin = xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen");
+            xnLogin.RemoveChild(xnLogin.SelectSingleNode("info_controls"));
+            xnLogin.SelectSingleNode("auth_info").InnerXml = "<indirect_auth><auth_signature>" + Sigs.Screen + "</auth_signature></indirect_auth>";
+            XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
+            xf.InnerXml = "<screen><logoff_screen name=\"Goodbye\"><signature>" + Sigs.Screen + "</signature><tasks><task><close_screen/></task></tasks><is_last_screen>1</is_last_screen></logoff_screen></screen>";
+            xnSite.SelectSingleNode(".//wnd_screens").AppendChild(xf);
+
+            Edit(w, xnSite, TaskType.logoff);
+            w.Finish();
+
+            xnLogin = xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen");
+            Assert.Equal(Sigs.Screen, xnLogin.SelectSingleNode("auth_info/indirect_auth/auth_signature")?.InnerText);
+            Assert.Null(xnLogin.SelectSingleNode("auth_info/direct_auth"));
         }
 
         /// <summary>
