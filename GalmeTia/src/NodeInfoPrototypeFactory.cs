@@ -294,7 +294,7 @@ namespace GalmeTia {
       } else if (sSig == "auth_info/mf_screen_output_indirect_auth_info") {
         return new MfScreenOutputIndirectAuthInfoNodeInfo();
       } else if (sSig == "auth_info/jwnd_xpath_indirect_auth_info") {
-        return new JWndXPathAccDataSSOItemNodeInfo();
+        return new JWndXPathIndirectAuthInfoNodeInfo();
       } else if (sSig == "ses_info_item/hll_ses_info_item") {
         return new HllSESInfoItemNodeInfo();
       } else if (sSig == "ses_info_item/java_ses_info_item") {

@@ -155,6 +155,20 @@ namespace GalmeTia.Tests
         }
 
         [Fact]
+        public void AnInjectionsJavaWindowIndirectAuthenticationIsReadAsOne()
+        {
+            XmlNode xnSite;
+            ViewObserver oView;
+            StateEngineEditorControl ed = Open(csAdvancedProfile.Replace("<wnd_click_action><action_id>a1</action_id><signature>/wnd[@title=\"OK\"]</signature></wnd_click_action>",
+                "<acc_data_inject_action><action_id>a1</action_id><acc_data_bag id=\"b\"/><auth_info><jwnd_xpath_indirect_auth_info>" +
+                "<signature>/jwnd[@name=\"Domain\"]</signature></jwnd_xpath_indirect_auth_info></auth_info></acc_data_inject_action>"), out xnSite, out oView);
+
+            NormalNodeInfo niAuth = ProfileNode(ed).GetFirstDescendentNodeOfType("JWndXPathIndirectAuthInfoNodeInfo");
+            Assert.NotNull(niAuth);
+            Assert.Equal("Indirect: Java window", niAuth.SimpleName);
+        }
+
+        [Fact]
         public void ATriggerDraggedByItsTailMovesToTheStateItIsDroppedOn()
         {
             XmlNode xnSite;
