@@ -440,16 +440,14 @@ namespace GalmeTia
 					DataUtils.CheckAndAppendElement(xnInCtxt, 
 						sElemName, out xnValue);
 				}
-				// set the value if sDefValue for checkbox is 1
-				// the logic throughout this method gets checked only for non-default value and now its obvious
-				// that the only value that will come in here is sDefVal of 0
+				// A checked box is stored as 1, as LoadCheckBoxWithXmlNode reads it back
 				if(chk.Checked == true)
 				{
-					xnValue.InnerText = "0";
+					xnValue.InnerText = "1";
 				}
 				else
 				{
-					xnValue.InnerText = "1";
+					xnValue.InnerText = "0";
 				}
 				return;
 			}

@@ -25,12 +25,13 @@ namespace GalmeTia
         protected override void buttonMoveRight_Click(object sender, EventArgs e)
         {
             // When the random account data option is chosen, an item of that kind is added using
-            // the combo box's selection and then selected; otherwise the base class handles the
-            // other options.
+            // the combo box's selection and then selected, and CountChanged is raised as the base
+            // class does; otherwise the base class handles the other options.
             if (radioButtonRndAditi.Checked)
             {
                 ucOrderedListBox1.Items.Add(AsLbiFactory.CreateListBoxItem(AsListBoxItem.ItemType.RndAditID, asADITComboBox1.SelectedItem));
                 ucOrderedListBox1.SelectedIndex = ucOrderedListBox1.Items.Count -1;
+                OnCountChanged(e);
             }
             else
             {

@@ -598,13 +598,12 @@ namespace GalmeTia
                     this.SaveTextBoxWithXmlNode( this.textBox5, xnIndAuth, ".", "regex", null);
 
                 }
-
-                /* ok save the delay bef inject */
-                XmlNode xn3 = xnIn.SelectSingleNode( "change_pwd_screen");
-                // The injection delay is written only when fetching is on. With fetch off, any
-                // delay already in the XML is left as it is.
-                SaveTextBoxWithXmlNode( txtDelayBefInjection, xn3, ".", "delay_before_injection", "");
             }
+
+            /* ok save the delay bef inject */
+            XmlNode xn3 = xnIn.SelectSingleNode( "change_pwd_screen");
+            // The injection delay is written whatever the fetch state is, as it is loaded.
+            SaveTextBoxWithXmlNode( txtDelayBefInjection, xn3, ".", "delay_before_injection", "");
 
             return (int)ret_code.ret_ok;
         }

@@ -19,14 +19,14 @@ namespace GalmeTia
             this.scriptEditorControl.LineNumberLabel.Text = "232";
 
             // Subscribes through the static event, so every editor's line change reaches this
-            // instance.
+            // instance, which numbers the lines of its own editor.
             ScriptEditorControl.LineChanged += ScriptEditorControl_LineChanged;
         }
 
         void ScriptEditorControl_LineChanged(string[] Lines, int lineNumber)
         {
             scriptEditorControl.LineNumberLabel.Text = "";
-            for (int i = 0; i < Lines.Length; i++)
+            for (int i = 0; i < scriptEditorControl.Lines.Length; i++)
             {
                 // Appends each line number to the text cleared above.
                 scriptEditorControl.LineNumberLabel.Text += (i + 1) + "\r\n";

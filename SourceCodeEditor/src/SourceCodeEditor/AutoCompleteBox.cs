@@ -124,7 +124,7 @@ namespace SourceCodeEditor
             int itemIndex = GetHoveredItemIndex();
             if (itemIndex != -1)
             {
-                ShowToolTipForItem(itemIndex);
+                ShowToolTipForItem(Items[itemIndex]);
             }
         }
 
