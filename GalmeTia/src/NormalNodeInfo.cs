@@ -1572,7 +1572,7 @@ namespace GalmeTia
         }
 
         /// <summary>
-        /// Direct auth info wins. If a group auth id exists under xn, nothing is shown. Otherwise
+        /// Direct auth info wins. If the auth-info node holds group auth info, nothing is shown. Otherwise
         /// the service is reported as determined indirectly.
         /// </summary>
         protected String GetAuthInfoString(XmlNode xn, String sXPath, bool bAppendLineBreak)
@@ -1596,8 +1596,7 @@ namespace GalmeTia
                 return sAuthSection;
             }
 
-            // This is searched under xn, not under the auth-info node found above.
-            XmlNode xnGroupAuthInfo = xn.SelectSingleNode("direct_auth_group_info/auth_id");
+            XmlNode xnGroupAuthInfo = xnAuthInfo.SelectSingleNode("direct_auth_group_info");
             if (xnGroupAuthInfo != null)
             {
                 return "";

@@ -154,18 +154,36 @@ namespace GalmeTia.Tests
             Assert.True(oView.Notified >= 3);
         }
 
-        [Fact]
-        public void AnInjectionsJavaWindowIndirectAuthenticationIsReadAsOne()
+        /// <summary>
+        /// The profile with its action replaced by an injection with the given auth info.
+        /// </summary>
+        private static StateEngineEditorControl OpenInjection(string sAuthInfo)
         {
             XmlNode xnSite;
             ViewObserver oView;
-            StateEngineEditorControl ed = Open(csAdvancedProfile.Replace("<wnd_click_action><action_id>a1</action_id><signature>/wnd[@title=\"OK\"]</signature></wnd_click_action>",
-                "<acc_data_inject_action><action_id>a1</action_id><acc_data_bag id=\"b\"/><auth_info><jwnd_xpath_indirect_auth_info>" +
-                "<signature>/jwnd[@name=\"Domain\"]</signature></jwnd_xpath_indirect_auth_info></auth_info></acc_data_inject_action>"), out xnSite, out oView);
+            return Open(csAdvancedProfile.Replace("<wnd_click_action><action_id>a1</action_id><signature>/wnd[@title=\"OK\"]</signature></wnd_click_action>",
+                "<acc_data_inject_action><action_id>a1</action_id><acc_data_bag id=\"b\"/><sso_items/><auth_info>" + sAuthInfo +
+                "</auth_info></acc_data_inject_action>"), out xnSite, out oView);
+        }
+
+        [Fact]
+        public void AnInjectionsJavaWindowIndirectAuthenticationIsReadAsOne()
+        {
+            StateEngineEditorControl ed = OpenInjection("<jwnd_xpath_indirect_auth_info><signature>/jwnd[@name=\"Domain\"]</signature></jwnd_xpath_indirect_auth_info>");
 
             NormalNodeInfo niAuth = ProfileNode(ed).GetFirstDescendentNodeOfType("JWndXPathIndirectAuthInfoNodeInfo");
             Assert.NotNull(niAuth);
             Assert.Equal("Indirect: Java window", niAuth.SimpleName);
+        }
+
+        [Fact]
+        public void AnInjectionsGroupAuthenticationIsNotSummedUpAsDeterminedIndirectly()
+        {
+            StateEngineEditorControl ed = OpenInjection("<direct_auth_group_info><auth_groups><auth_group id=\"grp1\"/></auth_groups></direct_auth_group_info>");
+
+            // The summary the graph's tooltip shows for the action.
+            string sSummary = ((ICommentProvider)ProfileNode(ed).GetFirstDescendentNodeOfType("AccDataInjectActionNodeInfo")).Summary;
+            Assert.DoesNotContain("determined indirectly", sSummary);
         }
 
         [Fact]
