@@ -374,6 +374,7 @@ namespace GalmeTia.Wizard
                 ScreenName = string.Copy(this.ScreenName),
                 str_bn_click_trigger_supported = string.Copy(this.str_bn_click_trigger_supported),
                 IsLastScreen = this.IsLastScreen,
+                IsWebScreen = this.IsWebScreen,
                 ReinjectPolicy = string.Copy(this.str_reinjection_policy),
                 ConditionPlugin = this.cond_plugin.DeepClone(),
                 m_nDelayInjection = this.m_nDelayInjection,
@@ -787,6 +788,8 @@ namespace GalmeTia.Wizard
             npcNew.m_nDelayInjection = this.m_nDelayInjection;
             npcNew.str_bn_click_trigger_supported = this.str_bn_click_trigger_supported;
             npcNew.isAdvScrSig = this.isAdvScrSig;
+            npcNew.IsLastScreen = this.IsLastScreen;
+            npcNew.IsWebScreen = this.IsWebScreen;
             return npcNew;
         }
 
