@@ -184,9 +184,7 @@ namespace GalmeTia.Tests
             XmlNode xnLogin = xnSite.SelectSingleNode(".//wnd_screens/screen/login_screen");
             xnLogin.RemoveChild(xnLogin.SelectSingleNode("info_controls"));
             xnLogin.SelectSingleNode("auth_info").InnerXml = "<indirect_auth><auth_signature>" + Sigs.Screen + "</auth_signature></indirect_auth>";
-            XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
-            xf.InnerXml = "<screen><logoff_screen name=\"Goodbye\"><signature>" + Sigs.Screen + "</signature><tasks><task><close_screen/></task></tasks><is_last_screen>1</is_last_screen></logoff_screen></screen>";
-            xnSite.SelectSingleNode(".//wnd_screens").AppendChild(xf);
+            AppendLogoffScreen(xnSite, "name=\"Goodbye\"><signature>" + Sigs.Screen + "</signature>");
 
             Edit(w, xnSite, TaskType.logoff);
             w.Finish();
@@ -197,15 +195,23 @@ namespace GalmeTia.Tests
         }
 
         /// <summary>
+        /// Adds to the profile a logoff task that closes the given logoff screen.
+        /// </summary>
+        private static void AppendLogoffScreen(XmlNode xnSite, string sLogoffScreen)
+        {
+            XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
+            xf.InnerXml = "<screen><logoff_screen " + sLogoffScreen + "<tasks><task><close_screen/></task></tasks><is_last_screen>1</is_last_screen></logoff_screen></screen>";
+            xnSite.SelectSingleNode(".//wnd_screens").AppendChild(xf);
+        }
+
+        /// <summary>
         /// A Windows profile made by the wizard, loaded with a logoff task that closes the given
         /// logoff screen, opened in the wizard for an edit of that task.
         /// </summary>
         private static XmlNode EditLogoffTask(WizardWalk w, string sLogoffScreen)
         {
             XmlNode xnSite = MakeLoadedProfile(w, "Mail");
-            XmlDocumentFragment xf = xnSite.OwnerDocument.CreateDocumentFragment();
-            xf.InnerXml = "<screen><logoff_screen " + sLogoffScreen + "<tasks><task><close_screen/></task></tasks><is_last_screen>1</is_last_screen></logoff_screen></screen>";
-            xnSite.SelectSingleNode(".//wnd_screens").AppendChild(xf);
+            AppendLogoffScreen(xnSite, sLogoffScreen);
             Edit(w, xnSite, TaskType.logoff);
             Assert.Equal(BasePaneSupport.PaneTypes.pt_wnd_multi_logoff_screens, w.PaneType);
             return xnSite;
